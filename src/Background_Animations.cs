@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Background_Animations : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+}

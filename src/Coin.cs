@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Coin : MonoBehaviour {
+
+    public Game_Controller gControl;
+    public GameObject plopParticle;
+    private bool plop = true;
+
+
+    void Start () {
+        gControl = GameObject.Find("Game Controller").GetComponent<Game_Controller>();
+    }
+    
+
+    void Update () {
+        transform.position = Vector3.MoveTowards(transform.position, GameObject.Find("CoinIco").transform.position, 0.6f);
+
+
+        if (transform.position == GameObject.Find("CoinIco").transform.position && plop)
+        {
+            Instantiate(plopParticle, GameObject.Find("CoinIco").transform);
+            SoundsFX.Instance.Play("plop01");
+            plop = false;
+
+            int tempCoins = PlayerPrefs.GetInt("coins", 0);
+            tempCoins += 1;
+            gControl.gameCoins += 1;
+            PlayerPrefs.SetInt("coins", tempCoins);
+            gControl.UpdateCoins();
+        }
+	}
+}

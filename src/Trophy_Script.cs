@@ -1,0 +1,159 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using System.Text;
+
+public class Trophy_Script : MonoBehaviour
+{
+    public int bossID;
+    public int bonus;
+    public GameObject gemIco;
+    public int gems;
+    
+
+    float timer;
+
+    public GameObject container;
+    public GameObject shadow;
+    public GameObject bonusButton;
+    public GameObject canvasForButt;
+    public GameObject stamp;
+
+
+     void Start()
+    {
+        if (SceneManager.GetActiveScene().name == "Menu")
+        {
+            timer = Time.time;
+            timer += 0.1f;
+
+            int inGems = PlayerPrefs.GetInt("gems");
+            gems = inGems;
+
+            GameObject.Find("Gems Counter").GetComponent<Text>().text = string.Empty + PlayerPrefs.GetInt("gems");
+
+
+            string keepThis = PlayerPrefs.GetString("bosses");
+            print(keepThis);
+
+            StringBuilder sb = new StringBuilder(keepThis);
+
+            print(sb[bossID - 1]);
+
+            if (sb[bossID - 1] < '2')
+            {
+                print("trofej c. " + bossID + "jeste nemas");
+                container.SetActive(false);
+                shadow.SetActive(false);
+            }
+            else if (sb[bossID - 1] == '2')
+            {
+                print("trofej c. " + bossID + "jiz vlastnis a muzes vybrat bonus");
+                container.SetActive(true);
+                shadow.SetActive(true);
+                GameObject button = Instantiate(bonusButton, canvasForButt.transform);
+                button.transform.Find("Bonus Text").gameObject.GetComponent<Text>().text = "+" + bonus;
+                button.GetComponent<Button>().onClick.AddListener(delegate { AddBonusTeeth(bonus); });
+                button.GetComponent<Button>().onClick.AddListener(delegate { RemoveButton(button); });
+            }
+            else if (sb[bossID - 1] > '2')
+            {
+                print("trofej c. " + bossID + "jiz vlastnis a bonus uz jis vybral");
+                container.SetActive(true);
+                shadow.SetActive(true);
+            }
+        }
+    }
+    void Update()
+    {
+        if (SceneManager.GetActiveScene().name == "Menu")
+        {
+            if (Time.time > timer && gems < PlayerPrefs.GetInt("gems"))
+            {
+                gems++;
+                GameObject.Find("Gems Counter").GetComponent<Text>().text = string.Empty + gems;
+                timer = Time.time + 0.2f;
+            }
+        }
+
+    }
+
+void TakeYourBonus()
+    {
+        string keepThis = PlayerPrefs.GetString("bosses");
+
+        StringBuilder sb = new StringBuilder(keepThis);
+
+        if (sb[bossID] < '2')
+        {
+            print("ZISKANA TROFEJ!");
+            SoundsFX.Instance.Play("celebration01");
+
+            //stamp - zmena na 2
+            sb[bossID] = '2';
+            keepThis = sb.ToString();
+            PlayerPrefs.SetString("bosses", keepThis);
+        }
+    }
+
+    public void AddBonusTeeth (int howmuch)
+    {
+
+        int plugins = PlayerPrefs.GetInt("gems");
+        plugins += howmuch;
+        PlayerPrefs.SetInt("gems", plugins);
+
+        string keepThis = PlayerPrefs.GetString("bosses");
+
+        StringBuilder sb = new StringBuilder(keepThis);
+        print("BONUS VYBRAN! Boss c." + sb[bossID  - 1 ]);
+        SoundsFX.Instance.Play("celebration01");
+
+        //stamp - zmena na 3
+        sb[bossID - 1] = '3';
+        keepThis = sb.ToString();
+        PlayerPrefs.SetString("bosses", keepThis);
+
+        StartCoroutine(GemsUpEffects(howmuch));
+    }
+
+    public void RemoveButton(GameObject removeThis)
+    {
+        SoundsFX.Instance.Play("confirm01");
+        GameObject st = Instantiate(stamp, removeThis.transform);
+        st.transform.SetParent(this.transform);
+        Destroy(removeThis);
+    }
+
+    public IEnumerator GemsUpEffects(int howmuch)
+    {
+
+        print("Pridavam " + howmuch + " zubu.");
+        GameObject where = GameObject.Find("GemsIco");
+        int gemsNow = PlayerPrefs.GetInt("gems");
+        int keepGems = PlayerPrefs.GetInt("gems");
+        gemsNow += howmuch;
+
+        yield return new WaitForSeconds(.5f);
+        for (int i = 0; i < howmuch; i++)
+        {
+            GameObject signal = Instantiate(gemIco, GameObject.Find("Trophies").transform);
+            signal.transform.position = transform.position;
+
+            signal.GetComponent<SpriteRenderer>().sortingLayerName = "Top UI"; ;
+            signal.GetComponent<SpriteRenderer>().sortingOrder = 15;
+
+            Vector3 wherePos = where.transform.position;
+            signal.GetComponent<Effect_Plus>().where = wherePos;
+            StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlusTrophies());
+
+            keepGems += 1;
+            yield return new WaitForSeconds(Random.Range(.1f, .2f));
+        }
+
+        yield return null;
+    }
+
+}
