@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		public static void RegisterAll()
+		{
+			Engine.RegisterScene("Preview", Preview);
+		}
+	}
+}

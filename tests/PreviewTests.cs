@@ -1,0 +1,35 @@
+using System.Linq;
+using Host;
+using Spine.Unity;
+using Spine.Unity.Examples;
+using UnityEngine;
+using Xunit;
+
+public class PreviewTests
+{
+	// J25: keys play the character's clips and attachments, a drag moves the draggable, the swipe line takes the points.
+	[Fact]
+	public void KeysDragAndSwipeDriveThePreview()
+	{
+		var game = new Game(1, false);
+		game.Start("Preview");
+		var hero = GameObject.Find("Character").GetComponent<SkeletonAnimation>();
+		game.Act("key:T");
+		Assert.Equal("Attack", hero.CurrentClip);
+		game.Act("key:W");
+		Assert.Equal("Idle1", hero.CurrentClip);
+		for (int i = 0; i < 3; i++) game.Act("key:Space");
+		Assert.Equal("Shoulder Armor", hero.Skeleton.Attachments["Shoulder Armor"]);
+		Assert.Equal("Club", hero.Skeleton.Attachments["Weapon"]);
+
+		var drag = GameObject.Find("Draggable").transform;
+		game.Act("drag:Draggable:-1,2");
+		Assert.Equal(new Vector3(-1, 2, 0), drag.position);
+
+		game.Act("drag:1,1:4,3");
+		var line = GameObject.Find("Swipe").GetComponent<LineRenderer>();
+		Assert.Equal(new Vector3(1, 1, 0), line.GetPosition(0));
+		Assert.NotEqual(line.GetPosition(0), line.GetPosition(1));
+		Assert.Empty(Engine.Errors);
+	}
+}
