@@ -5,11 +5,6 @@ public class heroes_skill_manager : MonoBehaviour
 {
 	public GameObject skillThief;
 
-	void Start()
-	{
-		StartCoroutine(ShowHeroSkill());
-	}
-
 	public IEnumerator ShowHeroSkill()
 	{
 		yield return new WaitForSeconds(1f);
