@@ -7,6 +7,7 @@ namespace Host
 		public static void RegisterAll()
 		{
 			Engine.RegisterScene("Preview", Preview);
+			Engine.RegisterScene("Game", Game);
 		}
 	}
 }

@@ -39,6 +39,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool isPrefab, active = true;
 		public Transform transform;
+		public GameObject gameObject => this;
 		public string tag = "Untagged";
 		public int layer;
 

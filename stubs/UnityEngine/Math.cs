@@ -141,6 +141,8 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Min(float a, float b) => Math.Min(a, b);
 		public static float Max(float a, float b) => Math.Max(a, b);
+		public static int Min(int a, int b) => Math.Min(a, b);
+		public static int Max(int a, int b) => Math.Max(a, b);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 		public static float Sin(float f) => (float)Math.Sin(f);
 	}
