@@ -23,7 +23,7 @@ public class GameTests
 
 	static Tile_script[] Tiles() => GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV.Select(t => t.GetComponent<Tile_script>()).ToArray();
 
-	// J14: the map is shown, its close builds the room: four cards dealt, 20 tiles with one boss and one door.
+	// J14: the map is shown, its close builds the room: four cards dealt, 20 tiles with one boss and one door, the floor's backgrounds.
 	[Fact]
 	public void ClosingTheMapDealsTheHandAndBuildsTheRoom()
 	{
@@ -39,6 +39,7 @@ public class GameTests
 		Assert.Single(tiles, t => t.itemsID == 2);
 		Assert.All(tiles, t => Assert.NotNull(t.tilenow));
 		Assert.False(GameObject.Find("Map"));
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("background").Length);
 		Assert.Contains("[sound] bats", game.Lines);
 		Assert.Empty(Engine.Errors);
 	}

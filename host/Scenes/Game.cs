@@ -180,11 +180,13 @@ namespace Host
 				foreach (var pair in ItemIcons.Split(','))
 				{
 					var field = pair.Substring(0, pair.IndexOf(' '));
-					Set(m, field, Icon(pair.Substring(field.Length + 1)));
+					var icon = Icon(pair.Substring(field.Length + 1));
+					Skel("Anim", icon, 0, 0, "Idle1");
+					Set(m, field, icon);
 				}
 				Texted(m.bomb01Icon).AddComponent<BombItem>();
 				Add<Thief>(m.thiefIcon, t => t.dust = P("Dust"));
-				Skel("Thief Anim", m.thiefIcon);
+				Add<Counter>(m.idolIcon, c => { c.counter01 = 3; Fill(c, n => Obj(n, m.idolIcon)); });
 				m.coin = Prefab("Coin");
 				Add<Coin>(m.coin, c => c.plopParticle = P("plopParticle"));
 				m.itemInfo = itemInfo;
