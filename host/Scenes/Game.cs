@@ -76,6 +76,7 @@ namespace Host
 			Add<SystemTools>(Obj("System Tools"));
 			var sfx = Add<SFX_Manager>(Obj("SFX Manager"));
 			foreach (var n in "healthIco attackIco deffenseIco redTPIco greenTPIco blueTPIco yellowTPIco coinIco gemIco zzzIco".Split(' ')) Set(sfx, n, Flying(n));
+			Fill(sfx, P);
 			var ui = Obj("Game UI");
 			Add<BattlefieldInfoManager>(Obj("Battlefield Info Manager"), b =>
 			{
