@@ -96,10 +96,9 @@ namespace Host
 				Fill(r, n => P(n).Tagged("background"));
 			});
 			var hud = Obj("HUD", ui);
-			var counters = new Dictionary<string, Text>();
 			foreach (var (ico, text, x) in new[] { ("CoinIco", "Coins Text", -7f), ("GemsIco", "Gems Text", -5.5f), ("RedTPIco", "RedTP Text", -2f),
 				("GreenTPIco", "GreenTP Text", -0.5f), ("BlueTPIco", "BlueTP Text", 1f), ("YellowTPIco", "YellowTP Text", 2.5f) })
-				counters[text] = Txt(text, Obj(ico, hud, x, 8), 0, -0.6f);
+				Txt(text, Obj(ico, hud, x, 8), 0, -0.6f);
 			// A counter shown only while its value is above zero.
 			GameObject Counter(string n, GameObject parent, float x, float y) => Texted(Obj(n, parent, x, y)).Off();
 			Text CounterText(GameObject c) => c.GetComponentInChildren<Text>(true);
@@ -291,7 +290,6 @@ namespace Host
 				s.banner = Obj("Banner", stats, 0, 4).Off();
 				s.scoreBackground = Obj("Score Background", stats, 0, -1).Off();
 			});
-			Btn("Back Button", stats, 6, -6, buttons, "LoadScene", "Menu");
 
 			// The blocking canvas over the room and the hand.
 			var blocking = Obj("Blocking Canvas", ui);
@@ -330,13 +328,13 @@ namespace Host
 			Add<Tilepowers_manager>(gc, t => Fill(t, P));
 			Add<CameraShake>(gc);
 
-			// The map over everything: the room's map, the pause map, the bases map, the end map, and the room windows.
+			// The maps over everything, each closed by a tap (the end map leads back to the menu), and the room windows.
 			var roomsGo = Obj("Rooms");
 			var rooms = Add<Rooms>(roomsGo);
-			GameObject Map(string n, string close)
+			GameObject Map(string n, string close, object arg = null)
 			{
 				var m = Btn(n, roomsGo, 0, 0, null, null, null, 20, 20).Off();
-				if (close != null) On(m, buttons, close, m);
+				On(m, buttons, close, arg ?? m);
 				Skel(n + " Anim", m, 0, 0, null);
 				return m;
 			}
@@ -344,7 +342,7 @@ namespace Host
 			rooms.mapBackground.GetComponent<Button>().interactable = false;
 			rooms.mapPause = Map("Pause Map", "PauseMapOff");
 			rooms.mapBases = Map("Bases Map", "BasesMapOff");
-			rooms.mapEnd = Map("End Map", null);
+			rooms.mapEnd = Map("End Map", "LoadScene", "Menu");
 			var icons = Obj("Rooms Icons", roomsGo).Tagged("dungeonmap");
 			for (int i = 0; i < 50; i++) Obj("Window " + i.ToString("00"), icons, -4.5f + i % 10, 2 - i / 10).Tagged("window");
 			for (int i = 1; i <= 5; i++)
