@@ -156,7 +156,7 @@ namespace Host
 			var tileArt = new Dictionary<string, GameObject>();
 			GameObject Art(string n)
 			{
-				if (!n.ToLower().StartsWith("tile") && !n.Contains("Tile")) return P(n);
+				if (!n.ToLower().Contains("tile")) return P(n);
 				if (!tileArt.TryGetValue(n, out var g)) { g = tileArt[n] = Prefab(n); g.AddComponent<Image>(); g.AddComponent<SpriteRenderer>(); }
 				return g;
 			}
@@ -174,7 +174,7 @@ namespace Host
 			Add<Dungeon_Room>(room, r => r.roomArrayV = tiles);
 
 			// Items: icons laid on tiles, and their info panels.
-			var itemInfo = Obj("Items Info", ui, 0, 1, 10, 8);
+			var itemInfo = Obj("Items Info", ui, 0, 1, 10, 8).Off();
 			var items = Add<Items_Manager>(Obj("Items Manager"), m =>
 			{
 				foreach (var pair in ItemIcons.Split(','))
@@ -197,7 +197,7 @@ namespace Host
 			// The attack button with its flag, the hero skill buttons.
 			var attack = Btn("Attack Button", ui, 6.5f, -2.5f, null, null, null, 1.5f, 1.5f);
 			var flag = Skel("Attack Flag", attack, 0, 0, "flag idle");
-			var shield = Obj("Healing Spree", hud, -7, 7).Off();
+			var spree = Obj("Healing Spree", hud, -7, 7).Off();
 			var shrine = Obj("Shrine Full", hud, -6, 7).Off();
 
 			// The hand: four places, the hideouts, the show and discard points.
@@ -209,8 +209,7 @@ namespace Host
 			Obj("Cards Show Position", ui, 0, -2.5f);
 			Obj("Cards Discard Position", ui, 8, -6);
 			Obj("Drop Card Position", ui, -7.5f, -2);
-			var cardsGo = Obj("Cards Manager", ui);
-			var cards = Add<Cards_Manager>(cardsGo);
+			var cards = Add<Cards_Manager>(Obj("Cards Manager", ui));
 			cards.sorcererSkill = Btn("Sorcerer Skill", ui, -6.5f, -2.5f, cards, "ShuffleRestOfDeck").Off();
 			sfx.sorcSkillButton = cards.sorcererSkill;
 			var skillThief = Btn("Thief Skill", ui, -6.5f, -2.5f, cards, "NextCardShow").Off();
@@ -306,7 +305,7 @@ namespace Host
 				g.attackButtonAnimation = flag;
 				On(attack, g, "AttackPressed");
 				g.attemptCircle = attempts;
-				g.healingSpree = shield;
+				g.healingSpree = spree;
 				g.shrineFull = shrine;
 				g.reflectEffBoss = Obj("Reflect Boss", ui).Off();
 				g.reflectEffMinion = Obj("Reflect Minion", ui).Off();
