@@ -38,6 +38,13 @@ namespace Host
 			+ "poison01 incorrect01 goat01 plop01 magic01 break01 magic02 shuffle01 spider01 minus01 horn01 funnylaugh01 wreckshuffle01 roar01 slotmachine01 "
 			+ "burning01 tearapart01 plesk01 steps01 hey01 hey02 whistle01 whistle02 scream01 scream02 bite01 hm01 unfold bats digging01 funnylaugh02 brake01 "
 			+ "funnyspeech01 funnyspeech02 incantation01 confirm01 dropbones darkwhoosh01";
+		// The "SoundsFX" object: one AudioSource per sound, in the order SoundsFX.Play indexes them.
+		static void AddSounds()
+		{
+			var sounds = Obj("SoundsFX");
+			foreach (var s in Sounds.Split(' ')) Add<AudioSource>(sounds, a => a.clip = new AudioClip { name = s });
+			Add<SoundsFX>(sounds);
+		}
 
 		public static void Game()
 		{
@@ -68,9 +75,7 @@ namespace Host
 			Camera();
 			var camera = GameObject.Find("Main Camera");
 			var gc = Obj("Game Controller");
-			var sounds = Obj("SoundsFX");
-			foreach (var s in Sounds.Split(' ')) Add<AudioSource>(sounds, a => a.clip = new AudioClip { name = s });
-			Add<SoundsFX>(sounds);
+			AddSounds();
 			Add<AudioSource>(Obj("Music"), a => a.clip = new AudioClip { name = "music" });
 			var buttons = Add<Buttons_Manager>(Obj("Buttons Manager"));
 			Add<SystemTools>(Obj("System Tools"));
