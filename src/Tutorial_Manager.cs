@@ -1291,7 +1291,7 @@ public class Tutorial_Manager : MonoBehaviour
 
     public IEnumerator NewTutorText(string tutortext, GameObject tutbox)
     {
-        Color barva = tutbox01.GetComponentInChildren<Text>().color; barva.a = 0;
+        Color barva = tutbox.GetComponentInChildren<Text>().color; barva.a = 0;
         tutbox.GetComponentInChildren<Text>().color = barva;
         tutbox.GetComponentInChildren<Text>().text = tutortext;
         yield return new WaitForSeconds(0.03f);

@@ -8,6 +8,7 @@ namespace Host
 		{
 			Engine.RegisterScene("Preview", Preview);
 			Engine.RegisterScene("Game", Game);
+			Engine.RegisterScene("Tutorial", Tutorial);
 		}
 	}
 }
