@@ -45,6 +45,8 @@ namespace Host
 			foreach (var s in Sounds.Split(' ')) Add<AudioSource>(sounds, a => a.clip = new AudioClip { name = s });
 			Add<SoundsFX>(sounds);
 		}
+		// A floating text prefab that lets clicks through.
+		static GameObject FloatText(string n) { var t = Prefab(n).AddComponent<Text>(); t.raycastTarget = false; return t.gameObject; }
 
 		public static void Game()
 		{
@@ -69,7 +71,6 @@ namespace Host
 			}
 			GameObject Bar(string n, GameObject parent, float x, float y) { var g = Texted(Img(n, parent, x, y, 2, 0.5f)); g.GetComponent<Image>().raycastTarget = false; return g; }
 			GameObject Flying(string n) { var g = Texted(Prefab(n)); g.AddComponent<SpriteRenderer>(); g.AddComponent<Effect_Plus>(); return g; }
-			GameObject FloatText(string n) { var t = Prefab(n).AddComponent<Text>(); t.raycastTarget = false; return t.gameObject; }
 			void On(GameObject b, UnityEngine.Object target, string method, object arg = null) => b.GetComponent<Button>().onClick.AddPersistentListener(target, method, arg);
 
 			Camera();

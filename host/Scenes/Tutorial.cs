@@ -17,9 +17,8 @@ namespace Host
 			var bm = Add<Buttons_Manager>(Obj("Buttons Manager"));
 			var ui = Obj("Tutorial");
 			GameObject Icon(string n) { var g = Prefab(n); Add<Effect_Plus>(g); return g; }
-			GameObject Label(string n) { var g = Prefab(n); g.AddComponent<Text>().raycastTarget = false; return g; }
 			Add<SFX_Manager>(Obj("SFX Manager"), s => { s.healthIco = Icon("Health Ico"); s.attackIco = Icon("Attack Ico"); s.deffenseIco = Icon("Deffense Ico"); s.redTPIco = Icon("Red TP Ico"); s.gemIco = Icon("Gem Ico"); s.flames01 = Prefab("Flames"); });
-			Add<BattlefieldInfoManager>(Obj("Battlefield Info Manager"), b => { b.floatInfoText = Label("Float Info Text"); b.floatBigText = Label("Float Big Text"); b.topRowMinusText = Label("Top Row Minus Text"); Add<TopRowMinusText>(b.topRowMinusText); b.canvasTransform = (RectTransform)ui.transform; });
+			Add<BattlefieldInfoManager>(Obj("Battlefield Info Manager"), b => { b.floatInfoText = FloatText("Float Info Text"); b.floatBigText = FloatText("Float Big Text"); b.topRowMinusText = FloatText("Top Row Minus Text"); Add<TopRowMinusText>(b.topRowMinusText); b.canvasTransform = (RectTransform)ui.transform; });
 
 			// A button whose click calls target (the Tutorial Manager by default) with itself as the argument, or with none.
 			GameObject B(string n, GameObject parent, float x, float y, string method, bool self, bool on = true, float w = 1, float h = 1, Object target = null)
