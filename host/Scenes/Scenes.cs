@@ -7,6 +7,9 @@ namespace Host
 		public static void RegisterAll()
 		{
 			Engine.RegisterScene("Preview", Preview);
+			Engine.RegisterScene("Initial", Initial);
+			Engine.RegisterScene("Menu", Menu);
+			Engine.RegisterScene("Map", Map);
 		}
 	}
 }
