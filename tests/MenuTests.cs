@@ -19,8 +19,8 @@ public class MenuTests
 		return game;
 	}
 
-	// Game and Tutorial are other jobs' scenes: here only their loading is seen.
-	static void Elsewhere() { Engine.RegisterScene("Game", () => { }); Engine.RegisterScene("Tutorial", () => { }); }
+	// The Tutorial is another job's scene: here only its loading is seen.
+	static void Elsewhere() => Engine.RegisterScene("Tutorial", () => { });
 
 	static Text Txt(string name) => Game.Find(name).GetComponent<Text>();
 	static bool On(string name) => Game.Find(name).activeInHierarchy;
@@ -121,7 +121,6 @@ public class MenuTests
 	public void ChoosingAHeroEntersTheDungeonOnlyWithAFullDeck()
 	{
 		var game = Menu(() => PlayerPrefs.SetString("cardsDeck1", "@12456789" + new string('0', 11)));
-		Elsewhere();
 		game.Act("click:Play Button");
 		game.Act("click:Select Barbar");
 		Assert.Contains("[sound] incorrect01", game.Lines);
@@ -130,7 +129,7 @@ public class MenuTests
 		Assert.Equal(Color.red, red.color);
 		game.Act("click:Right Arrow");
 		game.Act("click:Select Sorcerer");
-		Assert.Equal("[scene] Game", game.Lines.Last());
+		Assert.Equal("[scene] Game", game.Lines.Last(l => l.StartsWith("[scene]")));
 		Assert.Equal("dng001", PlayerPrefs.GetString("Dungeon"));
 		Assert.Equal("sorcerer", PlayerPrefs.GetString("hero"));
 		Assert.Empty(Engine.Errors);
@@ -283,21 +282,19 @@ public class MenuTests
 	[Fact]
 	public void MapSwitchesViewsChoosesADungeonAndGoesBack()
 	{
-		PlayerPrefs.DeleteAll();
-		var game = new Game(1, false);
-		Elsewhere();
-		game.Start("Map");
+		var game = Menu(() => PlayerPrefs.SetString("hero", "thief"));
+		game.Act("click:Map Button");
 		game.Act("click:Base Button");
 		Assert.True(On("Cards UI"));
 		Assert.False(On("Map UI"));
 		game.Act("key:escape");
 		Assert.True(On("Map UI"));
-		game.Act("click:Dungeon 001");
-		Assert.Equal("dng001", PlayerPrefs.GetString("Dungeon"));
-		Assert.Equal("[scene] Game", game.Lines.Last());
-		game.Start("Map");
 		game.Act("key:escape");
 		Assert.Equal("[scene] Menu", game.Lines.Last(l => l.StartsWith("[scene]")));
+		game.Act("click:Map Button");
+		game.Act("click:Dungeon 001");
+		Assert.Equal("dng001", PlayerPrefs.GetString("Dungeon"));
+		Assert.Equal("[scene] Game", game.Lines.Last(l => l.StartsWith("[scene]")));
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -20,19 +20,10 @@ namespace Host
 				return p;
 			}
 
-			// Card ids 1..35 in the order of CardCollectionManager.allCards and the Infobox previews.
-			var names = ("BASE,ATTACK,FIREBALL,MAGIC SHIELD,MAGNET,DETECTION,SLEEP,REGENERATION,VAMPIRISE,MERCENARY,COINSUP,"
-				+ "REFLECTION,TPCHANGE,BOSSATTACK,BOSSDEFF,BARBAR01,THIEF01,SORCERER01,PALADIN01,POISONSTAB,DEADARM,PARALYZE,SWAP,EVILBLOOD,"
-				+ "MERCENARYPLUS,NIGHTSHADOW,CARDSHRED,MAXLIFEUP,MINIONFATALKILL,WENDIGO,BACKUP,FAIRPLAY,HEALINGSPREE,BALANCE,GODMODE").Split(',');
-
 			Camera();
 			var canvas = Obj("Canvas", null, 0, 0, 0, 0);
 			var sfx = Obj("SoundsFX");
-			foreach (var s in ("lose01 monsterhit01 monsterlaugh01 tile01 roomcleared coin01 doorthump01 chestopen01 dooropen01 dooropen02 celebration01 fart01 "
-				+ "construction01 shield01 collect01 ouch01 sword01 trap01 heal01 card01 fireball01 sleep01 yessir01 newminion01 explosion01 clocktic01 poison01 "
-				+ "incorrect01 goat01 plop01 magic01 break01 magic02 shuffle01 spider01 minus01 horn01 funnylaugh01 wreckshuffle01 roar01 slotmachine01 burning01 "
-				+ "tearapart01 plesk01 steps01 hey01 hey02 whistle01 whistle02 scream01 scream02 bite01 hm01 unfold bats digging01 funnylaugh02 brake01 "
-				+ "funnyspeech01 funnyspeech02 incantation01 confirm01 dropbones darkwhoosh01").Split(' '))
+			foreach (var s in Sounds.Split(' '))
 				Add<AudioSource>(sfx, a => a.clip = new AudioClip { name = s });
 			Add<SoundsFX>(sfx);
 			Add<AudioSource>(Obj("Music"), a => a.loop = true);
@@ -110,7 +101,7 @@ namespace Host
 			var cardFields = typeof(CardCollectionManager).GetFields().Where(f => f.FieldType == typeof(GameObject)).SkipWhile(f => f.Name != "cardBase").ToArray();
 			for (int i = 0; i < 35; i++)
 			{
-				var card = Pre("Card " + names[i], "card", true);
+				var card = Pre("Card " + CardNames[i], "card", true);
 				card.transform.localPosition = new Vector3(2 * (i % 7) - 6, 4.5f - 2.5f * (i / 7), 0);
 				((RectTransform)card.transform).sizeDelta = new Vector2(1.6f, 2);
 				Img("Artwork", card, 0, 0.5f, 1.2f, 0.8f).Tagged("artwork");
@@ -118,6 +109,7 @@ namespace Host
 				int id = i + 1;
 				Add<Card_Script>(card, s =>
 				{
+					SetPrices(s, CardNames[id - 1]);
 					s.cardID = id; s.cardLevel1 = marks[0]; s.cardLevel2 = marks[1]; s.cardLevel3 = marks[2]; s.fireworks01 = fire;
 					s.goGemPrice = prices[0]; s.goCoinsPrice = prices[1]; s.goRedPrice = prices[2]; s.goYellowPrice = prices[3]; s.goBluePrice = prices[4]; s.goGreenPrice = prices[5];
 				});
@@ -135,11 +127,11 @@ namespace Host
 			var cover = Pre("Level Cover", "levelcover", true);
 			for (int i = 0; i < 35; i++)
 			{
-				var p = Img("Preview " + names[i], info, 0, 1, 3, 4).Tagged("cardpreview").Off();
+				var p = Img("Preview " + CardNames[i], info, 0, 1, 3, 4).Tagged("cardpreview").Off();
 				for (int l = 0; l < 4; l++) Img("Artwork", Img("Level" + l, p, 3 * l - 4.5f, -4, 2, 2), 0, 0.5f, 1, 0.5f).Tagged("artwork");
 				int id = i + 1;
 				Add<CardPreview>(p, c => { c.cardID = id; c.levelButton = levelButton; c.levelText = levelText; c.levelCover = cover; c.fireWorks = fire; });
-				Set(ib, "card" + names[i].Replace(" ", "") + "Preview", p);
+				Set(ib, "card" + CardNames[i].Replace(" ", "") + "Preview", p);
 			}
 
 			// The trophies menu: one trophy per boss, its bonus button, the gem counter and the trophy shown large.

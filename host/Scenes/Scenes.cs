@@ -10,6 +10,7 @@ namespace Host
 			Engine.RegisterScene("Initial", Initial);
 			Engine.RegisterScene("Menu", Menu);
 			Engine.RegisterScene("Map", Map);
+			Engine.RegisterScene("Game", Game);
 		}
 	}
 }
