@@ -19,9 +19,6 @@ public class MenuTests
 		return game;
 	}
 
-	// The Tutorial is another job's scene: here only its loading is seen.
-	static void Elsewhere() => Engine.RegisterScene("Tutorial", () => { });
-
 	static Text Txt(string name) => Game.Find(name).GetComponent<Text>();
 	static bool On(string name) => Game.Find(name).activeInHierarchy;
 
@@ -86,7 +83,7 @@ public class MenuTests
 		Assert.Equal(Color.green, Txt("Barbar Cards").color);
 		Assert.Equal("10/15", Txt("Thief Cards").text);
 		Assert.Equal(Color.red, Txt("Thief Cards").color);
-		Elsewhere();
+		Engine.RegisterScene("Tutorial", () => { }); // another job's scene: here only its loading is seen
 		PlayerPrefs.SetInt("Tutorial", 1);
 		game.Act("click:Play Button");
 		Assert.Equal("[scene] Tutorial", game.Lines.Last(l => l.StartsWith("[scene]")));
