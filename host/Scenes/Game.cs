@@ -48,6 +48,13 @@ namespace Host
 		// A floating text prefab that lets clicks through.
 		static GameObject FloatText(string n) { var t = Prefab(n).AddComponent<Text>(); t.raycastTarget = false; return t.gameObject; }
 
+		static void SetPrices(Card_Script c, string card)
+		{
+			if (CardPrices.TryGetValue(card, out var price))
+				foreach (var p in price.Split(' '))
+					typeof(Card_Script).GetField("price" + (p[0] switch { 'c' => "Coins", 'r' => "Red", 'g' => "Green", 'b' => "Blue", _ => "Yellow" })).SetValue(c, int.Parse(p.Substring(1)));
+		}
+
 		public static void Game()
 		{
 			var blanks = new Dictionary<string, GameObject>();
@@ -232,9 +239,7 @@ namespace Host
 				{
 					c.cardID = id;
 					Fill(c, f => cardArt.TryGetValue(f, out var a) ? a : P(f));
-					if (CardPrices.TryGetValue(n, out var price))
-						foreach (var p in price.Split(' '))
-							Set(c, "price" + (p[0] switch { 'c' => "Coins", 'r' => "Red", 'g' => "Green", 'b' => "Blue", _ => "Yellow" }), int.Parse(p.Substring(1)));
+					SetPrices(c, n);
 				});
 				return g;
 			}
