@@ -23,12 +23,11 @@ public class TutorialTests
 		return GameObject.Find("Tutorial Manager").GetComponent<Tutorial_Manager>();
 	}
 
-	// J24: from the first tap to the Menu, every step shows its text in order; the last writes TutorialDone and loads the Menu.
+	// J24: from the first tap to the Menu, every step shows its text in order; the last writes TutorialDone "yes" and loads the Menu, which takes it and opens the hero menu.
 	[Fact]
 	public void TutorialRunsFromTheFirstTapToTheMenu()
 	{
 		var game = new Game(1, false);
-		Engine.RegisterScene("Menu", () => { }); // the Menu is another job's scene: here only its loading is seen
 		var m = Start(game);
 		Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));
 		Assert.Equal(GameObject.Find("TP Red").transform.position, GameObject.FindGameObjectWithTag("tutorhand").transform.position);
@@ -40,8 +39,9 @@ public class TutorialTests
 			game.Act(a);
 		}
 		Assert.Equal(Enumerable.Range(1, 24).Select(i => I18n.Fields["tutotext" + i.ToString("000")]), shown);
-		Assert.Equal("yes", PlayerPrefs.GetString("TutorialDone"));
 		Assert.Equal("[scene] Menu", game.Lines.Last(l => l.StartsWith("[scene]")));
+		Assert.True(GameObject.Find("Select Hero").activeSelf);
+		Assert.Equal("no", PlayerPrefs.GetString("TutorialDone"));
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -22,12 +22,9 @@ namespace Host
 
 			Camera();
 			var canvas = Obj("Canvas", null, 0, 0, 0, 0);
-			var sfx = Obj("SoundsFX");
-			foreach (var s in Sounds.Split(' '))
-				Add<AudioSource>(sfx, a => a.clip = new AudioClip { name = s });
-			Add<SoundsFX>(sfx);
+			AddSounds();
 			Add<AudioSource>(Obj("Music"), a => a.loop = true);
-			Add<BattlefieldInfoManager>(Obj("Battlefield Info Manager"), b => { b.floatSmallText = Pre("Float Small Text"); b.floatSmallText.AddComponent<Text>().raycastTarget = false; b.canvasTransform = (RectTransform)canvas.transform; });
+			Add<BattlefieldInfoManager>(Obj("Battlefield Info Manager"), b => { b.floatSmallText = FloatText("Float Small Text"); b.canvasTransform = (RectTransform)canvas.transform; });
 			var mm = Add<Menu_Manager>(Obj("Menu Manager"));
 			var bm = Add<Buttons_Manager>(Obj("Buttons Manager"));
 
