@@ -144,6 +144,7 @@ public class Game_Controller : MonoBehaviour {
 		ResetMinionCounters ();
 		SetBoss ();
 		RefreshAttackButton ();
+		cardManager.HideCards ();
 		StartCoroutine (RoomMap ());
 	}
 
@@ -157,6 +158,7 @@ public class Game_Controller : MonoBehaviour {
 		if (roomsCounter != mapRoom) {
 			SetBoss ();
 		}
+		cardManager.ShowCards ();
 		cardManager.ShuffleDeck ();
 		if (buildShrine) {
 			buildShrine = false;
@@ -472,7 +474,7 @@ public class Game_Controller : MonoBehaviour {
 	void RefreshAttackButton () {
 		SkeletonAnimation flag = attackButtonAnimation.GetComponent<SkeletonAnimation> ();
 		if (gameOver || (!minion && (monsterHidden || monsterDead))) {
-			if (attackBStatus == "active") {
+			if (attackBStatus == "active" || attackButton.activeSelf) {
 				attackBStatus = "hidden";
 				flag.state.SetAnimation (0, "flag up", false);
 			}
