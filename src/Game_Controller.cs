@@ -452,6 +452,7 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	void EndOfTurn () {
+		if (gameOver) return;
 		if (bossPoisoned > 0 && !monsterDead) {
 			bossPoisoned--;
 			ShowCounter (bossPoisonCounter, bossPoisonCounterText, bossPoisoned);
@@ -472,7 +473,7 @@ public class Game_Controller : MonoBehaviour {
 	void RefreshAttackButton () {
 		SkeletonAnimation flag = attackButtonAnimation.GetComponent<SkeletonAnimation> ();
 		if (gameOver || (!minion && (monsterHidden || monsterDead))) {
-			if (attackBStatus == "active") {
+			if (attackBStatus == "active" || attackButton.activeSelf) {
 				attackBStatus = "hidden";
 				flag.state.SetAnimation (0, "flag up", false);
 			}
@@ -636,6 +637,7 @@ public class Game_Controller : MonoBehaviour {
 		gameOver = true;
 		pause = true;
 		canUnpause = false;
+		blockingCanvas.GetComponent<Blocking_Canvas_Script> ().Block ();
 		hero.CharacterDeath ();
 		RefreshAttackButton ();
 		Record ("killsRecord", gameKills);

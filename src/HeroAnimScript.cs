@@ -90,8 +90,6 @@ public class HeroAnimScript : MonoBehaviour {
 		skeletonAnimation.state.SetAnimation (0, "Hit", false).Complete += delegate {
 			skeletonAnimation.state.SetAnimation (0, "Idle1", true);
 
-			gControl.ChangePlayerLife (-1, "poison");
-
 			gControl.pPoisoned--;
 			gControl.ChangePlayerLife (-1, "poison");
 			gControl.poisonCounterText.text = string.Empty + gControl.pPoisoned;

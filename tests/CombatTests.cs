@@ -1,0 +1,186 @@
+using System.Linq;
+using Host;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class CombatTests
+{
+	static Game_Controller G => GameObject.Find("Game Controller").GetComponent<Game_Controller>();
+	static string Clip(string n) => Game.Find(n).GetComponentInChildren<SkeletonAnimation>(true).CurrentClip;
+	static string Shown(string n) => Game.Find(n).GetComponentInChildren<Text>(true).text;
+	static bool On(string n) => Game.Find(n).activeInHierarchy;
+
+	// Seed 2: the boss, awake, on Tile 20 (4 life, attack 2, defence 1), a nest on Tile 12, a chest on Tile 06, the door on Tile 13.
+	// Seed 1: the boss sleeps on Tile 20 for three turns. The barbarian has 10 life, attack 3, defence 1.
+	static Game Fight(int seed = 2)
+	{
+		var game = GameTests.StartGame(seed: seed);
+		game.Act("click:Tile 20");
+		game.Act("wait:1");
+		return game;
+	}
+
+	static void Attack(Game game, string wait = "1.5")
+	{
+		game.Act("click:Attack Button");
+		game.Act("wait:" + wait);
+	}
+
+	// J17: the attack button starts a turn: the hero strikes, the boss strikes back, the next turn kills the boss.
+	[Fact]
+	public void TheAttackButtonStartsATurnOfBlows()
+	{
+		var game = Fight();
+		Assert.True(On("Attack Button"));
+		Assert.Equal("flag idle", Clip("Attack Flag"));
+		game.Act("click:Attack Button");
+		Assert.Equal("button", G.turnBy);
+		Assert.True(On("Blocking Button"));
+		Assert.Equal("2/4", Shown("BossLife"));
+		Assert.Equal(0.5f, Game.Find("BossLife").GetComponent<Image>().fillAmount);
+		Assert.Equal("0", Shown("Deffense Boss"));
+		Assert.Equal("flag down", Clip("Attack Flag"));
+		game.Act("wait:1.5");
+		Assert.Equal("9/10", Shown("Life"));
+		Assert.Equal("0", Shown("Deffense"));
+		Assert.Equal("3", Shown("Attack"));
+		Assert.Equal("Idle1", Clip("Boss"));
+		Assert.False(On("Blocking Button"));
+		Assert.True(On("Attack Button"));
+
+		Attack(game);
+		Assert.True(G.monsterDead);
+		Assert.Equal("Death", Clip("Boss"));
+		Assert.Equal("9/10", Shown("Life"));
+		Assert.Equal(1, G.gameKills);
+		Assert.Equal(10, PlayerPrefs.GetInt("gems"));
+		Assert.False(On("Attack Button"));
+		Assert.Equal("flag up", Clip("Attack Flag"));
+		Assert.Equal(new[] { "Boss life -2 (heroattack)", "Hero life -1 (bossattack)", "Boss life -2 (heroattack)" }, game.Lines.Where(l => l.Contains(" life ")));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The mercenary strikes before the hero and takes the boss's blows; with no defence left he dies and goes.
+	[Fact]
+	public void TheMercenaryStrikesFirstAndTakesTheBlows()
+	{
+		var game = Fight();
+		G.MercenaryControl("hire", 1);
+		Attack(game, "0.7");
+		Assert.Equal(0, G.bDValue);
+		Assert.Equal(1, G.bossLifeAmount);
+		game.Act("wait:1");
+		Assert.Equal("10/10", Shown("Life"));
+		Assert.False(G.mercenary);
+		Assert.Equal("Death", Clip("Mercenary Guy"));
+		game.Act("wait:1");
+		Assert.False(On("Mercenary"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A minion takes the heroes' blows before the boss; both strike back; the minion's death plays and it goes.
+	[Fact]
+	public void TheMinionIsStruckBeforeTheBossAndDies()
+	{
+		var game = Fight();
+		G.roomsCounter = 45;
+		game.Act("click:Tile 12");
+		game.Act("wait:1");
+		Assert.True(G.minion);
+		Assert.Equal("3/3", Shown("Minion Life"));
+		Assert.Equal("9/10", Shown("Life"));
+		Attack(game, "2.5");
+		Assert.Equal("0", Shown("Minion Deffense"));
+		Assert.Equal(4, G.bossLifeAmount);
+		Assert.Equal("4/10", Shown("Life"));
+		Assert.Contains("Hero life -3 (minionattack)", game.Lines);
+		Attack(game, "0.5");
+		Assert.False(G.minion);
+		Assert.Equal("Death", Clip("minion05(Clone)"));
+		Assert.Equal(2, PlayerPrefs.GetInt("gems"));
+		game.Act("wait:1");
+		Assert.Null(GameObject.FindGameObjectWithTag("minion"));
+		Assert.False(On("Minion Values"));
+		Assert.Equal("2/10", Shown("Life"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A sleeping boss takes blows but gives none until its attempts run out; then it wakes and strikes.
+	[Fact]
+	public void ASleepingBossStrikesOnlyOnceAwake()
+	{
+		var game = Fight(1);
+		Assert.Equal("2", Shown("Attempt Circle"));
+		Attack(game);
+		Assert.Equal(2, G.bossLifeAmount);
+		Assert.Equal("1", Shown("Attempt Circle"));
+		game.Act("click:Tile 01");
+		game.Act("wait:1");
+		Assert.False(G.monsterSleep);
+		Assert.False(On("Attempt Circle"));
+		Assert.True(G.monsterAhead);
+		Assert.Equal(10, G.playerLifeAmount);
+		game.Act("click:Tile 02");
+		game.Act("wait:1");
+		Assert.Equal(9, G.playerLifeAmount);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Paralysis spends a turn instead of a blow: the boss's counter, then the hero's.
+	[Fact]
+	public void ParalysisSkipsTheBlow()
+	{
+		var game = Fight();
+		G.bossParalyzed = 1;
+		Attack(game);
+		Assert.Equal(2, G.bossLifeAmount);
+		Assert.Equal(10, G.playerLifeAmount);
+		Assert.Equal(0, G.bossParalyzed);
+		Assert.False(On("Boss Paralyzed Counter"));
+		G.pParalyzed = 2;
+		Attack(game);
+		Assert.Equal(2, G.bossLifeAmount);
+		Assert.Equal(9, G.playerLifeAmount);
+		Assert.Equal("1", Shown("Paralyzed Counter"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Defence takes the blow first and is spent by it; the hero plays Defend when it holds all, Hit when not.
+	[Fact]
+	public void DefenceTakesBlowsBeforeLife()
+	{
+		var game = Fight();
+		G.UpdatePlayerDeffense(4);
+		game.Act("click:Tile 01");
+		game.Act("wait:0.6");
+		Assert.Equal("Defend", Clip("Barbar(Clone)"));
+		Assert.Equal("3", Shown("Deffense"));
+		Assert.Equal(10, G.playerLifeAmount);
+		G.UpdatePlayerDeffense(-3);
+		game.Act("click:Tile 02");
+		game.Act("wait:0.6");
+		Assert.Equal("Hit", Clip("Barbar(Clone)"));
+		Assert.Equal("8/10", Shown("Life"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Poison takes one life and one count before the turn, which then goes on by who started it.
+	[Fact]
+	public void PoisonTicksBeforeTheTurn()
+	{
+		var game = Fight();
+		G.pPoisoned = 2;
+		G.poisonCounter.SetActive(true);
+		Attack(game, "2");
+		Assert.Equal("1", Shown("Poison Counter"));
+		Assert.Equal(new[] { "Hero life -1 (poison)", "Boss life -2 (heroattack)", "Hero life -1 (bossattack)" }, game.Lines.Where(l => l.Contains(" life ")));
+		game.Act("click:Tile 01");
+		game.Act("wait:2");
+		Assert.False(On("Poison Counter"));
+		Assert.Equal(new[] { "Hero life -1 (poison)", "Hero life -2 (bossattack)" }, game.Lines.Where(l => l.Contains(" life ")).Skip(3));
+		Assert.Equal(5, G.playerLifeAmount);
+		Assert.Empty(Engine.Errors);
+	}
+}
