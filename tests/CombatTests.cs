@@ -183,4 +183,119 @@ public class CombatTests
 		Assert.Equal(5, G.playerLifeAmount);
 		Assert.Empty(Engine.Errors);
 	}
+
+	// J22: the hero's death ends the run: records, one more grave, the end map marks the death, the statistics, the bonus, the Menu.
+	[Fact]
+	public void TheHerosDeathEndsTheRun()
+	{
+		var game = Fight();
+		G.gameCoins = 150;
+		G.playerLifeAmount = 1;
+		game.Act("click:Tile 01");
+		game.Act("wait:1.5");
+		Assert.Equal("Death", Clip("Barbar(Clone)"));
+		Assert.True(On("Blocking Button"));
+		Assert.False(On("Attack Button"));
+		Assert.Equal(new[] { 2, 150, 1, 1 }, new[] { "tilesRecord", "coinsRecord", "lostlifesRecord", "dead" }.Select(PlayerPrefs.GetInt));
+		game.Act("click:Tile 03");
+		Assert.Equal(2, G.gameTiles);
+		game.Act("wait:1.5");
+		Assert.True(On("End Map"));
+		Assert.NotNull(Game.Find("Window 00").transform.Find("Mapico Death(Clone)"));
+		game.Act("wait:2");
+		Assert.StartsWith("Monsters killed ... 0 (record 0)\n\nRooms cleared ... 0 (record 0)\n\nCoins collected ... 150 (record 150)", Shown("Statistics Text"));
+		Assert.EndsWith("Lives lost ... 1 (record 1)", Shown("Statistics Text"));
+		Assert.Equal("Score ... 152 (record 152)\nbonus ... 1 teeth (record 1)", Shown("Score Text"));
+		Assert.Equal(new[] { 152, 1, 1 }, new[] { "scoreRecord", "bonusRecord", "gems" }.Select(PlayerPrefs.GetInt));
+		Assert.Equal("1", Shown("Teeth Counter"));
+		if (typeof(Scenes).GetMethod("Menu") == null) Engine.RegisterScene("Menu", () => { });
+		game.Act("click:End Map");
+		Assert.Contains("[scene] Menu", game.Lines);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Records and the score are written only where the run beats them.
+	[Fact]
+	public void RecordsAreKeptUnlessBeaten()
+	{
+		var game = Fight();
+		PlayerPrefs.Load(new[] { "int killsRecord 5", "int tilesRecord 1", "int scoreRecord 999", "int bonusRecord 9", "int dead 3" });
+		G.playerLifeAmount = 1;
+		game.Act("click:Tile 01");
+		game.Act("wait:5");
+		Assert.Equal(new[] { 5, 2, 999, 9, 4, 0 }, new[] { "killsRecord", "tilesRecord", "scoreRecord", "bonusRecord", "dead", "gems" }.Select(PlayerPrefs.GetInt));
+		Assert.StartsWith("Monsters killed ... 0 (record 5)", Shown("Statistics Text"));
+		Assert.StartsWith("Score ... 2 (record 999)", Shown("Score Text"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J23: the tips follow the door and the boss's death.
+	[Fact]
+	public void TipsFollowTheDoorAndTheBoss()
+	{
+		var game = GameTests.StartGame(seed: 2);
+		Assert.True(On("tip111"));
+		game.Act("click:Tile 13");
+		game.Act("wait:1.5");
+		Assert.True(On("tip211"));
+		Assert.False(On("tip111"));
+		G.monsterDead = true;
+		game.Act("wait:3");
+		Assert.True(On("tip411"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Blows float their numbers; a chest's coins fly to the coin icon and count.
+	[Fact]
+	public void NumbersFloatAndCoinsFly()
+	{
+		var game = Fight();
+		game.Act("click:Tile 06");
+		game.Act("wait:1.5");
+		var big = Game.Find("floatBigText(Clone)").GetComponent<Text>();
+		Assert.Equal(("-1", Color.yellow, Game.Find("Life").transform.position), (big.text, big.color, big.transform.position));
+		Assert.Equal("Game UI", big.transform.parent.name);
+		Assert.Equal("-1", Game.Find("floatSmallText(Clone)").GetComponent<Text>().text);
+		game.Act("click:Chest(Clone)");
+		Assert.NotNull(Game.Find("coinIco(Clone)"));
+		game.Act("wait:1");
+		Assert.Null(Game.Find("coinIco(Clone)"));
+		var coins = Engine.SceneObjects().Where(o => o.name == "Coin(Clone)").ToArray();
+		Assert.Equal(3, coins.Length);
+		Assert.All(coins, c => Assert.Equal(Game.Find("CoinIco").transform.position, c.transform.position));
+		Assert.InRange(PlayerPrefs.GetInt("coins"), 11, 23);
+		Assert.Equal(PlayerPrefs.GetInt("coins"), G.gameCoins);
+		Assert.Equal("" + G.gameCoins, Shown("CoinIco"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Traps and bombs shake the camera for a moment.
+	[Fact]
+	public void TrapsAndBombsShakeTheCamera()
+	{
+		var game = GameTests.StartGame(seed: 2);
+		var cam = GameObject.Find("Main Camera").transform;
+		var origin = cam.position;
+		var tiles = GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV;
+		tiles[0].GetComponent<Tile_script>().itemsID = 4;
+		tiles[1].GetComponent<Tile_script>().itemsID = 10;
+		Game.ActionSeconds = 0.1f;
+		game.Act("click:Tile 01");
+		var trap = cam.position;
+		game.Act("wait:1");
+		var after = cam.position;
+		game.Act("click:Tile 02");
+		tiles[1].GetComponentInChildren<BombItem>().countdown = 1;
+		game.Act("wait:1");
+		game.Act("click:Tile 03");
+		var bomb = cam.position;
+		Game.ActionSeconds = 0.5f;
+		game.Act("wait:1");
+		Assert.NotEqual(origin, trap);
+		Assert.Equal(origin, after);
+		Assert.NotEqual(origin, bomb);
+		Assert.Equal(origin, cam.position);
+		Assert.Equal(8, G.playerLifeAmount);
+		Assert.Empty(Engine.Errors);
+	}
 }
