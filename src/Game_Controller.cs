@@ -454,6 +454,7 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	void EndOfTurn () {
+		if (gameOver) return;
 		if (bossPoisoned > 0 && !monsterDead) {
 			bossPoisoned--;
 			ShowCounter (bossPoisonCounter, bossPoisonCounterText, bossPoisoned);
@@ -638,6 +639,7 @@ public class Game_Controller : MonoBehaviour {
 		gameOver = true;
 		pause = true;
 		canUnpause = false;
+		blockingCanvas.GetComponent<Blocking_Canvas_Script> ().Block ();
 		hero.CharacterDeath ();
 		RefreshAttackButton ();
 		Record ("killsRecord", gameKills);
