@@ -208,7 +208,6 @@ public class CombatTests
 		Assert.Equal("Score ... 152 (record 152)\nbonus ... 1 teeth (record 1)", Shown("Score Text"));
 		Assert.Equal(new[] { 152, 1, 1 }, new[] { "scoreRecord", "bonusRecord", "gems" }.Select(PlayerPrefs.GetInt));
 		Assert.Equal("1", Shown("Teeth Counter"));
-		if (typeof(Scenes).GetMethod("Menu") == null) Engine.RegisterScene("Menu", () => { });
 		game.Act("click:End Map");
 		Assert.Contains("[scene] Menu", game.Lines);
 		Assert.Empty(Engine.Errors);
