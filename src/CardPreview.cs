@@ -484,7 +484,7 @@ public class CardPreview : MonoBehaviour {
         }
         else if (SceneManager.GetActiveScene().name == "Game") // pokud jsme ve hre
         {
-            GameObject.Find("Cards Manager").GetComponent<Cards_Manager>().ChangeCardStatus("cardsColl1", cardPos, newLvl);
+            GameObject.Find("Cards Manager").GetComponent<Cards_Manager>().ChangeCardStatus("collection1", cardPos, newLvl);
         }
 
         ShowPrice(newLvl-49);

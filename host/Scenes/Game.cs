@@ -215,7 +215,7 @@ namespace Host
 			var skillThief = Btn("Thief Skill", ui, -6.5f, -2.5f, cards, "NextCardShow").Off();
 			Add<heroes_skill_manager>(Obj("Heroes Skill Manager"), h => h.skillThief = skillThief);
 			var cardArt = new Dictionary<string, GameObject>();
-			foreach (var n in "goGemPrice goCoinsPrice goRedPrice goYellowPrice goBluePrice goGreenPrice".Split(' ')) cardArt[n] = Texted(Prefab(n));
+			foreach (var n in "goGemPrice goCoinsPrice goRedPrice goYellowPrice goBluePrice goGreenPrice".Split(' ')) cardArt[n] = Texted(Prefab(n)).Tagged("cardlevel");
 			for (int l = 1; l <= 3; l++) cardArt["cardLevel" + l] = Prefab("Card Level " + l).Tagged("cardlevel");
 			GameObject Card(string n, int id)
 			{
@@ -248,7 +248,7 @@ namespace Host
 			Img("Info Card", zones, 7.5f, -2, 3, 3);
 			Texted(Img("LevelUp Card", zones, 7.5f, 2, 3, 3));
 
-			// The card info box: a preview per card with its four levels.
+			// The card info box: a preview per card with its four levels and, but for the hero cards, its level-up button.
 			var infoBox = Obj("Info Box", ui, 0, 1, 12, 10).Off();
 			var levelButton = Texted(Icon("Level Button", "Untagged"));
 			var levelArt = new Dictionary<string, GameObject>();
@@ -259,7 +259,9 @@ namespace Host
 					var preview = Obj("Card " + CardNames[i] + " Preview", infoBox).Tagged("cardpreview").Off();
 					for (int l = 0; l < 4; l++) Img("Level" + l, preview, -3 + 2 * l, -2);
 					int id = i + 1;
-					Add<CardPreview>(preview, p => { p.cardID = id; p.levelButton = levelButton; Fill(p, n => levelArt.TryGetValue(n, out var a) ? a : levelArt[n] = Texted(Prefab(n))); });
+					var cp = Add<CardPreview>(preview, p => { p.cardID = id; p.levelButton = levelButton;
+						Fill(p, n => levelArt.TryGetValue(n, out var a) ? a : levelArt[n] = Texted(Prefab(n)).Tagged(n == "levelCover" ? "levelcover" : "cardlevel")); });
+					if (id < 16 || id > 19) Btn("Level Up", preview, 3, 2, cp, "LevelUpCard");
 					Set(box, "card" + CardNames[i].Replace(" ", "") + "Preview", preview);
 				}
 			});
