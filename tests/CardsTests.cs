@@ -218,7 +218,8 @@ public class CardsTests
 	}
 
 	// Each of the 35 kinds, with a target for it (boss shown, minion, mercenary, life to heal, a card played before Backup), reaches its handler
-	// and is paid for once: coins and tile powers drop by its price, less what it grants (CoinsUp, Paladin01, NightShadow, CardShred).
+	// and is paid for once: coins and tile powers drop by its price, plus what it grants or takes (CoinsUp 30% of the coins,
+	// Paladin01 all coins but the one that flies back, NightShadow and CardShred two tile powers).
 	[Theory]
 	[InlineData(1)] [InlineData(2)] [InlineData(3)] [InlineData(4)] [InlineData(5)] [InlineData(6)] [InlineData(7)] [InlineData(8)] [InlineData(9)]
 	[InlineData(10)] [InlineData(11, 30)] [InlineData(12)] [InlineData(13)] [InlineData(14)] [InlineData(15)] [InlineData(16)] [InlineData(17)]
