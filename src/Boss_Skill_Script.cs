@@ -366,7 +366,7 @@ public class Boss_Skill_Script : MonoBehaviour
             PlayerPrefs.SetInt("coins", playerCoin);
             gControl.UpdateCoins();
             BattlefieldInfoManager.Instance.CreateSmallText("-" + tookCoins, GameObject.Find("CoinIco").transform.position);
-            Instantiate(coinDown, GameObject.Find("CoinIco").transform);
+            StartCoroutine(CoinsTheft(tookCoins));
             waitingTime = 3;
         }
         //Skill: Hero is paralyzed for 2 rounds.

@@ -172,6 +172,7 @@ public class Minion_Script : MonoBehaviour
             
         else if (gControl.roomsCounter == 49)
         {
+            gControl.minionAValueMax = 3; gControl.minionDValueMax = 3; gControl.minionLifeMax = 3;
             int theBoss = Random.Range(1, 16);
             if (theBoss == 1)
                 _loadMinion = finalminion01;
