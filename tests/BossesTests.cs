@@ -86,7 +86,7 @@ public class BossesTests
 	[InlineData(11, "tile", 1, "tPowerGreen=1")]
 	[InlineData(12, "tile", 1, "pDValue=0")]
 	[InlineData(14, "tile", 1, "pAValue=2")]
-	[InlineData(15, "tile", 3, "Hero life -2 (dragonfire)")]
+	[InlineData(15, "attack", 3, "Hero life -2 (dragonfire)")]
 	[InlineData(16, "tile", 3, "minion=True")]
 	public void EachSkillFiresOnItsEvent(int id, string how, int times, string effect)
 	{
