@@ -422,16 +422,19 @@ public class Game_Controller : MonoBehaviour {
 	IEnumerator Blow (GameObject attacker, GameObject mirror) {
 		yield return new WaitForSeconds (0.5f);
 		bool done = false;
-		SkeletonAnimation anim = attacker.GetComponent<SkeletonAnimation> ();
-		anim.state.SetAnimation (0, "Attack", false).Complete += delegate {
-			anim.state.SetAnimation (0, "Idle1", true);
+		bool isBoss = attacker == bossGO;
+		if (isBoss) {
+			bossGO.GetComponent<BossAnimScript> ().StartBossAnim ("Attack");
+		} else {
+			attacker.GetComponent<MinionAnimScript> ().StartBossAnim ("Attack");
+		}
+		attacker.GetComponent<SkeletonAnimation> ().state.GetCurrent (0).Complete += delegate {
 			done = true;
 		};
 		while (!done && attacker) {
 			yield return null;
 		}
 		if (!attacker || gameOver) yield break;
-		bool isBoss = attacker == bossGO;
 		int power = isBoss ? bAValue : minionAValue;
 		if (isBoss) {
 			SkillEvent ("bossattack");
