@@ -30,7 +30,7 @@ namespace Host
 			["CARDSHRED"] = "r1 y1", ["WENDIGO"] = "r2 g1", ["HEALINGSPREE"] = "g3", ["GODMODE"] = "r1 g1 b1 y1" };
 		// Items_Manager's icon fields and the names its code looks for (ShowInfoAbout, the bomb, the key).
 		const string ItemIcons = "bossIcon BossIco,doorIcon Door,chestIcon Chest,trap01Icon Trap01,minion01Icon Nest 01,shield01Icon Shield01,"
-			+ "sword01Icon Sword01,potionH01Button Potion Health,poison01Icon Poison01,magnet01Icon Magnet01,bomb01Icon Bomb01,webIcon Web,purseIcon Purse,"
+			+ "sword01Icon Sword01,potionH01Button Potion Health,poison01Icon Poison01,magnet01Icon Magnet01,bomb01Icon bomb,webIcon Web,purseIcon Purse,"
 			+ "coconIcon Cocon,steroidsIcon Steroids,holeIcon Rainbow Hole,thiefIcon Thief,moonstoneIcon Moonstone,woodooIcon Woodoo Doll,rootIcon Root of Lost,"
 			+ "loteryIcon Lotery,wireIcon Barbed Wire,hornIcon War Horn,idolIcon Evil Idol,mirrorIcon Magic Mirror,fireIcon Magic Fire,switchIcon Reflect Switch";
 		const string Sounds = "lose01 monsterhit01 monsterlaugh01 tile01 roomcleared coin01 doorthump01 chestopen01 dooropen01 dooropen02 celebration01 "
@@ -182,8 +182,10 @@ namespace Host
 					var field = pair.Substring(0, pair.IndexOf(' '));
 					var icon = Icon(pair.Substring(field.Length + 1));
 					Skel("Anim", icon, 0, 0, "Idle1");
+					On(icon, m, "ShowInfoAbout", icon.name);
 					Set(m, field, icon);
 				}
+				foreach (var n in new[] { "cardIcon", "xCardIcon" }) { var card = Prefab(n); card.AddComponent<Image>(); Set(m, n, card); }
 				Texted(m.bomb01Icon).AddComponent<BombItem>();
 				Add<Thief>(m.thiefIcon, t => t.dust = P("Dust"));
 				Add<Counter>(m.idolIcon, c => { c.counter01 = 3; Fill(c, n => Obj(n, m.idolIcon)); });
@@ -301,6 +303,8 @@ namespace Host
 				g.dDoorClosed = Icon("Door Closed", "roomdoor");
 				g.dDoorOpened = Icon("Door Opened", "roomdoor");
 				On(g.dDoorOpened, Add<Door_Opened>(g.dDoorOpened, d => d.dwarf = P("Dwarf").Tagged("dwarf")), "GotoNewRoom");
+				On(g.dDoorOpened, items, "ShowInfoAbout", "Door Opened");
+				On(g.dDoorClosed, items, "ShowInfoAbout", "Door Closed");
 				g.attackButton = attack;
 				g.attackButtonAnimation = flag;
 				On(attack, g, "AttackPressed");
