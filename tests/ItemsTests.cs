@@ -31,7 +31,7 @@ public class ItemsTests
 	// Lays the kind on a closed tile (the room's own for the boss, the door or nothing) and taps it open; its tile power stays.
 	static Tile_script Reveal(Game game, int kind)
 	{
-		var t = Tiles().First(x => x.GetComponent<Button>().interactable && (kind < 3 ? x.itemsID == kind : x.itemsID > 2 || x.itemsID == 0));
+		var t = Tiles().First(x => x.GetComponent<Button>().interactable && (kind < 3 ? x.itemsID == kind : x.itemsID != 1 && x.itemsID != 2));
 		t.itemsID = t.keepItID = kind;
 		t.tpActive = false;
 		game.Act("click:" + t.name);
