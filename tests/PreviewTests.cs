@@ -7,7 +7,8 @@ using Xunit;
 
 public class PreviewTests
 {
-	// J25: keys play the character's clips and attachments, a drag moves the draggable, the swipe line takes the points.
+	// J25: keys play the character's clips and attachments, a drag moves the draggable, the swipe line takes the points,
+	// buttons fire the animator's triggers and turn the hourglass.
 	[Fact]
 	public void KeysDragAndSwipeDriveThePreview()
 	{
@@ -30,6 +31,13 @@ public class PreviewTests
 		var line = GameObject.Find("Swipe").GetComponent<LineRenderer>();
 		Assert.Equal(new Vector3(1, 1, 0), line.GetPosition(0));
 		Assert.NotEqual(line.GetPosition(0), line.GetPosition(1));
+
+		game.Act("click:Hit Trigger");
+		Assert.Equal("HeroHit", GameObject.Find("Anim Character").GetComponent<Animator>().lastTrigger);
+		game.Act("click:Glasshours");
+		Assert.NotEqual(Quaternion.identity, GameObject.Find("Glasshours Sprite").transform.rotation);
+		game.Act("wait:4");
+		Assert.Equal(Quaternion.identity, GameObject.Find("Glasshours Sprite").transform.rotation);
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -19,12 +19,14 @@ namespace Host
 			Add<LineRenderer>(Obj("Swipe"));
 			Add<Swipe_Calculator>(Find("Swipe"));
 			var anim = Add<Animator>(Obj("Anim Character", null, 0, 3));
-			Add<AnimsController>(Obj("Anims Controller"), a => a.playerAnim = anim);
+			var anims = Add<AnimsController>(Obj("Anims Controller"), a => a.playerAnim = anim);
+			Btn("Attack Trigger", null, -1, 5, anims, "PlayerAttack");
+			Btn("Hit Trigger", null, 1, 5, anims, "PlayerHit");
 			Add<rotation_right>(Obj("Rotation Right", null, -3, 3));
 			Add<rotation_left>(Obj("Rotation Left", null, 3, 3));
 			Add<ChangeSprite>(Obj("Change Sprite", null, -3, -3));
 			Add<Skull_Sprite>(Obj("Skull", null, 0, -3));
-			Add<Glasshours>(Obj("Glasshours", null, 3, -3));
+			Btn("Glasshours", null, 3, -3, Add<Glasshours>(Obj("Glasshours Sprite")), "StartRotation");
 			Add<Particlekill>(Obj("Particle", null, 0, -4));
 			Add<TopRowMinusText>(Obj("Top Row Minus Text", null, 0, 4)).gameObject.AddComponent<UnityEngine.UI.Text>().text = "-1";
 			var counter = Obj("Counter", null, 4, 4);
