@@ -151,7 +151,7 @@ namespace UnityEngine
 			foreach (var mb in g.GetComponentsInChildren<MonoBehaviour>(true).ToList())
 			{
 				if (mb.gameObject.activeInHierarchy) AwakeIfActive(mb);
-				else coroutines.RemoveAll(c => c.owner == mb);
+				else StopCoroutine(mb, null, null);
 			}
 		}
 
@@ -195,7 +195,7 @@ namespace UnityEngine
 		static void Forget(Component c)
 		{
 			c.destroyed = true;
-			if (c is MonoBehaviour mb) { coroutines.RemoveAll(x => x.owner == mb); invokes.RemoveAll(x => x.mb == mb); }
+			if (c is MonoBehaviour mb) { StopCoroutine(mb, null, null); invokes.RemoveAll(x => x.mb == mb); }
 		}
 
 		// Coroutines: run at once to the first yield, then resumed after Update each frame as their yields allow.
