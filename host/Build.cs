@@ -33,6 +33,9 @@ namespace Host
 			return c;
 		}
 
+		// An inspector field set by its name.
+		public static void Set(object o, string field, object v) => o.GetType().GetField(field).SetValue(o, v);
+
 		public static GameObject Tagged(this GameObject g, string tag) { g.tag = tag; return g; }
 		public static GameObject Off(this GameObject g) { g.SetActive(false); return g; }
 

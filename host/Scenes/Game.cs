@@ -65,7 +65,6 @@ namespace Host
 			{
 				foreach (var f in c.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(c) == null)) f.SetValue(c, make(f.Name));
 			}
-			void Set(object o, string field, object v) => o.GetType().GetField(field).SetValue(o, v);
 			GameObject Icon(string n, string tag = "item") { var g = Prefab(n).Tagged(tag); g.AddComponent<Image>(); g.AddComponent<Button>(); return g; }
 			GameObject Texted(GameObject g, string text = "") { Txt("Text", g, 0, -0.6f, text); return g; }
 			GameObject SkelPrefab(string n, string tag, Type script = null)

@@ -10,7 +10,6 @@ namespace Host
 	{
 		public static void Menu()
 		{
-			void Set(object o, string field, object v) => o.GetType().GetField(field).SetValue(o, v);
 			GameObject Tr(string name, GameObject parent, float x, float y, string id) => Add<I18nTextTranslator>(Txt(name, parent, x, y).gameObject, i => i.TextId = id).gameObject;
 			GameObject Pre(string name, string tag = "Untagged", bool image = false, bool text = false)
 			{

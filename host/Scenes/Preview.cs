@@ -17,7 +17,7 @@ namespace Host
 			Add<SampleSkeletonFillUse>(Skel("Sample", null, 3, 0, "idle"));
 			Add<DraggableTransform>(Obj("Draggable", null, -3, 0));
 			Add<LineRenderer>(Obj("Swipe"));
-			Add<Swipe_Calculator>(Find("Swipe"));
+			Add<Swipe_Calculator>(GameObject.Find("Swipe"));
 			var anim = Add<Animator>(Obj("Anim Character", null, 0, 3));
 			var anims = Add<AnimsController>(Obj("Anims Controller"), a => a.playerAnim = anim);
 			Btn("Attack Trigger", null, -1, 5, anims, "PlayerAttack");
@@ -39,6 +39,5 @@ namespace Host
 			Add<bat>(Skel("Bat", null, 0, -5, null));
 		}
 
-		static GameObject Find(string name) => GameObject.Find(name);
 	}
 }

@@ -10,7 +10,7 @@ namespace Host
 		public static void Tutorial()
 		{
 			Camera();
-			var cam = Find("Main Camera");
+			var cam = GameObject.Find("Main Camera");
 			AddSounds();
 			var tm = Add<Tutorial_Manager>(Obj("Tutorial Manager"));
 			Add<CameraShake>(tm.gameObject);

@@ -41,7 +41,6 @@ namespace UnityEngine
 		public Transform transform;
 		public GameObject gameObject => this;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -53,7 +52,6 @@ namespace UnityEngine
 			Engine.Register(this);
 		}
 
-		public bool CompareTag(string t) => tag == t;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => !destroyed && active && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
 		internal bool InScene { get { var t = transform; while (t.parentTransform != null) t = t.parentTransform; return !t.gameObject.isPrefab && !destroyed; } }
@@ -85,11 +83,6 @@ namespace UnityEngine
 		}
 		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-		public T GetComponentInParent<T>()
-		{
-			for (var t = transform; t != null; t = t.parentTransform) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -103,7 +96,6 @@ namespace UnityEngine
 			return Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 	}
 
@@ -114,13 +106,11 @@ namespace UnityEngine
 		public Transform transform => owner.transform;
 		public string tag { get => owner.tag; set => owner.tag = value; }
 		public override string name { get => owner.name; set => owner.name = value; }
-		public bool CompareTag(string t) => owner.tag == t;
 		public T GetComponent<T>() => owner.GetComponent<T>();
 		public Component GetComponent(Type type) => owner.GetComponent(type);
 		public T[] GetComponents<T>() => owner.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 	}
 
 	public class Behaviour : Component
@@ -172,10 +162,7 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public int GetSiblingIndex() => parentTransform == null ? Engine.RootIndex(this) : parentTransform.children.IndexOf(this);
-		public void SetSiblingIndex(int i) => Engine.MoveSibling(this, i);
 		public void SetAsLastSibling() => Engine.MoveSibling(this, int.MaxValue);
-		public void SetAsFirstSibling() => Engine.MoveSibling(this, 0);
 
 		public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 		public Quaternion rotation
@@ -193,8 +180,6 @@ namespace UnityEngine
 				localPosition = new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 			}
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 		public void Rotate(Vector3 eulers, Space space = Space.Self)
 		{
@@ -203,7 +188,6 @@ namespace UnityEngine
 		}
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 		public void Translate(Vector3 v, Space space = Space.Self) => position += space == Space.Self ? Rotate(rotation, v) : v;
-		public Vector3 TransformPoint(Vector3 p) => position + Rotate(rotation, Vector3.Scale(lossyScale, p));
 
 		static Quaternion Conj(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 		internal static Vector3 Rotate(Quaternion q, Vector3 v)
@@ -217,7 +201,6 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta = new Vector2(1, 1);
-		public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		internal bool Contains(Vector2 p)
 		{
 			Vector3 c = position, s = lossyScale;
@@ -236,7 +219,6 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public class WaitForFixedUpdate : YieldInstruction { }
-	public class WaitForEndOfFrame : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -244,12 +226,9 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public void StopCoroutine(Coroutine c) => Engine.StopCoroutine(this, c, null);
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, null, routine);
-		public void StopAllCoroutines() => Engine.StopCoroutine(this, null, null);
-		public void Invoke(string method, float time) => Engine.AddInvoke(this, method, time, -1);
-		public void InvokeRepeating(string method, float time, float rate) => Engine.AddInvoke(this, method, time, rate);
+		public void Invoke(string method, float time) => Engine.AddInvoke(this, method, time);
 		public void CancelInvoke() => Engine.CancelInvoke(this, null);
 		public void CancelInvoke(string method) => Engine.CancelInvoke(this, method);
-		public bool IsInvoking(string method) => Engine.IsInvoking(this, method);
 		public static void print(object message) => Debug.Log(message);
 	}
 }

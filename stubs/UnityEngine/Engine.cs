@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static readonly List<Transform> roots = new List<Transform>();
 		static readonly List<(Object obj, float at)> pendingDestroy = new List<(Object, float)>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		class InvokeEntry { public MonoBehaviour mb; public string method; public float at, rate; }
+		class InvokeEntry { public MonoBehaviour mb; public string method; public float at; }
 		static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		internal static string pendingScene, activeScene = "";
@@ -83,7 +83,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 			foreach (var inv in invokes.Where(i => i.at <= Time.time + 1e-4f).ToList())
 			{
-				if (inv.rate > 0) inv.at += inv.rate; else invokes.Remove(inv);
+				invokes.Remove(inv);
 				if (!inv.mb.destroyed) Call(inv.mb, inv.method);
 			}
 			foreach (var d in pendingDestroy.Where(d => d.at <= Time.time + 1e-4f).ToList())
@@ -162,7 +162,6 @@ namespace UnityEngine
 			if (p != null) p.children.Add(t); else roots.Add(t);
 			ActiveChanged(t.gameObject);
 		}
-		internal static int RootIndex(Transform t) => roots.IndexOf(t);
 		internal static void MoveSibling(Transform t, int i)
 		{
 			var list = t.parentTransform != null ? t.parentTransform.children : roots;
@@ -207,7 +206,6 @@ namespace UnityEngine
 			Step(c);
 			return c;
 		}
-		static int stepFrame(Coroutine c) => c.waitingOn is Wait w ? w.frame : -1;
 		class Wait { public int frame; public float until; public object what; }
 		static void Step(Coroutine c)
 		{
@@ -233,9 +231,8 @@ namespace UnityEngine
 			foreach (var x in coroutines.Where(x => x.owner == owner && (c == null && routine == null || x == c || x.routine == routine))) x.done = true;
 		}
 
-		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float rate) => invokes.Add(new InvokeEntry { mb = mb, method = method, at = Time.time + time, rate = rate });
+		internal static void AddInvoke(MonoBehaviour mb, string method, float time) => invokes.Add(new InvokeEntry { mb = mb, method = method, at = Time.time + time });
 		internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
-		internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Any(i => i.mb == mb && i.method == method);
 
 		// Instantiate: copies the hierarchy with its components; references inside it point at the copies.
 		internal static T Clone<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object
@@ -259,7 +256,7 @@ namespace UnityEngine
 		}
 		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(src.name) { tag = src.tag, layer = src.layer, active = src.active };
+			var g = new GameObject(src.name) { tag = src.tag, active = src.active };
 			map[src] = g;
 			var st = (RectTransform)src.transform; var dt = (RectTransform)g.transform;
 			dt.localPosition = st.localPosition; dt.localRotation = st.localRotation; dt.localScale = st.localScale; dt.sizeDelta = st.sizeDelta;

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode() << 2;
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector2 MoveTowards(Vector2 a, Vector2 b, float d) => Vector3.MoveTowards(a, b, d);
 		public override string ToString() => $"({x:0.##}, {y:0.##})";
@@ -35,10 +34,6 @@ namespace UnityEngine
 		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
-		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 down => new Vector3(0, -1, 0);
-		public static Vector3 left => new Vector3(-1, 0, 0);
-		public static Vector3 right => new Vector3(1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static Vector3 back => new Vector3(0, 0, -1);
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -54,7 +49,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Vector3 v && v == this;
 		public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2;
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 MoveTowards(Vector3 a, Vector3 b, float maxDelta)
 		{
@@ -82,7 +76,6 @@ namespace UnityEngine
 		// Rotation about z, then x, then y, as the engine applies Euler angles.
 		public static Quaternion Euler(float x, float y, float z) => Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-		public static Quaternion AngleAxis(float deg, Vector3 axis) { Vector3 n = axis.normalized; return Axis(n.x, n.y, n.z, deg); }
 		public Vector3 eulerAngles
 		{
 			get
@@ -116,7 +109,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white => new Color(1, 1, 1);
-		public static Color black => new Color(0, 0, 0);
 		public static Color red => new Color(1, 0, 0);
 		public static Color green => new Color(0, 1, 0);
 		public static Color blue => new Color(0, 0, 1);
@@ -132,7 +124,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int i) => Math.Abs(i);
 		public static float Clamp01(float t) => t < 0 ? 0 : t > 1 ? 1 : t;
@@ -143,8 +134,6 @@ namespace UnityEngine
 		public static float Max(float a, float b) => Math.Max(a, b);
 		public static int Min(int a, int b) => Math.Min(a, b);
 		public static int Max(int a, int b) => Math.Max(a, b);
-		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-		public static float Sin(float f) => (float)Math.Sin(f);
 	}
 
 	public static class Random

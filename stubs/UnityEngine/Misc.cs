@@ -46,8 +46,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Engine.Output(message?.ToString() ?? "Null");
-		public static void LogWarning(object message) => Log(message);
-		public static void LogError(object message) => Log(message);
 	}
 
 	// One value per key, kept in memory; the host may load and save them as lines "int|float|string KEY VALUE".
@@ -55,15 +53,12 @@ namespace UnityEngine
 	{
 		internal static readonly SortedDictionary<string, object> values = new SortedDictionary<string, object>(StringComparer.Ordinal);
 		public static int GetInt(string key, int def = 0) => values.TryGetValue(key, out var v) && v is int i ? i : def;
-		public static float GetFloat(string key, float def = 0f) => values.TryGetValue(key, out var v) && v is float f ? f : def;
 		public static string GetString(string key, string def = "") => values.TryGetValue(key, out var v) && v is string s ? s : def;
 		public static void SetInt(string key, int value) => values[key] = value;
 		public static void SetFloat(string key, float value) => values[key] = value;
 		public static void SetString(string key, string value) => values[key] = value ?? "";
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) => values.Remove(key);
 		public static void DeleteAll() => values.Clear();
-		public static void Save() { }
 		public static IEnumerable<string> Lines() => values.Select(p => (p.Value is int ? "int " : p.Value is float ? "float " : "string ") + p.Key + " " + Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture));
 		public static void Load(IEnumerable<string> lines)
 		{
@@ -116,19 +111,15 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 
 	public class Sprite : Object { }
 	public class AudioClip : Object { }
-	public class Material : Object { }
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5;
 		public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
 		// Screen and world coordinates are the same here.
 		public Vector3 ScreenToWorldPoint(Vector3 p) => p;
-		public Vector3 WorldToScreenPoint(Vector3 p) => p;
 	}
 
 	public class Renderer : Component
@@ -138,20 +129,17 @@ namespace UnityEngine
 		public string sortingLayerName = "Default";
 		internal MaterialPropertyBlock block;
 		public void SetPropertyBlock(MaterialPropertyBlock b) => block = b;
-		public void GetPropertyBlock(MaterialPropertyBlock b) { }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer
 	{
 		public Color color = Color.white;
 		public Sprite sprite;
-		public bool flipX, flipY;
 	}
 
 	public class LineRenderer : Renderer
 	{
 		public Vector3[] points = new Vector3[2];
-		public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
 		public void SetPosition(int index, Vector3 p) => points[index] = p;
 		public Vector3 GetPosition(int index) => points[index];
 	}
@@ -178,12 +166,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, playOnAwake;
-		public float volume = 1f;
-		public bool isPlaying;
+		public bool loop, isPlaying;
 		public void Play() { isPlaying = true; Engine.Output("[sound] " + (clip != null ? clip.name : gameObject.name)); }
 		public void Stop() => isPlaying = false;
-		public void PlayOneShot(AudioClip c) => Engine.Output("[sound] " + (c != null ? c.name : gameObject.name));
 	}
 }
 

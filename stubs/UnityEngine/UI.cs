@@ -29,7 +29,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction a) => listeners.Add(a);
-		public void RemoveListener(UnityAction a) => listeners.Remove(a);
 		public void RemoveAllListeners() => listeners.Clear();
 		public void Invoke()
 		{
@@ -58,7 +57,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
 	public class Image : Graphic
