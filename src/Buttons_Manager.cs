@@ -83,6 +83,7 @@ public class Buttons_Manager : MonoBehaviour {
 		mainMenu.SetActive(true);
 		menuManager.GetComponent<Menu_Manager>().selectHeroMenu.SetActive(false);
 		menuManager.GetComponent<Menu_Manager>().HeroMenuOn();
+		menuManager.GetComponent<Menu_Manager>().inMenu = "main";
 	}
 
 	/// <summary>

@@ -313,7 +313,7 @@ public class CardPreview : MonoBehaviour {
 
                 GameObject go = Instantiate(levelButton, GameObject.Find("Level1").transform);
                 go.GetComponentInChildren<Text>().text = "" + cardScript.level1Price;
-                GetComponentInChildren<Button>().onClick.AddListener(() => LevelUpCard());                
+                go.GetComponentInChildren<Button>().onClick.AddListener(() => LevelUpCard());                
             }
             else if(cardLevel == 0 && PlayerPrefs.GetInt("gems") < cardScript.GetComponent<Card_Script>().level1Price && cardScript.GetComponent<Card_Script>().level1Price < 100000)
             {
@@ -331,7 +331,7 @@ public class CardPreview : MonoBehaviour {
 
                 GameObject go = Instantiate(levelButton, GameObject.Find("Level2").transform);
                 go.GetComponentInChildren<Text>().text = "" + cardScript.level2Price;
-                GetComponentInChildren<Button>().onClick.AddListener(() => LevelUpCard());     
+                go.GetComponentInChildren<Button>().onClick.AddListener(() => LevelUpCard());     
             }
             else if (cardLevel == 1 && PlayerPrefs.GetInt("gems") < cardScript.GetComponent<Card_Script>().level2Price && cardScript.GetComponent<Card_Script>().level2Price < 100000)
             {
@@ -346,7 +346,7 @@ public class CardPreview : MonoBehaviour {
             {
                 GameObject go = Instantiate(levelButton, GameObject.Find("Level3").transform);
                 go.GetComponentInChildren<Text>().text = "" + cardScript.level3Price;
-                GetComponentInChildren<Button>().onClick.AddListener(() => LevelUpCard());     
+                go.GetComponentInChildren<Button>().onClick.AddListener(() => LevelUpCard());     
             }
             else if (cardLevel == 2 && PlayerPrefs.GetInt("gems") < cardScript.GetComponent<Card_Script>().level3Price && cardScript.GetComponent<Card_Script>().level3Price < 100000)
             {

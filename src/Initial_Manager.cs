@@ -25,6 +25,8 @@ public class Initial_Manager : MonoBehaviour
 			PlayerPrefs.SetInt("Launch", 1);
 			PlayerPrefs.SetInt("gems", 0);
 			PlayerPrefs.SetInt("coins", 0);
+			// The hero the Select Hero carousel starts on, so a dungeon chosen on the Map has one.
+			PlayerPrefs.SetString("hero", "barbar");
 		}
 		SceneManager.LoadScene("Menu");
 	}

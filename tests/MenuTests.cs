@@ -186,18 +186,22 @@ public class MenuTests
 	[Fact]
 	public void LevelUpInTheCollectionPaysGemsAndRaisesTheCard()
 	{
-		var game = Menu(() => PlayerPrefs.SetInt("gems", 150));
+		var game = Menu(() => PlayerPrefs.SetInt("gems", 620));
 		game.Act("click:Play Button");
 		game.Act("click:Barbar Deck");
 		game.Act("click:Card FIREBALL(Clone)");
 		game.Act("click:Info Button");
 		game.Act("click:Level Button(Clone)");
-		Assert.Equal(50, PlayerPrefs.GetInt("gems"));
+		Assert.Equal(520, PlayerPrefs.GetInt("gems"));
 		Assert.Equal('2', PlayerPrefs.GetString("cardsColl1")[2]);
-		Assert.Equal("50", Txt("Gems Counter Deck").text);
 		Assert.Equal(Color.white, GameObject.Find("Level1").GetComponent<Image>().color);
 		Assert.NotNull(GameObject.Find("Fireworks(Clone)"));
 		Assert.Contains("[sound] magic01", game.Lines);
+		// The level-2 button made by the first level-up raises the card again in the same visit.
+		game.Act("click:Level Button(Clone)");
+		Assert.Equal(20, PlayerPrefs.GetInt("gems"));
+		Assert.Equal('3', PlayerPrefs.GetString("cardsColl1")[2]);
+		Assert.Equal("20", Txt("Gems Counter Deck").text);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -265,6 +269,10 @@ public class MenuTests
 		Assert.Equal(7, game.Lines.Count(l => l.StartsWith("[url] ")));
 		Assert.StartsWith("[url] mailto:", game.Lines.Last(l => l.StartsWith("[url] ")));
 		game.Act("click:Exit Button");
+		game.Act("click:Play Button");
+		game.Act("click:Barbar Deck");
+		game.Act("key:escape");
+		Assert.Equal(1, game.Lines.Count(l => l == "[quit]"));
 		game.Act("key:escape");
 		Assert.Equal(2, game.Lines.Count(l => l == "[quit]"));
 		PlayerPrefs.SetInt("gems", 9);
@@ -279,7 +287,7 @@ public class MenuTests
 	[Fact]
 	public void MapSwitchesViewsChoosesADungeonAndGoesBack()
 	{
-		var game = Menu(() => PlayerPrefs.SetString("hero", "thief"));
+		var game = Menu();
 		game.Act("click:Map Button");
 		game.Act("click:Base Button");
 		Assert.True(On("Cards UI"));
@@ -292,6 +300,7 @@ public class MenuTests
 		game.Act("click:Dungeon 001");
 		Assert.Equal("dng001", PlayerPrefs.GetString("Dungeon"));
 		Assert.Equal("[scene] Game", game.Lines.Last(l => l.StartsWith("[scene]")));
+		Assert.Equal("barbar", GameObject.Find("Game Controller").GetComponent<Game_Controller>().heroType);
 		Assert.Empty(Engine.Errors);
 	}
 
