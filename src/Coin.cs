@@ -22,10 +22,6 @@ public class Coin : MonoBehaviour {
             SoundsFX.Instance.Play("plop01");
             plop = false;
 
-            int tempCoins = PlayerPrefs.GetInt("coins", 0);
-            tempCoins += 1;
-            gControl.gameCoins += 1;
-            PlayerPrefs.SetInt("coins", tempCoins);
             gControl.UpdateCoins();
         }
 	}

@@ -211,7 +211,7 @@ public class CardsTests
 		GC.playerLifeAmount = 4;
 		var hand = Enumerable.Range(1, 4).Select(Hand).ToArray();
 		Drag(game, 1);
-		Assert.Equal((10, 1), (GC.playerLifeAmount, PlayerPrefs.GetInt("coins")));
+		Assert.Equal((10, 0), (GC.playerLifeAmount, PlayerPrefs.GetInt("coins")));
 		Assert.All(hand, c => Assert.True(c.cardWasPlayed));
 		Assert.DoesNotContain(Enumerable.Range(1, 4).Select(Hand), c => hand.Contains(c));
 		Assert.Empty(Engine.Errors);
@@ -219,11 +219,11 @@ public class CardsTests
 
 	// Each of the 35 kinds, with a target for it (boss shown, minion, mercenary, life to heal, a card played before Backup), reaches its handler
 	// and is paid for once: coins and tile powers drop by its price, plus what it grants or takes (CoinsUp 30% of the coins,
-	// Paladin01 all coins but the one that flies back, NightShadow and CardShred two tile powers).
+	// Paladin01 all coins, NightShadow and CardShred two tile powers).
 	[Theory]
 	[InlineData(1)] [InlineData(2)] [InlineData(3)] [InlineData(4)] [InlineData(5)] [InlineData(6)] [InlineData(7)] [InlineData(8)] [InlineData(9)]
 	[InlineData(10)] [InlineData(11, 30)] [InlineData(12)] [InlineData(13)] [InlineData(14)] [InlineData(15)] [InlineData(16)] [InlineData(17)]
-	[InlineData(18)] [InlineData(19, -99)] [InlineData(20)] [InlineData(21)] [InlineData(22)] [InlineData(23)] [InlineData(24)] [InlineData(25)]
+	[InlineData(18)] [InlineData(19, -100)] [InlineData(20)] [InlineData(21)] [InlineData(22)] [InlineData(23)] [InlineData(24)] [InlineData(25)]
 	[InlineData(26, 2)] [InlineData(27, 2)] [InlineData(28)] [InlineData(29)] [InlineData(30)] [InlineData(31)] [InlineData(32)] [InlineData(33)]
 	[InlineData(34)] [InlineData(35)]
 	public void EachKindIsPlayedAndPaidOnce(int id, int grant = 0)

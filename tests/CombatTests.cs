@@ -244,7 +244,7 @@ public class CombatTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Blows float their numbers; a chest's coins fly to the coin icon and count.
+	// Blows float their numbers; a chest's coins fly to the coin icon, and the chest's amount is counted once.
 	[Fact]
 	public void NumbersFloatAndCoinsFly()
 	{
@@ -255,15 +255,17 @@ public class CombatTests
 		Assert.Equal(("-1", Color.yellow, Game.Find("Life").transform.position), (big.text, big.color, big.transform.position));
 		Assert.Equal("Game UI", big.transform.parent.name);
 		Assert.Equal("-1", Game.Find("floatSmallText(Clone)").GetComponent<Text>().text);
+		int before = PlayerPrefs.GetInt("coins");
 		game.Act("click:Chest(Clone)");
-		Assert.NotNull(Game.Find("coinIco(Clone)"));
+		int amount = int.Parse(Game.Find("coinIco(Clone)").GetComponentInChildren<Text>().text);
+		Assert.InRange(amount, 8, 20);
 		game.Act("wait:1");
 		Assert.Null(Game.Find("coinIco(Clone)"));
 		var coins = Engine.SceneObjects().Where(o => o.name == "Coin(Clone)").ToArray();
 		Assert.Equal(3, coins.Length);
 		Assert.All(coins, c => Assert.Equal(Game.Find("CoinIco").transform.position, c.transform.position));
-		Assert.InRange(PlayerPrefs.GetInt("coins"), 11, 23);
-		Assert.Equal(PlayerPrefs.GetInt("coins"), G.gameCoins);
+		Assert.Equal(before + amount, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(amount, G.gameCoins);
 		Assert.Equal("" + G.gameCoins, Shown("CoinIco"));
 		Assert.Empty(Engine.Errors);
 	}
