@@ -48,10 +48,11 @@ public class Dungeon_Room : MonoBehaviour
 	{
 		int floor = 1;
 		bool treasure = false;
-		foreach (int t in new int[] { 7, 18, 28, 37, 44 })
+		//The last room of each of the first five floors is a treasure room; the final room is laid out by its own rule below.
+		for (int i = 0; i < 5; i++)
 		{
-			if (gControl.roomsCounter > t) floor++;
-			if (gControl.roomsCounter == t) treasure = true;
+			if (gControl.roomsCounter >= gControl.floorStarts[i]) floor++;
+			if (gControl.roomsCounter == gControl.floorStarts[i] - 1) treasure = true;
 		}
 
 		List<int> items = new List<int> { 1, 2 };
@@ -66,7 +67,9 @@ public class Dungeon_Room : MonoBehaviour
 		}
 		if (treasure || gControl.roomsCounter == 49) items.Add(29);
 
-		int amount = treasure ? Random.Range(8, 12) : items.Count + 3 + floor + Random.Range(0, 3);
+		int amount;
+		if (treasure) amount = Random.Range(8, 12);
+		else amount = items.Count + 3 + floor + Random.Range(0, 3);
 		while (items.Count < amount && items.Count < roomArrayV.Length && pool.Count > 0)
 		{
 			int kind = pool[Random.Range(0, pool.Count)];
@@ -93,7 +96,8 @@ public class Dungeon_Room : MonoBehaviour
 			}
 			tile.GetComponent<Button>().interactable = true;
 			Tile_script tileScript = tile.GetComponent<Tile_script>();
-			tileScript.itemsID = i < items.Count ? items[i] : 0;
+			tileScript.itemsID = 0;
+			if (i < items.Count) tileScript.itemsID = items[i];
 			tileScript.keepItID = tileScript.itemsID;
 			tileScript.InitializeTile();
 		}

@@ -6,11 +6,9 @@ using Spine.Unity;
 
 public class Game_Controller : MonoBehaviour {
 
-	//Numbers of the game: hero life, attack, defence by heroType; rooms where floors 2..6 and the final room start;
-	//gems for a kill; one boss in sleepChance sleeps at the start for sleepAttempts turns. Boss and mercenary: SetBoss, MercenaryControl.
-	static readonly string[] heroTypes = { "barbar", "thief", "sorcerer", "paladin" };
-	static readonly int[,] heroStats = { { 10, 3, 1 }, { 8, 2, 1 }, { 8, 2, 2 }, { 10, 2, 2 } };
-	static readonly int[] floorStarts = { 8, 19, 29, 38, 45, 49 };
+	//Numbers of the game: rooms where floors 2..6 and the final room start (Dungeon_Room lays its rooms out by them too);
+	//gems for a kill; one boss in sleepChance sleeps at the start for sleepAttempts turns. Hero, boss and mercenary: Start, SetBoss, MercenaryControl.
+	public int[] floorStarts = { 8, 19, 29, 38, 45, 49 };
 	const int bossGems = 10, minionGems = 2, sleepChance = 3, sleepAttempts = 3;
 
 	public Cards_Manager cardManager;
@@ -88,12 +86,23 @@ public class Game_Controller : MonoBehaviour {
 		yellowTPtext = GameObject.Find ("YellowTP Text").GetComponent<Text> ();
 
 		heroType = PlayerPrefs.GetString ("hero");
-		int h = System.Array.IndexOf (heroTypes, heroType);
+		int h = -1;
+		if (heroType == "barbar") {
+			h = 0;
+			playerLifeAmountMax = 10; pAValue = 3; pDValue = 1;
+		} else if (heroType == "thief") {
+			h = 1;
+			playerLifeAmountMax = 8; pAValue = 2; pDValue = 1;
+		} else if (heroType == "sorcerer") {
+			h = 2;
+			playerLifeAmountMax = 8; pAValue = 2; pDValue = 2;
+		} else if (heroType == "paladin") {
+			h = 3;
+			playerLifeAmountMax = 10; pAValue = 2; pDValue = 2;
+		}
+		playerLifeAmount = playerLifeAmountMax;
 		heroGO = Instantiate (heroPrefabs [h], GameObject.Find ("Player Guy").transform);
 		hero = heroGO.GetComponent<HeroAnimScript> ();
-		playerLifeAmountMax = playerLifeAmount = heroStats [h, 0];
-		pAValue = heroStats [h, 1];
-		pDValue = heroStats [h, 2];
 
 		UpdateCoins ();
 		UpdateGems ();
@@ -174,19 +183,29 @@ public class Game_Controller : MonoBehaviour {
 		while (floor < floorStarts.Length && roomsCounter >= floorStarts [floor]) {
 			floor++;
 		}
-		bossID = Mathf.Min (16, Random.Range (1, 5) + 2 * floor);
+		bossID = Random.Range (1, 5) + 2 * floor;
+		if (bossID > 16) {
+			bossID = 16;
+		}
 		bossLifeAmountMax = bossLifeAmount = 4 + 2 * floor;
 		bAValue = 2 + floor / 2;
 		bDValue = 1 + floor / 3;
 		monsterSleep = Random.Range (0, sleepChance) == 0;
-		nrOfAtempts = monsterSleep ? sleepAttempts : 0;
+		nrOfAtempts = 0;
+		if (monsterSleep) {
+			nrOfAtempts = sleepAttempts;
+		}
 		UpdateAttempts ();
 		if (bossGO) {
 			Destroy (bossGO);
 		}
 		boss.transform.position = bossHome;
 		bossGO = Instantiate (bossPrefabs [bossID - 1], boss.transform);
-		bossGO.GetComponent<SkeletonAnimation> ().state.SetAnimation (0, monsterSleep ? "Sleep" : "Idle1", true);
+		string clip = "Idle1";
+		if (monsterSleep) {
+			clip = "Sleep";
+		}
+		bossGO.GetComponent<SkeletonAnimation> ().state.SetAnimation (0, clip, true);
 		ShowLife (bossLife, bossLifeAmount, bossLifeAmountMax);
 		UpdateBossAttack (0);
 		UpdateBossDeffense (0);
@@ -348,11 +367,17 @@ public class Game_Controller : MonoBehaviour {
 	//Defence takes the blow first and is spent by what it holds; the rest goes to life.
 	void Strike (int power, string reason) {
 		if (minion) {
-			int held = Mathf.Min (minionDValue, power);
+			int held = minionDValue;
+			if (held > power) {
+				held = power;
+			}
 			UpdateMinionDeffense (-held);
 			ChangeMinionLife (held - power, reason);
 		} else if (!monsterHidden && !monsterDead) {
-			int held = Mathf.Min (bDValue, power);
+			int held = bDValue;
+			if (held > power) {
+				held = power;
+			}
 			UpdateBossDeffense (-held);
 			ChangeBossLife (held - power, reason);
 		}
@@ -361,25 +386,37 @@ public class Game_Controller : MonoBehaviour {
 	//The mercenary stands in front of the hero and takes the blows while he lives.
 	void HitHeroes (int power, string reason) {
 		if (mercenary) {
-			int held = Mathf.Min (merDValue, power);
+			int held = merDValue;
+			if (held > power) {
+				held = power;
+			}
 			UpdateMercenaryDeffense (-held);
 			SidekickAnimScript sidekick = mercenaryGuy.GetComponentInChildren<SidekickAnimScript> ();
-			sidekick.StartBossAnim (power > held ? "Hit" : "Defend");
+			if (power > held) {
+				sidekick.StartBossAnim ("Hit");
+			} else {
+				sidekick.StartBossAnim ("Defend");
+			}
 			StartCoroutine (sfxManager.FlashRoutineGO (sidekick.gameObject));
 			ChangeMercenaryLife (held - power, reason);
 			return;
 		}
-		int shield = Mathf.Min (pDValue, power);
+		int shield = pDValue;
+		if (shield > power) {
+			shield = power;
+		}
 		if (shield > 0) {
 			UpdatePlayerDeffense (-shield);
 			Instantiate (shieldBlock, playerIco.transform);
 			SoundsFX.Instance.Play ("shield01");
 			SkillEvent ("heroshield");
 		}
-		hero.StartBossAnim (power > shield ? "Hit" : "Defend");
 		if (power > shield) {
+			hero.StartBossAnim ("Hit");
 			SoundsFX.Instance.Play ("ouch01");
 			StartCoroutine (sfxManager.FlashRoutineGO (heroGO));
+		} else {
+			hero.StartBossAnim ("Defend");
 		}
 		ChangePlayerLife (shield - power, reason);
 	}
@@ -435,12 +472,15 @@ public class Game_Controller : MonoBehaviour {
 			yield return null;
 		}
 		if (!attacker || gameOver) yield break;
-		int power = isBoss ? bAValue : minionAValue;
+		int power = minionAValue;
+		string reason = "minionattack";
 		if (isBoss) {
+			power = bAValue;
+			reason = "bossattack";
 			SkillEvent ("bossattack");
 		}
 		if (!mirror.activeSelf) {
-			HitHeroes (power, isBoss ? "bossattack" : "minionattack");
+			HitHeroes (power, reason);
 			yield break;
 		}
 		if (isBoss) {
@@ -507,7 +547,10 @@ public class Game_Controller : MonoBehaviour {
 		int before = playerLifeAmount;
 		playerLifeAmount += amount;
 		if (amount > 0 && playerLifeAmount > playerLifeAmountMax) {
-			playerLifeAmount = Mathf.Max (before, playerLifeAmountMax);
+			playerLifeAmount = playerLifeAmountMax;
+			if (before > playerLifeAmountMax) {
+				playerLifeAmount = before;
+			}
 		}
 		if (playerLifeAmount < 0) {
 			playerLifeAmount = 0;
@@ -531,7 +574,13 @@ public class Game_Controller : MonoBehaviour {
 
 	public void ChangeBossLife (int amount, string reason) {
 		int before = bossLifeAmount;
-		bossLifeAmount = Mathf.Clamp (bossLifeAmount + amount, 0, bossLifeAmountMax);
+		bossLifeAmount += amount;
+		if (bossLifeAmount < 0) {
+			bossLifeAmount = 0;
+		}
+		if (bossLifeAmount > bossLifeAmountMax) {
+			bossLifeAmount = bossLifeAmountMax;
+		}
 		int change = bossLifeAmount - before;
 		ShowLife (bossLife, bossLifeAmount, bossLifeAmountMax);
 		if (change != 0) {
@@ -551,8 +600,13 @@ public class Game_Controller : MonoBehaviour {
 	public void ChangeMinionLife (int amount, string reason) {
 		if (!minion) return;
 		int before = minionLifeAmount;
-		minionLifeAmount = Mathf.Max (0, minionLifeAmount + amount);
-		minionLifeMax = Mathf.Max (minionLifeMax, minionLifeAmount);
+		minionLifeAmount += amount;
+		if (minionLifeAmount < 0) {
+			minionLifeAmount = 0;
+		}
+		if (minionLifeMax < minionLifeAmount) {
+			minionLifeMax = minionLifeAmount;
+		}
 		UpdateMinionLife ();
 		int change = minionLifeAmount - before;
 		if (change != 0) {
@@ -569,8 +623,13 @@ public class Game_Controller : MonoBehaviour {
 	public void ChangeMercenaryLife (int amount, string reason) {
 		if (!mercenary) return;
 		int before = merLifeAmount;
-		merLifeAmount = Mathf.Max (0, merLifeAmount + amount);
-		merLifeMax = Mathf.Max (merLifeMax, merLifeAmount);
+		merLifeAmount += amount;
+		if (merLifeAmount < 0) {
+			merLifeAmount = 0;
+		}
+		if (merLifeMax < merLifeAmount) {
+			merLifeMax = merLifeAmount;
+		}
 		ShowLife (merLife, merLifeAmount, merLifeMax);
 		if (merLifeAmount != before) {
 			BattlefieldInfoManager.Instance.CreateInfoText3 (Signed (merLifeAmount - before), merLife.transform.position);
@@ -744,7 +803,11 @@ public class Game_Controller : MonoBehaviour {
 		if (amount > 0) {
 			gameCoins += amount;
 		}
-		PlayerPrefs.SetInt ("coins", Mathf.Max (0, PlayerPrefs.GetInt ("coins") + amount));
+		int coins = PlayerPrefs.GetInt ("coins") + amount;
+		if (coins < 0) {
+			coins = 0;
+		}
+		PlayerPrefs.SetInt ("coins", coins);
 		UpdateCoins ();
 	}
 
@@ -752,7 +815,11 @@ public class Game_Controller : MonoBehaviour {
 		if (amount > 0) {
 			gameTeeth += amount;
 		}
-		PlayerPrefs.SetInt ("gems", Mathf.Max (0, PlayerPrefs.GetInt ("gems") + amount));
+		int gems = PlayerPrefs.GetInt ("gems") + amount;
+		if (gems < 0) {
+			gems = 0;
+		}
+		PlayerPrefs.SetInt ("gems", gems);
 		UpdateGems ();
 	}
 
@@ -766,16 +833,28 @@ public class Game_Controller : MonoBehaviour {
 
 	public void ChangeTPower (string which, int amount) {
 		if (which == "TP Red") {
-			tPowerRed = Mathf.Max (0, tPowerRed + amount);
+			tPowerRed += amount;
+			if (tPowerRed < 0) {
+				tPowerRed = 0;
+			}
 			redTPtext.text = "" + tPowerRed;
 		} else if (which == "TP Green") {
-			tPowerGreen = Mathf.Max (0, tPowerGreen + amount);
+			tPowerGreen += amount;
+			if (tPowerGreen < 0) {
+				tPowerGreen = 0;
+			}
 			greenTPtext.text = "" + tPowerGreen;
 		} else if (which == "TP Blue") {
-			tPowerBlue = Mathf.Max (0, tPowerBlue + amount);
+			tPowerBlue += amount;
+			if (tPowerBlue < 0) {
+				tPowerBlue = 0;
+			}
 			blueTPtext.text = "" + tPowerBlue;
 		} else if (which == "TP Yellow") {
-			tPowerYellow = Mathf.Max (0, tPowerYellow + amount);
+			tPowerYellow += amount;
+			if (tPowerYellow < 0) {
+				tPowerYellow = 0;
+			}
 			yellowTPtext.text = "" + tPowerYellow;
 		}
 	}
@@ -871,7 +950,10 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	int Stat (GameObject shown, int value, int amount) {
-		value = Mathf.Max (0, value + amount);
+		value += amount;
+		if (value < 0) {
+			value = 0;
+		}
 		shown.GetComponentInChildren<Text> ().text = "" + value;
 		if (amount != 0) {
 			BattlefieldInfoManager.Instance.CreateSmallText (Signed (amount), shown.transform.position);
@@ -890,7 +972,10 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	string Signed (int value) {
-		return (value > 0 ? "+" : "") + value;
+		if (value > 0) {
+			return "+" + value;
+		}
+		return "" + value;
 	}
 	#endregion
 }
