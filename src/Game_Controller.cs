@@ -239,7 +239,6 @@ public class Game_Controller : MonoBehaviour {
 	#region Turns
 	//A tile press: items, bombs, poison, then the blows of the enemies that were ahead and awake.
 	public void ButtonPressed (int tile) {
-		if (gameOver) return;
 		gameTiles++;
 		TurnStart ("tile");
 		SkillEvent ("tiletap");
@@ -248,7 +247,6 @@ public class Game_Controller : MonoBehaviour {
 
 	//The attack button: poison, then the heroes strike and the enemies strike back.
 	public void AttackPressed () {
-		if (gameOver) return;
 		TurnStart ("button");
 		SkillEvent ("attacktap");
 		attackButton.SetActive (false);
@@ -471,7 +469,7 @@ public class Game_Controller : MonoBehaviour {
 		while (!done && attacker) {
 			yield return null;
 		}
-		if (!attacker || gameOver) yield break;
+		if (!attacker) yield break;
 		int power = minionAValue;
 		string reason = "minionattack";
 		if (isBoss) {
@@ -598,7 +596,6 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	public void ChangeMinionLife (int amount, string reason) {
-		if (!minion) return;
 		int before = minionLifeAmount;
 		minionLifeAmount += amount;
 		if (minionLifeAmount < 0) {
@@ -621,7 +618,6 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	public void ChangeMercenaryLife (int amount, string reason) {
-		if (!mercenary) return;
 		int before = merLifeAmount;
 		merLifeAmount += amount;
 		if (merLifeAmount < 0) {
@@ -676,7 +672,6 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	public void MinionIsDead () {
-		if (!minion) return;
 		minion = false;
 		gameKills++;
 		ResetMinionCounters ();
@@ -697,7 +692,6 @@ public class Game_Controller : MonoBehaviour {
 
 	//Game over: records that were beaten, one more grave, the end map and the statistics.
 	void HeroIsDead () {
-		if (gameOver) return;
 		gameOver = true;
 		pause = true;
 		canUnpause = false;
@@ -873,12 +867,11 @@ public class Game_Controller : MonoBehaviour {
 		}
 		Card_Script card = null;
 		foreach (GameObject c in cardManager.deck) {
-			if (c != null && c.name == cardName) {
+			if (c.name == cardName) {
 				card = c.GetComponent<Card_Script> ();
 				break;
 			}
 		}
-		if (card == null) return true;
 		bool canPay = PlayerPrefs.GetInt ("coins") >= card.priceCoins && PlayerPrefs.GetInt ("gems") >= card.priceGems
 			&& tPowerRed >= card.priceRed && tPowerGreen >= card.priceGreen && tPowerBlue >= card.priceBlue && tPowerYellow >= card.priceYellow;
 		if (!onlyCheck) {
@@ -894,9 +887,7 @@ public class Game_Controller : MonoBehaviour {
 
 	public void RefreshCards () {
 		foreach (GameObject card in cardManager.deck) {
-			if (card != null) {
-				card.GetComponent<Button> ().interactable = Transactions (card.name, true);
-			}
+			card.GetComponent<Button> ().interactable = Transactions (card.name, true);
 		}
 	}
 	#endregion
