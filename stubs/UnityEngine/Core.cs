@@ -27,9 +27,7 @@ namespace UnityEngine
 		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 		public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null, null, null);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Clone(original, parent, null, null);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => Engine.Clone(original, parent, null, null);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Clone(original, null, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Engine.Clone(original, parent, position, rotation);
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type type) => Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled));
 	}
@@ -107,7 +105,6 @@ namespace UnityEngine
 		public string tag { get => owner.tag; set => owner.tag = value; }
 		public override string name { get => owner.name; set => owner.name = value; }
 		public T GetComponent<T>() => owner.GetComponent<T>();
-		public Component GetComponent(Type type) => owner.GetComponent(type);
 		public T[] GetComponents<T>() => owner.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
@@ -118,8 +115,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool isActiveAndEnabled => enabled && owner.activeInHierarchy;
 	}
-
-	public enum Space { World, Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -136,7 +131,6 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		public Transform parent { get => parentTransform; set => SetParent(value); }
-		public Transform root => parentTransform == null ? this : parentTransform.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
@@ -181,13 +175,9 @@ namespace UnityEngine
 			}
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Rotate(Vector3 eulers, Space space = Space.Self)
-		{
-			if (space == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
-			else rotation = Quaternion.Euler(eulers) * rotation;
-		}
+		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-		public void Translate(Vector3 v, Space space = Space.Self) => position += space == Space.Self ? Rotate(rotation, v) : v;
+		public void Translate(Vector3 v) => position += Rotate(rotation, v);
 
 		static Quaternion Conj(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 		internal static Vector3 Rotate(Quaternion q, Vector3 v)
@@ -224,10 +214,8 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopCoroutine(Coroutine c) => Engine.StopCoroutine(this, c, null);
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, null, routine);
 		public void Invoke(string method, float time) => Engine.AddInvoke(this, method, time);
-		public void CancelInvoke() => Engine.CancelInvoke(this, null);
 		public void CancelInvoke(string method) => Engine.CancelInvoke(this, method);
 		public static void print(object message) => Debug.Log(message);
 	}

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static float fixedDeltaTime => Engine.FixedStep;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
+	public enum KeyCode { Escape, Space, E, G, I, Q, R, T, U, W, Y }
 
 	public static class Input
 	{
@@ -39,7 +39,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) => pressing.Contains(k);
 		public static KeyCode Key(string name) => (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
 		public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
-		public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
 		public static bool GetKey(string name) => GetKey(Key(name));
 	}
 
