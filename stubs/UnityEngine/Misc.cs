@@ -140,7 +140,6 @@ namespace UnityEngine
 	{
 		public Vector3[] points = new Vector3[2];
 		public void SetPosition(int index, Vector3 p) => points[index] = p;
-		public Vector3 GetPosition(int index) => points[index];
 	}
 
 	public class MaterialPropertyBlock
@@ -158,16 +157,15 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string lastTrigger;
-		public void SetTrigger(string name) { lastTrigger = name; Engine.Output("[animator] " + gameObject.name + " " + name); }
+		public void SetTrigger(string name) => Engine.Output("[animator] " + gameObject.name + " " + name);
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, isPlaying;
-		public void Play() { isPlaying = true; Engine.Output("[sound] " + (clip != null ? clip.name : gameObject.name)); }
-		public void Stop() => isPlaying = false;
+		public bool loop;
+		public void Play() => Engine.Output("[sound] " + (clip != null ? clip.name : gameObject.name));
+		public void Stop() { }
 	}
 }
 
