@@ -276,7 +276,7 @@ namespace UnityEngine
 				string asm = t.Assembly.GetName().Name;
 				bool engine = asm == "UnityEngine" || asm == "Spine";
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((engine || f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && Serializable(f.FieldType))
+					if ((engine || f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && Serializable(f.FieldType))
 						f.SetValue(to, Remap(f.GetValue(from), map));
 			}
 		}
