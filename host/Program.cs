@@ -146,7 +146,7 @@ namespace Host
 						foreach (var a in sa.Skeleton.Attachments) sb.Append(" [").Append(a.Key).Append('=').Append(a.Value ?? "none").Append(']');
 						break;
 				}
-				if (c.GetType().Assembly == typeof(Game).Assembly || c.GetType().Assembly.GetName().Name == "Game")
+				if (c.GetType().Assembly.GetName().Name == "Game")
 					foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 						if (f.FieldType.IsPrimitive || f.FieldType == typeof(string) || f.FieldType.IsEnum)
 							sb.Append(' ').Append(f.Name).Append('=').Append(Convert.ToString(f.GetValue(c), CultureInfo.InvariantCulture));
