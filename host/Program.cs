@@ -128,7 +128,8 @@ namespace Host
 
 		public void Show(string name)
 		{
-			var g = Find(name);
+			int slash = name.IndexOf('/');
+			var g = slash < 0 ? Find(name) : Find(name.Substring(0, slash))?.transform.Find(name.Substring(slash + 1))?.gameObject;
 			if (g == null) { Engine.Output("[show] " + name + " not found"); return; }
 			var sb = new StringBuilder();
 			sb.Append("[show] ").Append(name).Append(" active=").Append(g.activeInHierarchy).Append(" pos=").Append(g.transform.position);
