@@ -11,7 +11,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		// The 35 cards by id, then the curse and bonus cards (Cards_Manager fields card + the first word).
+		// The names of the 35 card kinds in card id order (id 1 first); the curse and bonus cards are in CurseCards (Cards_Manager fields card + the first word).
 		static readonly string[] CardNames = { "BASE", "ATTACK", "FIREBALL", "MAGIC SHIELD", "MAGNET", "DETECTION", "SLEEP", "REGENERATION",
 			"VAMPIRISE", "MERCENARY", "COINSUP", "REFLECTION", "TPCHANGE", "BOSSATTACK", "BOSSDEFF", "BARBAR01", "THIEF01", "SORCERER01",
 			"PALADIN01", "POISONSTAB", "DEADARM", "PARALYZE", "SWAP", "EVILBLOOD", "MERCENARYPLUS", "NIGHTSHADOW", "CARDSHRED", "MAXLIFEUP",
