@@ -128,7 +128,8 @@ namespace Host
 
 		public void Show(string name)
 		{
-			var g = Find(name);
+			int slash = name.IndexOf('/');
+			var g = slash < 0 ? Find(name) : Find(name.Substring(0, slash))?.transform.Find(name.Substring(slash + 1))?.gameObject;
 			if (g == null) { Engine.Output("[show] " + name + " not found"); return; }
 			var sb = new StringBuilder();
 			sb.Append("[show] ").Append(name).Append(" active=").Append(g.activeInHierarchy).Append(" pos=").Append(g.transform.position);
@@ -146,7 +147,7 @@ namespace Host
 						foreach (var a in sa.Skeleton.Attachments) sb.Append(" [").Append(a.Key).Append('=').Append(a.Value ?? "none").Append(']');
 						break;
 				}
-				if (c.GetType().Assembly == typeof(Game).Assembly || c.GetType().Assembly.GetName().Name == "Game")
+				if (c.GetType().Assembly.GetName().Name == "Game")
 					foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 						if (f.FieldType.IsPrimitive || f.FieldType == typeof(string) || f.FieldType.IsEnum)
 							sb.Append(' ').Append(f.Name).Append('=').Append(Convert.ToString(f.GetValue(c), CultureInfo.InvariantCulture));

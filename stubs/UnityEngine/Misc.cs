@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static float fixedDeltaTime => Engine.FixedStep;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
+	public enum KeyCode { Escape, Space, E, G, I, Q, R, T, U, W, Y }
 
 	public static class Input
 	{
@@ -39,7 +39,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) => pressing.Contains(k);
 		public static KeyCode Key(string name) => (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
 		public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
-		public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
 		public static bool GetKey(string name) => GetKey(Key(name));
 	}
 
@@ -141,7 +140,6 @@ namespace UnityEngine
 	{
 		public Vector3[] points = new Vector3[2];
 		public void SetPosition(int index, Vector3 p) => points[index] = p;
-		public Vector3 GetPosition(int index) => points[index];
 	}
 
 	public class MaterialPropertyBlock
@@ -159,16 +157,15 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string lastTrigger;
-		public void SetTrigger(string name) { lastTrigger = name; Engine.Output("[animator] " + gameObject.name + " " + name); }
+		public void SetTrigger(string name) => Engine.Output("[animator] " + gameObject.name + " " + name);
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, isPlaying;
-		public void Play() { isPlaying = true; Engine.Output("[sound] " + (clip != null ? clip.name : gameObject.name)); }
-		public void Stop() => isPlaying = false;
+		public bool loop;
+		public void Play() => Engine.Output("[sound] " + (clip != null ? clip.name : gameObject.name));
+		public void Stop() { }
 	}
 }
 
