@@ -139,19 +139,6 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: Base marks the room as a base in the dungeon's save, heals and shows the bases map.
-	[Fact]
-	public void BaseMarksTheRoomAndHeals()
-	{
-		var game = Deal(1, coins: 40);
-		GC.playerLifeAmount = 5;
-		Drag(game, 1);
-		Assert.Equal(("0///", 10, 0), (PlayerPrefs.GetString("dng001"), GC.playerLifeAmount, PlayerPrefs.GetInt("coins")));
-		Assert.True(GC.shrineFull.activeSelf);
-		Assert.True(GameObject.Find("Bases Map"));
-		Assert.Empty(Engine.Errors);
-	}
-
 	// J18: Backup gathers the played cards back and deals a fresh hand from the reshuffled deck.
 	[Fact]
 	public void BackupReshufflesThePlayedCardsBack()

@@ -91,13 +91,16 @@ public class DoorsTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// J18: Base marks the room as a base in the dungeon's save, heals, and stamps the bases map, whose close unpauses.
 	[Fact]
 	public void TheBaseCardStampsTheMapAndItsCloseUnpauses()
 	{
 		var game = GameTests.StartGame(seed: 4);
 		PlayerPrefs.SetInt("coins", 40);
+		GC.playerLifeAmount = 5;
 		game.Act("drag:Card BASE:Play Card");
-		Assert.Equal(("0///", true, false), (PlayerPrefs.GetString("dng001"), GC.pause, GC.canUnpause));
+		Assert.Equal(("0///", true, false, 10, 0), (PlayerPrefs.GetString("dng001"), GC.pause, GC.canUnpause, GC.playerLifeAmount, PlayerPrefs.GetInt("coins")));
+		Assert.True(GC.shrineFull.activeSelf);
 		Assert.True(GameObject.Find("Bases Map"));
 		game.Act("wait:3");
 		Assert.True(Has("Window 00", "Mapico Base(Clone)") && Has("Window 00", "stampStain(Clone)"));
