@@ -32,6 +32,17 @@ public class MenuTests
 		Assert.Equal(new[] { "[scene] Initial", "[scene] Menu" }, game.Lines.Where(l => l.StartsWith("[scene]")));
 		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
 		Assert.Equal("0000000000000000", PlayerPrefs.GetString("bosses"));
+		// Each starting deck holds 15 owned cards, its hero's among them.
+		string owned = PlayerPrefs.GetString("cardsColl1");
+		Assert.Equal(35, owned.Length);
+		for (int d = 1; d <= 4; d++)
+		{
+			var deck = PlayerPrefs.GetString("cardsDeck" + d).Where(c => c != '0').Select(c => c - 48).ToList();
+			Assert.Equal(15, deck.Count);
+			Assert.Equal(15, deck.Distinct().Count());
+			Assert.All(deck, id => Assert.NotEqual('0', owned[id - 1]));
+			Assert.Contains(15 + d, deck);
+		}
 		PlayerPrefs.SetInt("gems", 7);
 		game.Start("Initial");
 		Assert.Equal(7, PlayerPrefs.GetInt("gems"));
@@ -305,23 +316,6 @@ public class MenuTests
 	}
 
 	// Rules the jobs rest on.
-	[Fact]
-	public void EachStartingDeckHoldsFifteenOwnedCardsWithItsHero()
-	{
-		PlayerPrefs.DeleteAll();
-		new Game(1, false).Start("Initial");
-		string owned = PlayerPrefs.GetString("cardsColl1");
-		Assert.Equal(35, owned.Length);
-		for (int d = 1; d <= 4; d++)
-		{
-			var deck = PlayerPrefs.GetString("cardsDeck" + d).Where(c => c != '0').Select(c => c - 48).ToList();
-			Assert.Equal(15, deck.Count);
-			Assert.Equal(15, deck.Distinct().Count());
-			Assert.All(deck, id => Assert.NotEqual('0', owned[id - 1]));
-			Assert.Contains(15 + d, deck);
-		}
-	}
-
 	[Fact]
 	public void DeckEditorRefusesACardPastTwentyAndHidesOtherHeroesCards()
 	{
