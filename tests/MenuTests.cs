@@ -94,7 +94,6 @@ public class MenuTests
 		Assert.Equal(Color.green, Txt("Barbar Cards").color);
 		Assert.Equal("10/15", Txt("Thief Cards").text);
 		Assert.Equal(Color.red, Txt("Thief Cards").color);
-		Engine.RegisterScene("Tutorial", () => { }); // another job's scene: here only its loading is seen
 		PlayerPrefs.SetInt("Tutorial", 1);
 		game.Act("click:Play Button");
 		Assert.Equal("[scene] Tutorial", game.Lines.Last(l => l.StartsWith("[scene]")));
