@@ -148,6 +148,7 @@ public class ItemsTests
 		Assert.Null(Icon(potion));
 		Assert.Equal((98, 0), (G.playerLifeAmount, G.pPoisoned));
 		Assert.False(G.poisonCounter.activeSelf);
+		Assert.Empty(Engine.Errors);
 	}
 
 	// Chest, purse and key pay coins at once, the cocoon gems; the rainbow hole takes a tile power of each colour and half the
