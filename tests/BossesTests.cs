@@ -3,18 +3,17 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameTests;
 
 public class BossesTests
 {
-	static Game_Controller Gc => GameObject.Find("Game Controller").GetComponent<Game_Controller>();
-	static Tile_script[] Tiles() => Gc.room.roomArrayV.Select(t => t.GetComponent<Tile_script>()).ToArray();
 	static int Icons(Boss_Skill_Script s) => new[] { s.waitingTimeIco1, s.waitingTimeIco2, s.waitingTimeIco3 }.Count(i => i.activeSelf);
 
 	// Boss id in place of the room's boss (its skill shown as at the room's start), strong, with 100 coins and 2 green powers
 	// to play; found awake by a tap on its tile, or asleep for one more tap (id 7), or left hidden.
 	static Game_Controller Boss(Game game, int id, bool find = true)
 	{
-		var gc = Gc;
+		var gc = GC;
 		gc.bossID = id;
 		gc.bossSkill.DeactivateSkill();
 		gc.bossSkill.ActivateSkill(id);
@@ -30,8 +29,8 @@ public class BossesTests
 	// A turn: a tap on an empty tile, the attack button, or the Regeneration card played; the hero wounded, with a shield of 1.
 	static void Turn(Game game, string how)
 	{
-		Gc.playerLifeAmount = 9;
-		Gc.pDValue = 1;
+		GC.playerLifeAmount = 9;
+		GC.pDValue = 1;
 		game.Act(how == "tile" ? "click:" + Tiles().First(t => t.itemsID == 0 && t.tilePower == null && t.GetComponent<Button>().interactable).name
 			: how == "attack" ? "click:Attack Button" : "drag:Card REGENERATION:Play Card");
 		game.Act("wait:2");
@@ -42,9 +41,9 @@ public class BossesTests
 	[Fact]
 	public void BossSkillCountsDownFiresAndIsRemovedBySorcerer()
 	{
-		var game = GameTests.StartGame("barbar", "B234");
-		var skill = Gc.bossSkill;
-		Assert.Same(skill.transform.Find("bossSkill" + Gc.bossID.ToString("000")).gameObject, skill.bossSkillSign);
+		var game = StartGame("barbar", "B234");
+		var skill = GC.bossSkill;
+		Assert.Same(skill.transform.Find("bossSkill" + GC.bossID.ToString("000")).gameObject, skill.bossSkillSign);
 		Assert.True(skill.bossSkillSign.activeSelf);
 		Assert.Equal(skill.waitingTime, Icons(skill));
 
@@ -90,7 +89,7 @@ public class BossesTests
 	[InlineData(16, "tile", 3, "minion=True")]
 	public void EachSkillFiresOnItsEvent(int id, string how, int times, string effect)
 	{
-		var game = GameTests.StartGame("barbar", "8234");
+		var game = StartGame("barbar", "8234");
 		var gc = Boss(game, id);
 		var skill = gc.bossSkill;
 		int start = skill.waitingTime;
@@ -111,7 +110,7 @@ public class BossesTests
 	[Fact]
 	public void SkillsWaitForTheBossButThePathCloser()
 	{
-		var game = GameTests.StartGame("barbar", "8234");
+		var game = StartGame("barbar", "8234");
 		var gc = Boss(game, 8, false);
 		Turn(game, "card");
 		Assert.Equal((10, 2), (gc.playerLifeAmount, gc.bAValue));
@@ -130,7 +129,6 @@ public class BossesTests
 
 public class MinionMercenaryTests
 {
-	static Game_Controller Gc => GameObject.Find("Game Controller").GetComponent<Game_Controller>();
 	static string Text(string name) => GameObject.Find(name).GetComponentInChildren<Text>().text;
 	static string Stats(string who) => string.Join(" ", new[] { " Life", " Attack", " Deffense" }.Select(s => Text(who + s)));
 
@@ -144,7 +142,7 @@ public class MinionMercenaryTests
 	// A tap on an empty tile made a nest.
 	static void Nest(Game game)
 	{
-		var nest = Gc.room.roomArrayV.Select(t => t.GetComponent<Tile_script>()).First(t => t.itemsID == 0 && t.tilePower == null && t.GetComponent<Button>().interactable);
+		var nest = Tiles().First(t => t.itemsID == 0 && t.tilePower == null && t.GetComponent<Button>().interactable);
 		nest.itemsID = nest.keepItID = 15;
 		game.Act("click:" + nest.name);
 		game.Act("wait:1");
@@ -155,8 +153,8 @@ public class MinionMercenaryTests
 	[Fact]
 	public void MinionDiesForGemsMercenaryStrikesFirstAndDies()
 	{
-		var game = GameTests.StartGame("barbar", ":234");
-		var gc = Gc;
+		var game = StartGame("barbar", ":234");
+		var gc = GC;
 		Nest(game);
 		Assert.True(gc.minion);
 		Assert.Equal("1/1 1 1", Stats("Minion"));
@@ -176,7 +174,7 @@ public class MinionMercenaryTests
 		gc.monsterSleep = false;
 		gc.nrOfAtempts = 0;
 		gc.bossLifeAmount = gc.bossLifeAmountMax = 20;
-		game.Act("click:" + gc.room.roomArrayV.First(t => t.GetComponent<Tile_script>().itemsID == 1).name);
+		game.Act("click:" + Tiles().First(t => t.itemsID == 1).name);
 		game.Act("click:Attack Button");
 		game.Act("wait:3");
 		Assert.Contains("Boss life -3 (heroattack)", game.Lines);
@@ -190,12 +188,12 @@ public class MinionMercenaryTests
 	[Fact]
 	public void MinionStatsByFloor()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		foreach (var (room, kind, stats) in new[] { (49, "finalminion", "3/3 3 3"), (0, "minion01", "1/1 1 1"), (10, "minion02", "2/2 2 1"),
 			(19, "minion03", "2/2 2 2"), (29, "minion04", "3/3 3 2"), (39, "minion05", "3/3 3 3") })
 		{
-			Gc.roomsCounter = room;
-			Gc.playerLifeAmount = 10;
+			GC.roomsCounter = room;
+			GC.playerLifeAmount = 10;
 			Nest(game);
 			Assert.StartsWith(kind, GameObject.FindGameObjectsWithTag("minion").Single().name);
 			Assert.Equal(stats, Stats("Minion"));
@@ -208,8 +206,8 @@ public class MinionMercenaryTests
 	[Fact]
 	public void MercenaryLevelMercenaryPlusAndWendigo()
 	{
-		var game = GameTests.StartGame("barbar", ":IN2");
-		var gc = Gc;
+		var game = StartGame("barbar", ":IN2");
+		var gc = GC;
 		PlayerPrefs.SetInt("coins", 100);
 		gc.tPowerRed = 2;
 		gc.tPowerGreen = 1;

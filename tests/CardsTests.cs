@@ -3,20 +3,18 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameTests;
 
 public class CardsTests
 {
-	static Game_Controller GC => GameObject.Find("Game Controller").GetComponent<Game_Controller>();
-	static Cards_Manager CM => GameObject.Find("Cards Manager").GetComponent<Cards_Manager>();
 	static Card_Script Hand(int slot) => CM.deck.Select(c => c.GetComponent<Card_Script>()).First(c => c.cardPosition == slot);
-	static Tile_script[] Tiles() => GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV.Select(t => t.GetComponent<Tile_script>()).ToArray();
 	static int Wealth() => PlayerPrefs.GetInt("coins") + GC.tPowerRed + GC.tPowerGreen + GC.tPowerBlue + GC.tPowerYellow;
 	static int Price(Card_Script c) => c.priceCoins + c.priceRed + c.priceGreen + c.priceBlue + c.priceYellow;
 
 	// A game whose deck holds 15 cards of one kind (or the deck given), with coins and 5 of each tile power.
 	static Game Deal(int id, string hero = "barbar", string deck = null, int coins = 100, int powers = 5)
 	{
-		var game = GameTests.StartGame(hero, deck ?? new string((char)(id + 48), 15));
+		var game = StartGame(hero, deck ?? new string((char)(id + 48), 15));
 		PlayerPrefs.SetInt("coins", coins);
 		GC.tPowerRed = GC.tPowerGreen = GC.tPowerBlue = GC.tPowerYellow = powers;
 		return game;

@@ -4,19 +4,18 @@ using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameTests;
 
 public class CombatTests
 {
-	static Game_Controller G => GameObject.Find("Game Controller").GetComponent<Game_Controller>();
 	static string Clip(string n) => Game.Find(n).GetComponentInChildren<SkeletonAnimation>(true).CurrentClip;
 	static string Shown(string n) => Game.Find(n).GetComponentInChildren<Text>(true).text;
-	static bool On(string n) => Game.Find(n).activeInHierarchy;
 
 	// Seed 2: the boss, awake, on Tile 20 (4 life, attack 2, defence 1), a nest on Tile 12, a chest on Tile 06, the door on Tile 13.
 	// Seed 1: the boss sleeps on Tile 20 for three turns. The barbarian has 10 life, attack 3, defence 1.
 	static Game Fight(int seed = 2)
 	{
-		var game = GameTests.StartGame(seed: seed);
+		var game = StartGame(seed: seed);
 		game.Act("click:Tile 20");
 		game.Act("wait:1");
 		return game;
@@ -36,7 +35,7 @@ public class CombatTests
 		Assert.True(On("Attack Button"));
 		Assert.Equal("flag idle", Clip("Attack Flag"));
 		game.Act("click:Attack Button");
-		Assert.Equal("button", G.turnBy);
+		Assert.Equal("button", GC.turnBy);
 		Assert.True(On("Blocking Button"));
 		Assert.Equal("2/4", Shown("BossLife"));
 		Assert.Equal(0.5f, Game.Find("BossLife").GetComponent<Image>().fillAmount);
@@ -51,10 +50,10 @@ public class CombatTests
 		Assert.True(On("Attack Button"));
 
 		Attack(game);
-		Assert.True(G.monsterDead);
+		Assert.True(GC.monsterDead);
 		Assert.Equal("Death", Clip("Boss"));
 		Assert.Equal("9/10", Shown("Life"));
-		Assert.Equal(1, G.gameKills);
+		Assert.Equal(1, GC.gameKills);
 		Assert.Equal(10, PlayerPrefs.GetInt("gems"));
 		Assert.False(On("Attack Button"));
 		Assert.Equal("flag up", Clip("Attack Flag"));
@@ -67,13 +66,13 @@ public class CombatTests
 	public void TheMercenaryStrikesFirstAndTakesTheBlows()
 	{
 		var game = Fight();
-		G.MercenaryControl("hire", 1);
+		GC.MercenaryControl("hire", 1);
 		Attack(game, "0.7");
-		Assert.Equal(0, G.bDValue);
-		Assert.Equal(1, G.bossLifeAmount);
+		Assert.Equal(0, GC.bDValue);
+		Assert.Equal(1, GC.bossLifeAmount);
 		game.Act("wait:1");
 		Assert.Equal("10/10", Shown("Life"));
-		Assert.False(G.mercenary);
+		Assert.False(GC.mercenary);
 		Assert.Equal("Death", Clip("Mercenary Guy"));
 		game.Act("wait:1");
 		Assert.False(On("Mercenary"));
@@ -85,19 +84,19 @@ public class CombatTests
 	public void TheMinionIsStruckBeforeTheBossAndDies()
 	{
 		var game = Fight();
-		G.roomsCounter = 45;
+		GC.roomsCounter = 45;
 		game.Act("click:Tile 12");
 		game.Act("wait:1");
-		Assert.True(G.minion);
+		Assert.True(GC.minion);
 		Assert.Equal("3/3", Shown("Minion Life"));
 		Assert.Equal("9/10", Shown("Life"));
 		Attack(game, "2.5");
 		Assert.Equal("0", Shown("Minion Deffense"));
-		Assert.Equal(4, G.bossLifeAmount);
+		Assert.Equal(4, GC.bossLifeAmount);
 		Assert.Equal("4/10", Shown("Life"));
 		Assert.Contains("Hero life -3 (minionattack)", game.Lines);
 		Attack(game, "0.5");
-		Assert.False(G.minion);
+		Assert.False(GC.minion);
 		Assert.Equal("Death", Clip("minion05(Clone)"));
 		Assert.Equal(2, PlayerPrefs.GetInt("gems"));
 		game.Act("wait:1");
@@ -114,17 +113,17 @@ public class CombatTests
 		var game = Fight(1);
 		Assert.Equal("2", Shown("Attempt Circle"));
 		Attack(game);
-		Assert.Equal(2, G.bossLifeAmount);
+		Assert.Equal(2, GC.bossLifeAmount);
 		Assert.Equal("1", Shown("Attempt Circle"));
 		game.Act("click:Tile 01");
 		game.Act("wait:1");
-		Assert.False(G.monsterSleep);
+		Assert.False(GC.monsterSleep);
 		Assert.False(On("Attempt Circle"));
-		Assert.True(G.monsterAhead);
-		Assert.Equal(10, G.playerLifeAmount);
+		Assert.True(GC.monsterAhead);
+		Assert.Equal(10, GC.playerLifeAmount);
 		game.Act("click:Tile 02");
 		game.Act("wait:1");
-		Assert.Equal(9, G.playerLifeAmount);
+		Assert.Equal(9, GC.playerLifeAmount);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -133,16 +132,16 @@ public class CombatTests
 	public void ParalysisSkipsTheBlow()
 	{
 		var game = Fight();
-		G.bossParalyzed = 1;
+		GC.bossParalyzed = 1;
 		Attack(game);
-		Assert.Equal(2, G.bossLifeAmount);
-		Assert.Equal(10, G.playerLifeAmount);
-		Assert.Equal(0, G.bossParalyzed);
+		Assert.Equal(2, GC.bossLifeAmount);
+		Assert.Equal(10, GC.playerLifeAmount);
+		Assert.Equal(0, GC.bossParalyzed);
 		Assert.False(On("Boss Paralyzed Counter"));
-		G.pParalyzed = 2;
+		GC.pParalyzed = 2;
 		Attack(game);
-		Assert.Equal(2, G.bossLifeAmount);
-		Assert.Equal(9, G.playerLifeAmount);
+		Assert.Equal(2, GC.bossLifeAmount);
+		Assert.Equal(9, GC.playerLifeAmount);
 		Assert.Equal("1", Shown("Paralyzed Counter"));
 		Assert.Empty(Engine.Errors);
 	}
@@ -152,13 +151,13 @@ public class CombatTests
 	public void DefenceTakesBlowsBeforeLife()
 	{
 		var game = Fight();
-		G.UpdatePlayerDeffense(4);
+		GC.UpdatePlayerDeffense(4);
 		game.Act("click:Tile 01");
 		game.Act("wait:0.6");
 		Assert.Equal("Defend", Clip("Barbar(Clone)"));
 		Assert.Equal("3", Shown("Deffense"));
-		Assert.Equal(10, G.playerLifeAmount);
-		G.UpdatePlayerDeffense(-3);
+		Assert.Equal(10, GC.playerLifeAmount);
+		GC.UpdatePlayerDeffense(-3);
 		game.Act("click:Tile 02");
 		game.Act("wait:0.6");
 		Assert.Equal("Hit", Clip("Barbar(Clone)"));
@@ -171,8 +170,8 @@ public class CombatTests
 	public void PoisonTicksBeforeTheTurn()
 	{
 		var game = Fight();
-		G.pPoisoned = 2;
-		G.poisonCounter.SetActive(true);
+		GC.pPoisoned = 2;
+		GC.poisonCounter.SetActive(true);
 		Attack(game, "2");
 		Assert.Equal("1", Shown("Poison Counter"));
 		Assert.Equal(new[] { "Hero life -1 (poison)", "Boss life -2 (heroattack)", "Hero life -1 (bossattack)" }, game.Lines.Where(l => l.Contains(" life ")));
@@ -180,7 +179,7 @@ public class CombatTests
 		game.Act("wait:2");
 		Assert.False(On("Poison Counter"));
 		Assert.Equal(new[] { "Hero life -1 (poison)", "Hero life -2 (bossattack)" }, game.Lines.Where(l => l.Contains(" life ")).Skip(3));
-		Assert.Equal(5, G.playerLifeAmount);
+		Assert.Equal(5, GC.playerLifeAmount);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -189,8 +188,8 @@ public class CombatTests
 	public void TheHerosDeathEndsTheRun()
 	{
 		var game = Fight();
-		G.gameCoins = 150;
-		G.playerLifeAmount = 1;
+		GC.gameCoins = 150;
+		GC.playerLifeAmount = 1;
 		game.Act("click:Tile 01");
 		game.Act("wait:1.5");
 		Assert.Equal("Death", Clip("Barbar(Clone)"));
@@ -198,7 +197,7 @@ public class CombatTests
 		Assert.False(On("Attack Button"));
 		Assert.Equal(new[] { 2, 150, 1, 1 }, new[] { "tilesRecord", "coinsRecord", "lostlifesRecord", "dead" }.Select(PlayerPrefs.GetInt));
 		game.Act("click:Tile 03");
-		Assert.Equal(2, G.gameTiles);
+		Assert.Equal(2, GC.gameTiles);
 		game.Act("wait:1.5");
 		Assert.True(On("End Map"));
 		Assert.NotNull(Game.Find("Window 00").transform.Find("Mapico Death(Clone)"));
@@ -219,7 +218,7 @@ public class CombatTests
 	{
 		var game = Fight();
 		PlayerPrefs.Load(new[] { "int killsRecord 5", "int tilesRecord 1", "int scoreRecord 999", "int bonusRecord 9", "int dead 3" });
-		G.playerLifeAmount = 1;
+		GC.playerLifeAmount = 1;
 		game.Act("click:Tile 01");
 		game.Act("wait:5");
 		Assert.Equal(new[] { 5, 2, 999, 9, 4, 0 }, new[] { "killsRecord", "tilesRecord", "scoreRecord", "bonusRecord", "dead", "gems" }.Select(PlayerPrefs.GetInt));
@@ -232,13 +231,13 @@ public class CombatTests
 	[Fact]
 	public void TipsFollowTheDoorAndTheBoss()
 	{
-		var game = GameTests.StartGame(seed: 2);
+		var game = StartGame(seed: 2);
 		Assert.True(On("tip111"));
 		game.Act("click:Tile 13");
 		game.Act("wait:1.5");
 		Assert.True(On("tip211"));
 		Assert.False(On("tip111"));
-		G.monsterDead = true;
+		GC.monsterDead = true;
 		game.Act("wait:3");
 		Assert.True(On("tip411"));
 		Assert.Empty(Engine.Errors);
@@ -265,8 +264,8 @@ public class CombatTests
 		Assert.Equal(3, coins.Length);
 		Assert.All(coins, c => Assert.Equal(Game.Find("CoinIco").transform.position, c.transform.position));
 		Assert.Equal(before + amount, PlayerPrefs.GetInt("coins"));
-		Assert.Equal(amount, G.gameCoins);
-		Assert.Equal("" + G.gameCoins, Shown("CoinIco"));
+		Assert.Equal(amount, GC.gameCoins);
+		Assert.Equal("" + GC.gameCoins, Shown("CoinIco"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -274,12 +273,12 @@ public class CombatTests
 	[Fact]
 	public void TrapsAndBombsShakeTheCamera()
 	{
-		var game = GameTests.StartGame(seed: 2);
+		var game = StartGame(seed: 2);
 		var cam = GameObject.Find("Main Camera").transform;
 		var origin = cam.position;
-		var tiles = GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV;
-		tiles[0].GetComponent<Tile_script>().itemsID = 4;
-		tiles[1].GetComponent<Tile_script>().itemsID = 10;
+		var tiles = Tiles();
+		tiles[0].itemsID = 4;
+		tiles[1].itemsID = 10;
 		Game.ActionSeconds = 0.1f;
 		game.Act("click:Tile 01");
 		var trap = cam.position;
@@ -296,7 +295,7 @@ public class CombatTests
 		Assert.Equal(origin, after);
 		Assert.NotEqual(origin, bomb);
 		Assert.Equal(origin, cam.position);
-		Assert.Equal(8, G.playerLifeAmount);
+		Assert.Equal(8, GC.playerLifeAmount);
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -3,12 +3,11 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameTests;
 
 // J21: keys, doors, rooms and floors, tunnels, bases, the pause map and trophies.
 public class DoorsTests
 {
-	static Game_Controller GC => GameObject.Find("Game Controller").GetComponent<Game_Controller>();
-	static Tile_script[] Tiles() => GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV.Select(t => t.GetComponent<Tile_script>()).ToArray();
 	static string Tile(int item) => Tiles().First(t => t.keepItID == item).name;
 	static bool Has(string parent, string child) => Game.Find(parent).transform.Find(child) != null;
 
@@ -42,7 +41,7 @@ public class DoorsTests
 	[Fact]
 	public void TheKilledBossKeyOpensTheDoorToTheNextRoom()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		string boss = Tile(1), door = Tile(2);
 		game.Act("click:" + door);
 		KillBoss(game);
@@ -64,7 +63,7 @@ public class DoorsTests
 	[Fact]
 	public void ATunnelIsDugForTheGemsAndTaken()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		PlayerPrefs.SetInt("gems", 7);
 		PlayerPrefs.SetString("tunnels01", "01000");
 		Door(game, 13);
@@ -95,7 +94,7 @@ public class DoorsTests
 	[Fact]
 	public void TheBaseCardStampsTheMapAndItsCloseUnpauses()
 	{
-		var game = GameTests.StartGame(seed: 4);
+		var game = StartGame(seed: 4);
 		PlayerPrefs.SetInt("coins", 40);
 		GC.playerLifeAmount = 5;
 		game.Act("drag:Card BASE:Play Card");
@@ -113,7 +112,7 @@ public class DoorsTests
 	[Fact]
 	public void EscapeOpensAndClosesThePauseMap()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		game.Act("key:escape");
 		Assert.True(GameObject.Find("Pause Map"));
 		game.Act("key:escape");
@@ -134,7 +133,7 @@ public class DoorsTests
 	[Fact]
 	public void ABossKilledForTheFirstTimeShowsItsTrophy()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		KillBoss(game);
 		Assert.Equal("2000000000000000", PlayerPrefs.GetString("bosses"));
 		Assert.True(Has("Place For Trophy", "trophyBoss01(Clone)"));
@@ -149,7 +148,7 @@ public class DoorsTests
 	[Fact]
 	public void AWonTrophyIsNotShownAgain()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		PlayerPrefs.SetString("bosses", "3000000000000000");
 		KillBoss(game);
 		Assert.True(GC.monsterDead);
@@ -163,7 +162,7 @@ public class DoorsTests
 	[Fact]
 	public void TunnelsAreOfferedAtTheirRoomsOnly()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		PlayerPrefs.SetInt("gems", 1);
 		var rooms = GameObject.Find("Rooms").GetComponent<Rooms>();
 		int[] Offers(string tunnels, string button)
@@ -208,7 +207,7 @@ public class DoorsTests
 	[Fact]
 	public void TheRoomNumberChoosesTheFloor()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		foreach (var (room, back, tile, life) in new[] { (7, "treasure", "treasureTile", 4), (8, "floor2", "tile.floor2", 6), (19, "floor3", "tile.floor3", 8), (49, "final", "finalTile", 16) })
 		{
 			Door(game, room - 1);
@@ -225,7 +224,7 @@ public class DoorsTests
 	[Fact]
 	public void ABaseRoomBuildsAShrine()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		PlayerPrefs.SetString("dng001", "/1//");
 		GC.playerLifeAmount = 4;
 		Door(game, 0);

@@ -21,16 +21,18 @@ public class GameTests
 		return game;
 	}
 
-	static Tile_script[] Tiles() => GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV.Select(t => t.GetComponent<Tile_script>()).ToArray();
+	public static Game_Controller GC => GameObject.Find("Game Controller").GetComponent<Game_Controller>();
+	public static Cards_Manager CM => GameObject.Find("Cards Manager").GetComponent<Cards_Manager>();
+	public static Tile_script[] Tiles() => GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV.Select(t => t.GetComponent<Tile_script>()).ToArray();
+	public static bool On(string name) => Game.Find(name).activeInHierarchy;
 
 	// J14: the map is shown, its close builds the room: four cards dealt, 20 tiles with one boss and one door, the floor's backgrounds.
 	[Fact]
 	public void ClosingTheMapDealsTheHandAndBuildsTheRoom()
 	{
 		var game = StartGame();
-		var cards = GameObject.Find("Cards Manager").GetComponent<Cards_Manager>();
-		Assert.Equal(15, cards.deck.Length);
-		var hand = cards.deck.Where(c => c.GetComponent<Card_Script>().cardPosition > 0).ToArray();
+		Assert.Equal(15, CM.deck.Length);
+		var hand = CM.deck.Where(c => c.GetComponent<Card_Script>().cardPosition > 0).ToArray();
 		Assert.Equal(new[] { 1, 2, 3, 4 }, hand.Select(c => c.GetComponent<Card_Script>().cardPosition).OrderBy(p => p));
 		Assert.All(hand, c => Assert.Equal(GameObject.Find("Card Position " + c.GetComponent<Card_Script>().cardPosition).transform.position, c.transform.position));
 		var tiles = Tiles();
@@ -49,22 +51,21 @@ public class GameTests
 	public void TappingTilesRevealsItemsAndCollectsTilePowers()
 	{
 		var game = StartGame();
-		var gc = GameObject.Find("Game Controller").GetComponent<Game_Controller>();
 		var door = Tiles().Single(t => t.itemsID == 2);
 		game.Act("click:" + door.name);
 		Assert.NotNull(door.transform.Find("Door Closed(Clone)"));
 		Assert.Equal(0, door.itemsID);
 		Assert.False(door.GetComponent<Button>().interactable);
-		Assert.Equal(1, gc.gameTiles);
+		Assert.Equal(1, GC.gameTiles);
 
 		var power = Tiles().First(t => t.tilePower != null && t.itemsID == 0 && t.GetComponent<Button>().interactable);
 		string colour = power.tilePower.Substring(3);
 		game.Act("click:" + power.name);
 		game.Act("wait:1");
-		Assert.Equal(1, (int)typeof(Game_Controller).GetField("tPower" + colour).GetValue(gc));
+		Assert.Equal(1, (int)typeof(Game_Controller).GetField("tPower" + colour).GetValue(GC));
 		Assert.Equal("1", GameObject.Find(colour + "TP Text").GetComponent<Text>().text);
 		Assert.Null(power.transform.Find("TP " + colour + "(Clone)"));
-		Assert.Equal(2, gc.gameTiles);
+		Assert.Equal(2, GC.gameTiles);
 		Assert.Empty(Engine.Errors);
 	}
 }

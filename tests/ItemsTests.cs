@@ -4,6 +4,7 @@ using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameTests;
 
 public class ItemsTests
 {
@@ -14,17 +15,15 @@ public class ItemsTests
 		+ "webInfo,purseInfo,,minionInfo,steroidsInfo,rainbowHoleInfo,thiefInfo,moonstoneInfo,woodooInfo,rootInfo,loteryInfo,bwireInfo,whornInfo,idolInfo,mirrorInfo,"
 		+ "magicfireInfo,reflectInfo").Split(',');
 
-	static Game_Controller G => GameObject.Find("Game Controller").GetComponent<Game_Controller>();
 	static Items_Manager Items => GameObject.Find("Items Manager").GetComponent<Items_Manager>();
-	static Tile_script[] Tiles() => GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV.Select(t => t.GetComponent<Tile_script>()).ToArray();
 	static GameObject Icon(Tile_script t) => t.transform.Cast<Transform>().Select(c => c.gameObject).LastOrDefault(c => c.tag == "item");
 
 	// A game whose boss skill stays quiet and whose hero takes many blows.
 	static Game Start(int seed = 2)
 	{
-		var game = GameTests.StartGame(seed: seed);
-		G.bossSkill.DeactivateSkill();
-		G.playerLifeAmount = G.playerLifeAmountMax = 99;
+		var game = StartGame(seed: seed);
+		GC.bossSkill.DeactivateSkill();
+		GC.playerLifeAmount = GC.playerLifeAmountMax = 99;
 		return game;
 	}
 
@@ -43,7 +42,7 @@ public class ItemsTests
 	[Fact]
 	public void RevealingAnItemAndTappingItUsesIt()
 	{
-		var game = GameTests.StartGame();
+		var game = StartGame();
 		var tile = GameObject.Find("Tile 02").GetComponent<Tile_script>();
 		Assert.Equal(6, tile.itemsID);
 		game.Act("click:Tile 02");
@@ -54,10 +53,10 @@ public class ItemsTests
 		game.Act("wait:2");
 		Assert.True(sword == null);
 		Assert.True(tile.drained);
-		Assert.Equal(4, G.pAValue);
-		Assert.Equal("4", G.pAttack.GetComponentInChildren<Text>().text);
-		Assert.Equal(1, G.gameLoot);
-		Assert.True(Host.Game.Find("sword01Info").activeInHierarchy);
+		Assert.Equal(4, GC.pAValue);
+		Assert.Equal("4", GC.pAttack.GetComponentInChildren<Text>().text);
+		Assert.Equal(1, GC.gameLoot);
+		Assert.True(On("sword01Info"));
 		game.Act("click:Items Info Close");
 		Assert.False(Host.Game.Find("Items Info").activeSelf);
 		Assert.Empty(Engine.Errors);
@@ -109,7 +108,7 @@ public class ItemsTests
 	public void ItemsChangeTheHerosNumbers()
 	{
 		var game = Start();
-		var g = G;
+		var g = GC;
 		Reveal(game, 4);
 		Assert.Equal(98, g.playerLifeAmount);
 		Reveal(game, 12);
@@ -142,12 +141,12 @@ public class ItemsTests
 		game.Act("click:" + potion.name);
 		Assert.NotNull(Icon(potion));
 		Assert.Contains("[sound] fart01", game.Lines);
-		G.playerLifeAmount = 97;
-		G.pPoisoned = 3;
+		GC.playerLifeAmount = 97;
+		GC.pPoisoned = 3;
 		game.Act("click:" + potion.name);
 		Assert.Null(Icon(potion));
-		Assert.Equal((98, 0), (G.playerLifeAmount, G.pPoisoned));
-		Assert.False(G.poisonCounter.activeSelf);
+		Assert.Equal((98, 0), (GC.playerLifeAmount, GC.pPoisoned));
+		Assert.False(GC.poisonCounter.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -170,14 +169,14 @@ public class ItemsTests
 		Assert.InRange(Paid(13, Coins), 3, 6);
 		Assert.InRange(Paid(11, Gems), 1, 3);
 		Assert.InRange(Paid(1, Coins), 3, 7);
-		Assert.True(G.key);
+		Assert.True(GC.key);
 
 		game.Act("wait:1");
 		PlayerPrefs.SetInt("coins", 41);
 		PlayerPrefs.SetInt("gems", 25);
-		(G.tPowerRed, G.tPowerGreen, G.tPowerBlue, G.tPowerYellow) = (2, 0, 1, 3);
+		(GC.tPowerRed, GC.tPowerGreen, GC.tPowerBlue, GC.tPowerYellow) = (2, 0, 1, 3);
 		Reveal(game, 17);
-		Assert.Equal((1, 0, 0, 2), (G.tPowerRed, G.tPowerGreen, G.tPowerBlue, G.tPowerYellow));
+		Assert.Equal((1, 0, 0, 2), (GC.tPowerRed, GC.tPowerGreen, GC.tPowerBlue, GC.tPowerYellow));
 		Assert.Contains((Coins(), Gems()), new[] { (20, 25), (41, 23) });
 
 		PlayerPrefs.SetInt("coins", 1000);
@@ -205,7 +204,7 @@ public class ItemsTests
 	public void BombCountsDownAndItsTapDependsOnTheHero()
 	{
 		var game = Start(1);
-		G.nrOfAtempts = 10;
+		GC.nrOfAtempts = 10;
 		var bomb = Icon(Reveal(game, 10)).GetComponent<BombItem>();
 		var tile = bomb.transform.parent;
 		Assert.InRange(bomb.countdown, 3, 5);
@@ -220,13 +219,13 @@ public class ItemsTests
 		Assert.True(bomb == null);
 		Assert.NotNull(tile.Find("detonation(Clone)"));
 		Assert.Contains("Hero life -1 (bomb)", game.Lines);
-		Assert.False(G.monsterSleep);
+		Assert.False(GC.monsterSleep);
 
 		var spot = Reveal(game, 0);
 		int nr = System.Array.IndexOf(Tiles(), spot);
 		foreach (var (hero, outcomes) in new[] { ("barbar", "xxxt"), ("sorcerer", "dddx"), ("thief", "dxxx"), ("paladin", "ddxt") })
 		{
-			G.heroType = hero;
+			GC.heroType = hero;
 			string got = "";
 			foreach (int dice in new[] { 20, 28, 40, 55 })
 			{
@@ -279,7 +278,7 @@ public class ItemsTests
 		Assert.Contains(chest.itemsID, new[] { 4, 8, 10, 12 });
 		Assert.Equal(chest.itemsID, chest.keepItID);
 		Assert.Equal((2, 1, 0), (door.itemsID, boss.itemsID, empty.itemsID));
-		Assert.False(G.doorsDiscovered);
+		Assert.False(GC.doorsDiscovered);
 		Assert.Null(door.transform.Find("Door Closed(Clone)"));
 		Assert.All(Tiles().Where(t => t != root), t => Assert.True(t.GetComponent<Button>().interactable));
 		Assert.Empty(Engine.Errors);
@@ -290,16 +289,16 @@ public class ItemsTests
 	public void WarHornWakesTheBossAndTheNest()
 	{
 		var game = Start(1);
-		G.nrOfAtempts = 10;
+		GC.nrOfAtempts = 10;
 		var boss = Tiles().Single(t => t.itemsID == 1);
 		var nest = Tiles().Single(t => t.itemsID == 15);
 		Reveal(game, 24);
-		Assert.Equal((false, false, true, 0), (G.monsterSleep, G.monsterHidden, G.monsterAhead, G.nrOfAtempts));
+		Assert.Equal((false, false, true, 0), (GC.monsterSleep, GC.monsterHidden, GC.monsterAhead, GC.nrOfAtempts));
 		Assert.Equal(GameObject.Find("Zero Position").transform.position, GameObject.Find("Boss").transform.position);
 		Assert.Equal((0, 0), (boss.itemsID, nest.itemsID));
 		Assert.NotNull(boss.transform.Find("BossIco(Clone)"));
 		Assert.NotNull(nest.transform.Find("Nest 01(Clone)"));
-		Assert.True(G.minion);
+		Assert.True(GC.minion);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -309,7 +308,7 @@ public class ItemsTests
 	public void ItemsAgainstTheBoss()
 	{
 		var game = Start();
-		var g = G;
+		var g = GC;
 		var (stone, doll) = (Reveal(game, 19), Reveal(game, 20));
 		game.Act("click:" + stone.name);
 		game.Act("click:" + doll.name);
@@ -335,22 +334,21 @@ public class ItemsTests
 	public void CardItemsChangeTheDeck()
 	{
 		var game = Start();
-		var cards = GameObject.Find("Cards Manager").GetComponent<Cards_Manager>();
 		var tile = Reveal(game, 14);
 		Reveal(game, 29);
-		Assert.Equal(17, cards.deck.Length);
-		Assert.Single(cards.deck, c => c.GetComponent<Card_Script>().cardID == 666);
-		Assert.Equal("Card SWAP", Assert.Single(cards.deck, c => c.GetComponent<Card_Script>().item).name);
+		Assert.Equal(17, CM.deck.Length);
+		Assert.Single(CM.deck, c => c.GetComponent<Card_Script>().cardID == 666);
+		Assert.Equal("Card SWAP", Assert.Single(CM.deck, c => c.GetComponent<Card_Script>().item).name);
 		Assert.True(tile.drained);
 		Assert.Null(GameObject.Find("cardIcon(Clone)"));
-		int top = cards.cardOnTop;
+		int top = CM.cardOnTop;
 		Reveal(game, 23);
-		Assert.Equal(top + 1, cards.cardOnTop);
-		Assert.True(cards.deck[top].GetComponent<Card_Script>().cardWasPlayed);
-		var hand = cards.deck.Where(c => c.GetComponent<Card_Script>().cardPosition > 0).ToArray();
+		Assert.Equal(top + 1, CM.cardOnTop);
+		Assert.True(CM.deck[top].GetComponent<Card_Script>().cardWasPlayed);
+		var hand = CM.deck.Where(c => c.GetComponent<Card_Script>().cardPosition > 0).ToArray();
 		Reveal(game, 27);
 		Assert.All(hand, c => Assert.True(c.GetComponent<Card_Script>().cardWasPlayed));
-		Assert.Equal(4, cards.deck.Except(hand).Count(c => c.GetComponent<Card_Script>().cardPosition > 0));
+		Assert.Equal(4, CM.deck.Except(hand).Count(c => c.GetComponent<Card_Script>().cardPosition > 0));
 		Assert.Empty(Engine.Errors);
 	}
 }

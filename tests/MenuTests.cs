@@ -4,6 +4,7 @@ using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameTests;
 
 public class MenuTests
 {
@@ -20,7 +21,6 @@ public class MenuTests
 	}
 
 	static Text Txt(string name) => Game.Find(name).GetComponent<Text>();
-	static bool On(string name) => Game.Find(name).activeInHierarchy;
 
 	// J1
 	[Fact]
@@ -310,7 +310,7 @@ public class MenuTests
 		game.Act("click:Dungeon 001");
 		Assert.Equal("dng001", PlayerPrefs.GetString("Dungeon"));
 		Assert.Equal("[scene] Game", game.Lines.Last(l => l.StartsWith("[scene]")));
-		Assert.Equal("barbar", GameObject.Find("Game Controller").GetComponent<Game_Controller>().heroType);
+		Assert.Equal("barbar", GC.heroType);
 		Assert.Empty(Engine.Errors);
 	}
 
