@@ -61,8 +61,9 @@ public class MenuTests
 		PlayerPrefs.SetInt("Tutorial", 0);
 		PlayerPrefs.SetInt("MusicOn", 0);
 		PlayerPrefs.SetString("TutorialDone", "yes");
+		game.Lines.Clear();
 		game.Start("Menu");
-		Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
+		Assert.DoesNotContain("[sound] Music", game.Lines);
 		Assert.True(On("Tutorial Button"));
 		Assert.True(On("Select Hero"));
 		Assert.Equal("no", PlayerPrefs.GetString("TutorialDone"));
@@ -74,13 +75,15 @@ public class MenuTests
 	public void MusicButtonSwitchesTheMusic()
 	{
 		var game = Menu();
+		game.Lines.Clear();
 		game.Act("click:Music Button");
 		Assert.Equal(0, PlayerPrefs.GetInt("MusicOn"));
 		Assert.True(On("Music Off"));
-		Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
+		Assert.DoesNotContain("[sound] Music", game.Lines);
 		game.Act("click:Music Button");
 		Assert.Equal(1, PlayerPrefs.GetInt("MusicOn"));
 		Assert.True(On("Music On"));
+		Assert.Contains("[sound] Music", game.Lines);
 		Assert.Empty(Engine.Errors);
 	}
 

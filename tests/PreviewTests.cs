@@ -28,12 +28,12 @@ public class PreviewTests
 		Assert.Equal(new Vector3(-1, 2, 0), drag.position);
 
 		game.Act("drag:1,1:4,3");
-		var line = GameObject.Find("Swipe").GetComponent<LineRenderer>();
-		Assert.Equal(new Vector3(1, 1, 0), line.GetPosition(0));
-		Assert.NotEqual(line.GetPosition(0), line.GetPosition(1));
+		var line = GameObject.Find("Swipe").GetComponent<LineRenderer>().points;
+		Assert.Equal(new Vector3(1, 1, 0), line[0]);
+		Assert.NotEqual(line[0], line[1]);
 
 		game.Act("click:Hit Trigger");
-		Assert.Equal("HeroHit", GameObject.Find("Anim Character").GetComponent<Animator>().lastTrigger);
+		Assert.Contains("[animator] Anim Character HeroHit", game.Lines);
 		game.Act("click:Glasshours");
 		Assert.NotEqual(Quaternion.identity, GameObject.Find("Glasshours Sprite").transform.rotation);
 		game.Act("wait:4");
