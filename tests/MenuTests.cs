@@ -4,6 +4,7 @@ using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameTests;
 
 public class MenuTests
 {
@@ -20,7 +21,6 @@ public class MenuTests
 	}
 
 	static Text Txt(string name) => Game.Find(name).GetComponent<Text>();
-	static bool On(string name) => Game.Find(name).activeInHierarchy;
 
 	// J1
 	[Fact]
@@ -32,6 +32,17 @@ public class MenuTests
 		Assert.Equal(new[] { "[scene] Initial", "[scene] Menu" }, game.Lines.Where(l => l.StartsWith("[scene]")));
 		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
 		Assert.Equal("0000000000000000", PlayerPrefs.GetString("bosses"));
+		// Each starting deck holds 15 owned cards, its hero's among them.
+		string owned = PlayerPrefs.GetString("cardsColl1");
+		Assert.Equal(35, owned.Length);
+		for (int d = 1; d <= 4; d++)
+		{
+			var deck = PlayerPrefs.GetString("cardsDeck" + d).Where(c => c != '0').Select(c => c - 48).ToList();
+			Assert.Equal(15, deck.Count);
+			Assert.Equal(15, deck.Distinct().Count());
+			Assert.All(deck, id => Assert.NotEqual('0', owned[id - 1]));
+			Assert.Contains(15 + d, deck);
+		}
 		PlayerPrefs.SetInt("gems", 7);
 		game.Start("Initial");
 		Assert.Equal(7, PlayerPrefs.GetInt("gems"));
@@ -50,8 +61,9 @@ public class MenuTests
 		PlayerPrefs.SetInt("Tutorial", 0);
 		PlayerPrefs.SetInt("MusicOn", 0);
 		PlayerPrefs.SetString("TutorialDone", "yes");
+		game.Lines.Clear();
 		game.Start("Menu");
-		Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
+		Assert.DoesNotContain("[sound] Music", game.Lines);
 		Assert.True(On("Tutorial Button"));
 		Assert.True(On("Select Hero"));
 		Assert.Equal("no", PlayerPrefs.GetString("TutorialDone"));
@@ -63,13 +75,15 @@ public class MenuTests
 	public void MusicButtonSwitchesTheMusic()
 	{
 		var game = Menu();
+		game.Lines.Clear();
 		game.Act("click:Music Button");
 		Assert.Equal(0, PlayerPrefs.GetInt("MusicOn"));
 		Assert.True(On("Music Off"));
-		Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
+		Assert.DoesNotContain("[sound] Music", game.Lines);
 		game.Act("click:Music Button");
 		Assert.Equal(1, PlayerPrefs.GetInt("MusicOn"));
 		Assert.True(On("Music On"));
+		Assert.Contains("[sound] Music", game.Lines);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -83,7 +97,6 @@ public class MenuTests
 		Assert.Equal(Color.green, Txt("Barbar Cards").color);
 		Assert.Equal("10/15", Txt("Thief Cards").text);
 		Assert.Equal(Color.red, Txt("Thief Cards").color);
-		Engine.RegisterScene("Tutorial", () => { }); // another job's scene: here only its loading is seen
 		PlayerPrefs.SetInt("Tutorial", 1);
 		game.Act("click:Play Button");
 		Assert.Equal("[scene] Tutorial", game.Lines.Last(l => l.StartsWith("[scene]")));
@@ -300,28 +313,11 @@ public class MenuTests
 		game.Act("click:Dungeon 001");
 		Assert.Equal("dng001", PlayerPrefs.GetString("Dungeon"));
 		Assert.Equal("[scene] Game", game.Lines.Last(l => l.StartsWith("[scene]")));
-		Assert.Equal("barbar", GameObject.Find("Game Controller").GetComponent<Game_Controller>().heroType);
+		Assert.Equal("barbar", GC.heroType);
 		Assert.Empty(Engine.Errors);
 	}
 
 	// Rules the jobs rest on.
-	[Fact]
-	public void EachStartingDeckHoldsFifteenOwnedCardsWithItsHero()
-	{
-		PlayerPrefs.DeleteAll();
-		new Game(1, false).Start("Initial");
-		string owned = PlayerPrefs.GetString("cardsColl1");
-		Assert.Equal(35, owned.Length);
-		for (int d = 1; d <= 4; d++)
-		{
-			var deck = PlayerPrefs.GetString("cardsDeck" + d).Where(c => c != '0').Select(c => c - 48).ToList();
-			Assert.Equal(15, deck.Count);
-			Assert.Equal(15, deck.Distinct().Count());
-			Assert.All(deck, id => Assert.NotEqual('0', owned[id - 1]));
-			Assert.Contains(15 + d, deck);
-		}
-	}
-
 	[Fact]
 	public void DeckEditorRefusesACardPastTwentyAndHidesOtherHeroesCards()
 	{
