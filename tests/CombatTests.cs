@@ -212,6 +212,25 @@ public class CombatTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A dead hero takes no more part in the turn: dead of poison on a tile tap or on the attack button, or of the boss's blow with a minion
+	// still to strike, he neither strikes nor is struck, and stays dead.
+	[Theory]
+	[InlineData("click:Tile 01", 2, false)] [InlineData("click:Attack Button", 2, false)] [InlineData("click:Tile 01", 0, true)]
+	public void ADeadHeroIsOutOfTheTurn(string press, int poison, bool minion)
+	{
+		var game = Fight();
+		if (minion) { GC.MinionControl("hire"); game.Act("wait:1"); }
+		GC.playerLifeAmount = 1;
+		GC.pPoisoned = poison;
+		int lines = game.Lines.Count;
+		game.Act(press);
+		game.Act("wait:4");
+		Assert.Equal("Death", Clip("Barbar(Clone)"));
+		Assert.Equal(4, GC.bossLifeAmount);
+		Assert.Single(game.Lines.Skip(lines), l => l.StartsWith("Hero life"));
+		Assert.Empty(Engine.Errors);
+	}
+
 	// Records and the score are written only where the run beats them.
 	[Fact]
 	public void RecordsAreKeptUnlessBeaten()
