@@ -280,7 +280,7 @@ public class Rooms : MonoBehaviour
     /// </summary>
     public void RoomBase()
     {
-        PlayerPrefs.SetInt(PlayerPrefs.GetString("Dungeon"), activeRoom);
+        PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), (char)(activeRoom + '0') + PlayerPrefs.GetString(PlayerPrefs.GetString("Dungeon")).Substring(1));
         ShowWindows(false);
 
     }

@@ -235,6 +235,11 @@ public class DoorsTests
 		Door(game, 1);
 		Close(game);
 		Assert.False(GC.shrineFull.activeSelf);
+
+		// RoomBase writes the active room into the bases string, and the map stamps it beside the others.
+		GameObject.Find("Rooms").GetComponent<Rooms>().RoomBase();
+		Assert.Equal("21//", PlayerPrefs.GetString("dng001"));
+		Assert.True(Has("Window 02", "Mapico Base(Clone)") && Has("Window 01", "Mapico Base(Clone)"));
 		Assert.Empty(Engine.Errors);
 	}
 }
