@@ -15,7 +15,7 @@ public class Skull_Sprite : MonoBehaviour
 		bool flag = this.up;
 		if (flag)
 		{
-			bool flag2 = base.transform.position.y < this.skullUp.y;
+			bool flag2 = base.transform.position.y < this.skullUp.y - 0.001f;
 			if (flag2)
 			{
 				base.transform.position = Vector2.Lerp(base.transform.position, this.skullUp, 10f * Time.deltaTime);
@@ -28,7 +28,7 @@ public class Skull_Sprite : MonoBehaviour
 		bool flag3 = !this.up;
 		if (flag3)
 		{
-			bool flag4 = base.transform.position.y > this.skullDown.y;
+			bool flag4 = base.transform.position.y > this.skullDown.y + 0.001f;
 			if (flag4)
 			{
 				base.transform.position = Vector2.Lerp(base.transform.position, this.skullDown, 10f * Time.deltaTime);

@@ -8,12 +8,14 @@ using Xunit;
 public class PreviewTests
 {
 	// J25: keys play the character's clips and attachments, a drag moves the draggable, the swipe line takes the points,
-	// buttons fire the animator's triggers and turn the hourglass.
+	// buttons fire the animator's triggers and turn the hourglass, the skull bobs up and down.
 	[Fact]
 	public void KeysDragAndSwipeDriveThePreview()
 	{
 		var game = new Game(1, false);
 		game.Start("Preview");
+		game.Act("wait:0.5");
+		Assert.True(GameObject.Find("Skull").transform.position.y < -3.04f);
 		var hero = GameObject.Find("Character").GetComponent<SkeletonAnimation>();
 		game.Act("key:T");
 		Assert.Equal("Attack", hero.CurrentClip);
