@@ -59,7 +59,7 @@ public class Menu_Manager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(Input.GetKey("escape"))
+        if(Input.GetKeyDown("escape"))
         {
             if (cardsManagerUI.activeSelf)
             {
