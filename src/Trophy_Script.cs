@@ -86,13 +86,13 @@ void TakeYourBonus()
 
         StringBuilder sb = new StringBuilder(keepThis);
 
-        if (sb[bossID] < '2')
+        if (sb[bossID - 1] < '2')
         {
             print("ZISKANA TROFEJ!");
             SoundsFX.Instance.Play("celebration01");
 
             //stamp - zmena na 2
-            sb[bossID] = '2';
+            sb[bossID - 1] = '2';
             keepThis = sb.ToString();
             PlayerPrefs.SetString("bosses", keepThis);
         }
