@@ -87,6 +87,8 @@ public class TutorElementDragger : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             objectToDrag = GetDraggableTransformUnderMouse();
+            if (objectToDrag != null && objectToDrag.GetComponent<Card_Script>() == null)
+                objectToDrag = null;
             if (objectToDrag != null)
             {                
                 dragging = true;
