@@ -1119,7 +1119,7 @@ public class Items_Manager : MonoBehaviour
             else if (whichDice > 50 && whichDice < 61)
             {
                 item.GetComponent<BombItem>().countdown = 0;
-                item.GetComponentInChildren<Text>().text = "" + gControl.bombCounter;
+                item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
                 bombTick = true;
             }
             else if (whichDice > 60 && whichDice < 101)
@@ -1293,11 +1293,11 @@ public class Items_Manager : MonoBehaviour
     }
     public void HealthPotion(GameObject item, int buttNr)
     {
-        gControl.gameLoot++;
         if (gControl.playerLifeAmount > 0)
         {
             if (gControl.playerLifeAmount < gControl.playerLifeAmountMax || gControl.pPoisoned > 0)
             {
+                gControl.gameLoot++;
                 DeleteItem(item);
                 Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
                 StartCoroutine(PowupPreview(buttNr, heartIco));
@@ -1589,11 +1589,11 @@ public class Items_Manager : MonoBehaviour
 
     public void Moonstone(GameObject item, int buttNr)
     {
-        gControl.gameLoot++;
         Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
 
         if ((!gControl.monsterDead && !gControl.monsterHidden) || gControl.minion)
         {
+            gControl.gameLoot++;
             SoundsFX.Instance.Play("sleep01");
             if (!gControl.monsterDead && !gControl.monsterHidden)
             {
@@ -1622,6 +1622,7 @@ public class Items_Manager : MonoBehaviour
         }
         else if (gControl.monsterDead)
         {
+            gControl.gameLoot++;
             Bonus(item, buttNr);
         }
         else
@@ -1633,8 +1634,6 @@ public class Items_Manager : MonoBehaviour
 
     public void Woodoo(GameObject item, int buttNr)
     {
-        gControl.gameLoot++;
-
         if ((!gControl.monsterHidden && !gControl.monsterDead) || gControl.minion)
         {
             bool playerFound = false;
@@ -1656,12 +1655,14 @@ public class Items_Manager : MonoBehaviour
 
             if (playerFound)
             {
+                gControl.gameLoot++;
                 SoundsFX.Instance.Play("roar01");
             }
         }
         else if(gControl.monsterDead && !gControl.minion)
         {
             print("Muzu zbonusnit woodoo panenku!");
+            gControl.gameLoot++;
             Bonus(item, buttNr);
         }
         else
