@@ -45,7 +45,7 @@ public class Tilepowers_manager : MonoBehaviour
 
         for (int u = tpowers.Length - 1; u > 0; u--)
         {
-            int r = Random.Range(0, u);
+            int r = Random.Range(0, u + 1);
             GameObject tmpT = tpowers[u];
             tpowers[u] = tpowers[r];
             tpowers[r] = tmpT;
@@ -233,7 +233,7 @@ public class Tilepowers_manager : MonoBehaviour
         {
             for (int u = tilseWithTP.Length - 1; u > 0; u--)
             {
-                int r = Random.Range(0, u);
+                int r = Random.Range(0, u + 1);
                 GameObject tmpT = tilseWithTP[u];
                 tilseWithTP[u] = tilseWithTP[r];
                 tilseWithTP[r] = tmpT;
@@ -248,8 +248,8 @@ public class Tilepowers_manager : MonoBehaviour
                 {
                     StartCoroutine(TPLeaving(go));
                 }
-                Instantiate(gControl.bleeding, GameObject.Find("Boss Skill").transform);
             }
+            Instantiate(gControl.bleeding, GameObject.Find("Boss Skill").transform);
 
             tilseWithTP[0].GetComponent<Tile_script>().tpActive = false;
             tilseWithTP[0].GetComponent<Tile_script>().tilePower = null;
