@@ -518,7 +518,7 @@ public class Cards_Manager : MonoBehaviour {
 				gControl.UpdatePlayerDeffense(transaction);
 				pointsOld -= transaction;
 			}
-			if(gControl.bDValue > 0){
+			if(gControl.bDValue > 0 && !gControl.monsterHidden){
 				SoundsFX.Instance.Play ("shield01");
 				int rest = gControl.bDValue;
 				if (rest <= pointsOld) {
@@ -663,9 +663,9 @@ public class Cards_Manager : MonoBehaviour {
 		int coins = (int)(PlayerPrefs.GetInt ("coins") * coinsToAdd);
 		if (coins < 1 && cLevel < 2) {
 			coins = 1;
-		} else if (coins < 2 && cLevel < 3) {
+		} else if (coins < 2 && cLevel == 2) {
 			coins = 2;
-		} else if (coins < 3 && cLevel < 4) {
+		} else if (coins < 3 && cLevel == 3) {
 			coins = 3;
 		} else if (coins < 4 && cLevel > 3) {
 			coins = 4;
@@ -1648,7 +1648,7 @@ public class Cards_Manager : MonoBehaviour {
 		}
 		deck = prepareDeck;
 		for (int i = deck.Length-1; i > 0; i--) {
-			int j = UnityEngine.Random.Range(0,i);
+			int j = UnityEngine.Random.Range(0,i + 1);
 			GameObject tempCard = deck[i];
 			deck[i] = deck[j];
 			deck[j] = tempCard;
@@ -1703,7 +1703,7 @@ public class Cards_Manager : MonoBehaviour {
 		}
 		deck = prepareDeck;
 		for (int i = deck.Length-1; i > 0; i--) {
-			int j = UnityEngine.Random.Range(0,i);
+			int j = UnityEngine.Random.Range(0,i + 1);
 			GameObject tempCard = deck[i];
 			deck[i] = deck[j];
 			deck[j] = tempCard;
