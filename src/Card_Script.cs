@@ -22,6 +22,7 @@ public class Card_Script : MonoBehaviour {
 	public bool cardWasPlayed;
 	public bool removeFromDeck;
 	public Quaternion originalRotation;
+	IEnumerator hiding;
 	public Vector3 originalSize;
 	public GameObject cardLevel1;
 	public GameObject cardLevel2;
@@ -462,9 +463,9 @@ public class Card_Script : MonoBehaviour {
 	public void MoveCard (bool hide, float delay, Vector3 where, int position) {
 		cardPosition = position; // Set the card's position
 		if (hide == true) {
-			StartCoroutine (HideCard (delay / 6)); // Hide cards from the center
+			StartCoroutine (hiding = HideCard (delay / 6)); // Hide cards from the center
 		} else {
-			StopCoroutine (HideCard (0.001f));
+			if (hiding != null) StopCoroutine (hiding);
 			transform.position = GameObject.Find ("Cards Hideout").transform.position;
 			transform.rotation = originalRotation;
 			StartCoroutine (ShowCard (delay, where));  // Hide and then show cards in different positions
