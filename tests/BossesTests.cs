@@ -36,7 +36,7 @@ public class BossesTests
 		game.Act("wait:2");
 	}
 
-	// J20: the room's boss shows its skill and countdown; Coin Snatcher's blows count down, it takes half the coins, which
+	// The room's boss shows its skill and countdown; Coin Snatcher's blows count down, it takes half the coins, which
 	// fall from the counter, and counts again; the Sorcerer01 card removes the skill.
 	[Fact]
 	public void BossSkillCountsDownFiresAndIsRemovedBySorcerer()
@@ -148,7 +148,7 @@ public class MinionMercenaryTests
 		game.Act("wait:1");
 	}
 
-	// J20: a nest brings the floor's minion; the Mercenary card hires one; the mercenary strikes first, the minion dies for
+	// A nest brings the floor's minion; the Mercenary card hires one; the mercenary strikes first, the minion dies for
 	// gems and goes; then against the boss the mercenary takes its defence before the hero strikes, and dies of its blow.
 	[Fact]
 	public void MinionDiesForGemsMercenaryStrikesFirstAndDies()

@@ -35,7 +35,7 @@ public class CardsTests
 		game.Act("wait:3");
 	}
 
-	// J18: a card dragged to Play is paid for, takes effect, goes to the centre, and the next deck card fills its slot.
+	// A card dragged to Play is paid for, takes effect, goes to the centre, and the next deck card fills its slot.
 	[Fact]
 	public void APlayedCardIsPaidTakesEffectAndIsReplaced()
 	{
@@ -53,7 +53,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: a card the player cannot pay is not interactable; dragged to Play it shakes back to its slot and nothing is spent.
+	// A card the player cannot pay is not interactable; dragged to Play it shakes back to its slot and nothing is spent.
 	[Fact]
 	public void AnUnaffordableCardShakesAndCostsNothing()
 	{
@@ -67,7 +67,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: a card dropped burns for its price as rewards at the cost of one life, once per turn.
+	// A card dropped burns for its price as rewards at the cost of one life, once per turn.
 	[Fact]
 	public void ADroppedCardBurnsForItsPriceAtOneLife()
 	{
@@ -86,7 +86,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: the Info zone opens the info box on the card's preview, with its prices per level.
+	// The Info zone opens the info box on the card's preview, with its prices per level.
 	[Fact]
 	public void TheInfoZoneShowsTheCardsPricesPerLevel()
 	{
@@ -100,7 +100,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: with gems a card rises one level in the LevelUp zone and again by the info box's button; without, no zone is offered.
+	// With gems a card rises one level in the LevelUp zone and again by the info box's button; without, no zone is offered.
 	[Fact]
 	public void ACardLevelsUpInTheZoneAndInTheInfoBox()
 	{
@@ -119,7 +119,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: a boss card taken from an item joins the deck and, once played, is owned in the collection.
+	// A boss card taken from an item joins the deck and, once played, is owned in the collection.
 	[Fact]
 	public void APlayedBossCardFromAnItemBecomesOwned()
 	{
@@ -137,7 +137,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: Backup gathers the played cards back and deals a fresh hand from the reshuffled deck.
+	// Backup gathers the played cards back and deals a fresh hand from the reshuffled deck.
 	[Fact]
 	public void BackupReshufflesThePlayedCardsBack()
 	{
@@ -151,7 +151,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J19: the thief's skill button shows the next deck card for a while and goes.
+	// The thief's skill button shows the next deck card for a while and goes.
 	[Fact]
 	public void TheThiefSkillShowsTheNextCard()
 	{
@@ -166,7 +166,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J19: the sorcerer's skill button reshuffles the cards not yet played, the hand with them.
+	// The sorcerer's skill button reshuffles the cards not yet played, the hand with them.
 	[Fact]
 	public void TheSorcererSkillReshufflesTheRestOfTheDeck()
 	{
@@ -181,7 +181,7 @@ public class CardsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J19: the barbarian has no skill button; his card turns his defence into damage to the boss; the paladin's heals fully for all coins and burns the hand.
+	// The barbarian has no skill button; his card turns his defence into damage to the boss; the paladin's heals fully for all coins and burns the hand.
 	[Fact]
 	public void TheBarbarianAndPaladinSkillCards()
 	{

@@ -27,7 +27,7 @@ public class CombatTests
 		game.Act("wait:" + wait);
 	}
 
-	// J17: the attack button starts a turn: the hero strikes, the boss strikes back, the next turn kills the boss.
+	// The attack button starts a turn: the hero strikes, the boss strikes back, the next turn kills the boss.
 	[Fact]
 	public void TheAttackButtonStartsATurnOfBlows()
 	{
@@ -183,7 +183,7 @@ public class CombatTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J22: the hero's death ends the run: records, one more grave, the end map marks the death, the statistics, the bonus, the Menu.
+	// The hero's death ends the run: records, one more grave, the end map marks the death, the statistics, the bonus, the Menu.
 	[Fact]
 	public void TheHerosDeathEndsTheRun()
 	{
@@ -246,7 +246,7 @@ public class CombatTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J23: the tips follow the door and the boss's death.
+	// The tips follow the door and the boss's death.
 	[Fact]
 	public void TipsFollowTheDoorAndTheBoss()
 	{

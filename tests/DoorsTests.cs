@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static GameTests;
 
-// J21: keys, doors, rooms and floors, tunnels, bases, the pause map and trophies.
+// Keys, doors, rooms and floors, tunnels, bases, the pause map and trophies.
 public class DoorsTests
 {
 	static string Tile(int item) => Tiles().First(t => t.keepItID == item).name;
@@ -90,7 +90,7 @@ public class DoorsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J18: Base marks the room as a base in the dungeon's save, heals, and stamps the bases map, whose close unpauses.
+	// Base marks the room as a base in the dungeon's save, heals, and stamps the bases map, whose close unpauses.
 	[Fact]
 	public void TheBaseCardStampsTheMapAndItsCloseUnpauses()
 	{

@@ -26,7 +26,7 @@ public class GameTests
 	public static Tile_script[] Tiles() => GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV.Select(t => t.GetComponent<Tile_script>()).ToArray();
 	public static bool On(string name) => Game.Find(name).activeInHierarchy;
 
-	// J14: the map is shown, its close builds the room: four cards dealt, 20 tiles with one boss and one door, the floor's backgrounds.
+	// The map is shown, its close builds the room: four cards dealt, 20 tiles with one boss and one door, the floor's backgrounds.
 	[Fact]
 	public void ClosingTheMapDealsTheHandAndBuildsTheRoom()
 	{
@@ -46,7 +46,7 @@ public class GameTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J15: a tapped tile shows its item and is counted; the tile power on a tile goes to its counter.
+	// A tapped tile shows its item and is counted; the tile power on a tile goes to its counter.
 	[Fact]
 	public void TappingTilesRevealsItemsAndCollectsTilePowers()
 	{

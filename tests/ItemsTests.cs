@@ -38,7 +38,7 @@ public class ItemsTests
 		return t;
 	}
 
-	// J16: a tile tap reveals the item lying under it; a tap on the item uses it and shows what it is.
+	// A tile tap reveals the item lying under it; a tap on the item uses it and shows what it is.
 	[Fact]
 	public void RevealingAnItemAndTappingItUsesIt()
 	{

@@ -22,7 +22,6 @@ public class MenuTests
 
 	static Text Txt(string name) => Game.Find(name).GetComponent<Text>();
 
-	// J1
 	[Fact]
 	public void FirstLaunchFillsTheSaveOnceAndOpensTheMenu()
 	{
@@ -49,7 +48,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J2
 	[Fact]
 	public void MenuStartsMusicTutorialStateAndTexts()
 	{
@@ -70,7 +68,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J3
 	[Fact]
 	public void MusicButtonSwitchesTheMusic()
 	{
@@ -87,7 +84,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J4
 	[Fact]
 	public void HeroMenuCountsEachDeckOrOpensThePendingTutorial()
 	{
@@ -103,7 +99,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J5
 	[Fact]
 	public void CarouselMovesOnLongSwipesAndArrowsAndStopsAtTheEnds()
 	{
@@ -126,7 +121,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J6
 	[Fact]
 	public void ChoosingAHeroEntersTheDungeonOnlyWithAFullDeck()
 	{
@@ -145,7 +139,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J7
 	[Fact]
 	public void DeckEditorAddsAndTakesOutCards()
 	{
@@ -172,7 +165,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J8
 	[Fact]
 	public void CardInfoOpensByItsButtonOrALongPressWithThePricesPerLevel()
 	{
@@ -195,7 +187,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J9
 	[Fact]
 	public void LevelUpInTheCollectionPaysGemsAndRaisesTheCard()
 	{
@@ -218,7 +209,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J10
 	[Fact]
 	public void TrophiesShowTheirStateAndPayTheirBonusOnce()
 	{
@@ -244,7 +234,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J11
 	[Fact]
 	public void GraveyardShowsGravesInRoundsOfTenAndTheDwarf()
 	{
@@ -256,7 +245,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J12
 	[Fact]
 	public void RecruitsWalkToTheQueueAndCloudTipsTakeTurns()
 	{
@@ -273,7 +261,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J13
 	[Fact]
 	public void LinksFeedbackExitAndResetAll()
 	{
@@ -296,7 +283,6 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J26
 	[Fact]
 	public void MapSwitchesViewsChoosesADungeonAndGoesBack()
 	{

@@ -7,7 +7,7 @@ using Xunit;
 
 public class PreviewTests
 {
-	// J25: keys play the character's clips and attachments, a drag moves the draggable, the swipe line takes the points,
+	// Keys play the character's clips and attachments, a drag moves the draggable, the swipe line takes the points,
 	// buttons fire the animator's triggers and turn the hourglass, the skull bobs up and down.
 	[Fact]
 	public void KeysDragAndSwipeDriveThePreview()

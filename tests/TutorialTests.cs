@@ -23,7 +23,7 @@ public class TutorialTests
 		return GameObject.Find("Tutorial Manager").GetComponent<Tutorial_Manager>();
 	}
 
-	// J24: from the first tap to the Menu, every step shows its text in order; the last writes TutorialDone "yes" and loads the Menu.
+	// From the first tap to the Menu, every step shows its text in order; the last writes TutorialDone "yes" and loads the Menu.
 	[Fact]
 	public void TutorialRunsFromTheFirstTapToTheMenu()
 	{
