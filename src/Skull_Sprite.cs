@@ -4,38 +4,34 @@ public class Skull_Sprite : MonoBehaviour
 {
 	private void Awake()
 	{
-		this.skullUp = base.transform.position;
-		this.skullDown = base.transform.position;
-		this.skullUp.y = this.skullUp.y + 0.05f;
-		this.skullDown.y = this.skullDown.y - 0.05f;
+		skullUp = transform.position;
+		skullDown = transform.position;
+		skullUp.y = skullUp.y + 0.05f;
+		skullDown.y = skullDown.y - 0.05f;
 	}
 
 	private void Update()
 	{
-		bool flag = this.up;
-		if (flag)
+		if (up)
 		{
-			bool flag2 = base.transform.position.y < this.skullUp.y - 0.001f;
-			if (flag2)
+			if (transform.position.y < skullUp.y - 0.001f)
 			{
-				base.transform.position = Vector2.Lerp(base.transform.position, this.skullUp, 10f * Time.deltaTime);
+				transform.position = Vector2.Lerp(transform.position, skullUp, 10f * Time.deltaTime);
 			}
 			else
 			{
-				this.up = false;
+				up = false;
 			}
 		}
-		bool flag3 = !this.up;
-		if (flag3)
+		if (!up)
 		{
-			bool flag4 = base.transform.position.y > this.skullDown.y + 0.001f;
-			if (flag4)
+			if (transform.position.y > skullDown.y + 0.001f)
 			{
-				base.transform.position = Vector2.Lerp(base.transform.position, this.skullDown, 10f * Time.deltaTime);
+				transform.position = Vector2.Lerp(transform.position, skullDown, 10f * Time.deltaTime);
 			}
 			else
 			{
-				this.up = true;
+				up = true;
 			}
 		}
 	}
