@@ -6,36 +6,34 @@ public class Swipe_Calculator : MonoBehaviour
 {
 	private void Update()
 	{
-		bool mouseButtonDown = Input.GetMouseButtonDown(0) && !this.calculating;
-		if (mouseButtonDown)
+		if (Input.GetMouseButtonDown(0) && !calculating)
 		{
-			this.calculating = true;
-			this.timeStart = Time.time;
-			this.screenPointA = Input.mousePosition;
+			calculating = true;
+			timeStart = Time.time;
+			screenPointA = Input.mousePosition;
 		}
-		bool flag = this.calculating && Time.time > this.timeStart + this.timeStop;
-		if (flag)
+		if (calculating && Time.time > timeStart + timeStop)
 		{
-			this.calculating = false;
-			this.screenPointB = Input.mousePosition;
-			this.CalculateForce();
+			calculating = false;
+			screenPointB = Input.mousePosition;
+			CalculateForce();
 		}
 	}
 
 	private void CalculateForce()
 	{
-		Vector3 worldPointA = Camera.main.ScreenToWorldPoint(this.screenPointA);
+		Vector3 worldPointA = Camera.main.ScreenToWorldPoint(screenPointA);
 		worldPointA.z = 0f;
-		Vector3 worldPointB = Camera.main.ScreenToWorldPoint(this.screenPointB);
+		Vector3 worldPointB = Camera.main.ScreenToWorldPoint(screenPointB);
 		worldPointB.z = 0f;
-		LineRenderer lineRenderer = base.GetComponent<LineRenderer>();
+		LineRenderer lineRenderer = GetComponent<LineRenderer>();
 		lineRenderer.SetPosition(0, worldPointA);
 		lineRenderer.SetPosition(1, worldPointB);
 	}
 
 	private IEnumerator DrawLine(Vector2 a, Vector2 b, float speed)
 	{
-		LineRenderer lr = base.GetComponent<LineRenderer>();
+		LineRenderer lr = GetComponent<LineRenderer>();
 		lr.SetPosition(0, a);
 		lr.SetPosition(1, b);
 		return null;
