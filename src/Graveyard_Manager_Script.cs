@@ -67,9 +67,9 @@ public class Graveyard_Manager_Script : MonoBehaviour {
 
 	void ShowGraves(){
 		//clear graves
-		GameObject[] RAPillars = GameObject.FindGameObjectsWithTag ("grave");
-		for (int b = 0; b < RAPillars.Length; b++) {
-			DestroyImmediate (RAPillars [b]);
+		GameObject[] oldGraves = GameObject.FindGameObjectsWithTag ("grave");
+		for (int b = 0; b < oldGraves.Length; b++) {
+			DestroyImmediate (oldGraves [b]);
 		}
 		//generate new grave
 		for (int i = 0; i < deadHeroes; i++) {
@@ -79,21 +79,21 @@ public class Graveyard_Manager_Script : MonoBehaviour {
 					DestroyImmediate (gravesField [i].transform.GetChild (0).gameObject);
 				}
 
-				GameObject g = Instantiate (grave01, gravesField [i].transform);
+				Instantiate (grave01, gravesField [i].transform);
 			}else if (i >= 10 && i < 20){
 				//clean graveposition011-020
 				while (gravesField [i-10].transform.childCount > 0) {
 					DestroyImmediate (gravesField [i-10].transform.GetChild (0).gameObject);
 				}	
 			
-				GameObject g = Instantiate (grave02, gravesField [i-10].transform);
+				Instantiate (grave02, gravesField [i-10].transform);
 			}else if (i >= 20 && i < 30){
 				//clean graveposition021-030
 				while (gravesField [i-20].transform.childCount > 0) {
 					DestroyImmediate (gravesField [i-20].transform.GetChild (0).gameObject);
 				}
 				
-				GameObject g = Instantiate (grave03, gravesField [i-20].transform);
+				Instantiate (grave03, gravesField [i-20].transform);
 			}
 		}
 
