@@ -106,8 +106,8 @@ public class Recruit_Script : MonoBehaviour
         }
         else if (recruitActivity == 2)
         {
-            int goAway = Random.Range(1, 3);
-            if (goAway == 1)
+            int stayOrRun = Random.Range(1, 3);
+            if (stayOrRun == 1)
             {
                 recruitActivity = 0;
                 DoSomething();
@@ -120,10 +120,10 @@ public class Recruit_Script : MonoBehaviour
                 int soundRandom = Random.Range(1, 3);
                 if (soundRandom == 1)
                 {
-                    int whereIsSound = Random.Range(1, 3);
-                    if (whereIsSound == 1)
+                    int whichScream = Random.Range(1, 3);
+                    if (whichScream == 1)
                         SoundsFX.Instance.Play("scream01");
-                    else if (whereIsSound == 2)
+                    else if (whichScream == 2)
                         SoundsFX.Instance.Play("scream02");
                 }
             }
