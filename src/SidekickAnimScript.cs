@@ -8,66 +8,60 @@ public class SidekickAnimScript : MonoBehaviour
 {
 	private void Start()
 	{
-		this.skeletonAnimation = base.GetComponent<SkeletonAnimation>();
-		this.gControl = GameObject.Find("Game Controller").GetComponent<Game_Controller>();
+		skeletonAnimation = GetComponent<SkeletonAnimation>();
+		gControl = GameObject.Find("Game Controller").GetComponent<Game_Controller>();
 	}
 
 	public void StartBossAnim(string animName)
 	{
-		bool flag = animName == "Sleep";
-		if (flag)
+		if (animName == "Sleep")
 		{
-			this.skeletonAnimation.state.SetAnimation(0, "Sleep", true);
+			skeletonAnimation.state.SetAnimation(0, "Sleep", true);
 		}
 		else
 		{
-			bool flag2 = animName == "Idle1";
-			if (flag2)
+			if (animName == "Idle1")
 			{
-				this.skeletonAnimation.state.SetAnimation(0, "Idle1", true);
+				skeletonAnimation.state.SetAnimation(0, "Idle1", true);
 			}
 			else
 			{
-				bool flag3 = animName == "Attack";
-				if (flag3)
+				if (animName == "Attack")
 				{
-					this.skeletonAnimation.state.SetAnimation(0, "Attack", false).Complete += delegate(TrackEntry a)
+					skeletonAnimation.state.SetAnimation(0, "Attack", false).Complete += delegate(TrackEntry a)
 					{
-						this.skeletonAnimation.state.SetAnimation(0, "Idle1", true);
+						skeletonAnimation.state.SetAnimation(0, "Idle1", true);
 					};
 				}
 				else
 				{
-					bool flag4 = animName == "Defend";
-					if (flag4)
+					if (animName == "Defend")
 					{
-						this.skeletonAnimation.state.SetAnimation(0, "Defend", false).Complete += delegate(TrackEntry a)
+						skeletonAnimation.state.SetAnimation(0, "Defend", false).Complete += delegate(TrackEntry a)
 						{
-							this.skeletonAnimation.state.SetAnimation(0, "Attack", false).Complete += delegate(TrackEntry b)
+							skeletonAnimation.state.SetAnimation(0, "Attack", false).Complete += delegate(TrackEntry b)
 							{
-								this.skeletonAnimation.state.SetAnimation(0, "Idle1", true);
+								skeletonAnimation.state.SetAnimation(0, "Idle1", true);
 							};
 						};
 					}
 					else
 					{
-						bool flag5 = animName == "Death";
-						if (flag5)
+						if (animName == "Death")
 						{
-							this.skeletonAnimation.state.SetAnimation(0, "Death", false).Complete += delegate(TrackEntry a)
+							skeletonAnimation.state.SetAnimation(0, "Death", false).Complete += delegate(TrackEntry a)
 							{
 							};
 						}
 						else
 						{
-							bool flag6 = animName == "Hit";
-							if (flag6)
+							if (animName == "Hit")
 							{
-								this.skeletonAnimation.state.SetAnimation(0, "Hit", false).Complete += delegate(TrackEntry a)
+								skeletonAnimation.state.SetAnimation(0, "Hit", false).Complete += delegate(TrackEntry a)
 								{
-									this.skeletonAnimation.state.SetAnimation(0, "Attack", false).Complete += delegate(TrackEntry b)
+									skeletonAnimation.state.SetAnimation(0, "Attack", false).Complete += delegate(TrackEntry b)
 									{
-										this.skeletonAnimation.state.SetAnimation(0, "Idle1", true);
+										skeletonAnimation.state.SetAnimation(0, "Idle1", true);
 									};
 								};
 							}
@@ -80,23 +74,22 @@ public class SidekickAnimScript : MonoBehaviour
 
 	public void BombExploded()
 	{
-		bool flag = this.gControl.merDValue > 0;
-		if (flag)
+		if (gControl.merDValue > 0)
 		{
 			SoundsFX.Instance.Play("shield01");
-			this.skeletonAnimation.state.SetAnimation(0, "Defend", false).Complete += delegate(TrackEntry a)
+			skeletonAnimation.state.SetAnimation(0, "Defend", false).Complete += delegate(TrackEntry a)
 			{
-				this.skeletonAnimation.state.SetAnimation(0, "Idle1", true);
-				this.gControl.ChangeMercenaryLife(-1, "bomb");
+				skeletonAnimation.state.SetAnimation(0, "Idle1", true);
+				gControl.ChangeMercenaryLife(-1, "bomb");
 			};
 		}
 		else
 		{
 			SoundsFX.Instance.Play("monsterhit01");
-			this.skeletonAnimation.state.SetAnimation(0, "Hit", false).Complete += delegate(TrackEntry a)
+			skeletonAnimation.state.SetAnimation(0, "Hit", false).Complete += delegate(TrackEntry a)
 			{
-				this.skeletonAnimation.state.SetAnimation(0, "Idle1", true);
-				this.gControl.ChangeMercenaryLife(-1, "bomb");
+				skeletonAnimation.state.SetAnimation(0, "Idle1", true);
+				gControl.ChangeMercenaryLife(-1, "bomb");
 			};
 		}
 	}
@@ -104,22 +97,20 @@ public class SidekickAnimScript : MonoBehaviour
 	public void CharacterDeath()
 	{
 		SoundsFX.Instance.Play("monsterhit01");
-		this.skeletonAnimation.state.SetAnimation(0, "Death", false);
+		skeletonAnimation.state.SetAnimation(0, "Death", false);
 	}
 
 	public void CharacterIdle()
 	{
 		SoundsFX.Instance.Play("monsterhit01");
-		this.skeletonAnimation.state.SetAnimation(0, "Idle1", true);
+		skeletonAnimation.state.SetAnimation(0, "Idle1", true);
 	}
 
 	public void AttackFirst(bool bossSleep)
 	{
-		bool minion = this.gControl.minion;
-		if (minion)
+		if (gControl.minion)
 		{
-			bool flag = this.gControl.minionDValue > 0;
-			if (flag)
+			if (gControl.minionDValue > 0)
 			{
 				GameObject.FindGameObjectWithTag("minion").GetComponent<MinionAnimScript>().CharacterDefense();
 			}
@@ -130,8 +121,7 @@ public class SidekickAnimScript : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = this.gControl.bDValue > 0;
-			if (flag2)
+			if (gControl.bDValue > 0)
 			{
 				GameObject.FindGameObjectWithTag("boss").GetComponent<BossAnimScript>().CharacterDefense();
 			}
@@ -140,10 +130,10 @@ public class SidekickAnimScript : MonoBehaviour
 				GameObject.FindGameObjectWithTag("boss").GetComponent<BossAnimScript>().CharacterHit();
 			}
 		}
-		this.skeletonAnimation.state.SetAnimation(0, "Attack", false).Complete += delegate(TrackEntry a)
+		skeletonAnimation.state.SetAnimation(0, "Attack", false).Complete += delegate(TrackEntry a)
 		{
-			this.gControl.MercenaryAttack();
-			this.skeletonAnimation.state.SetAnimation(0, "Idle1", true);
+			gControl.MercenaryAttack();
+			skeletonAnimation.state.SetAnimation(0, "Idle1", true);
 			GameObject.FindGameObjectWithTag("hero").GetComponent<HeroAnimScript>().AttackFirst(bossSleep);
 		};
 	}
