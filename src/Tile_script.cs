@@ -110,20 +110,20 @@ public class Tile_script : MonoBehaviour
 
 
 		Instantiate(cloud01Particle, gameObject.transform);
-		Color itemaTurn2 = imgs[1].color;
-		itemaTurn2.a = 1f;
-		itemaTurn2.r = 1f;
-		itemaTurn2.g = 1f;
-		itemaTurn2.b = 1f;
-		imgs[1].color = itemaTurn2;
-		SpriteRenderer button = this.GetComponentInChildren<SpriteRenderer>(); 
-		Color itemsColor = button.color;
-		itemsColor.a = 1f;
-		itemsColor.r = 1f;
-		itemsColor.g = 1f;
-		itemsColor.b = 1f;
+		Color imageColor = imgs[1].color;
+		imageColor.a = 1f;
+		imageColor.r = 1f;
+		imageColor.g = 1f;
+		imageColor.b = 1f;
+		imgs[1].color = imageColor;
+		SpriteRenderer tileSprite = this.GetComponentInChildren<SpriteRenderer>(); 
+		Color spriteColor = tileSprite.color;
+		spriteColor.a = 1f;
+		spriteColor.r = 1f;
+		spriteColor.g = 1f;
+		spriteColor.b = 1f;
 
-		button.color = itemsColor;
+		tileSprite.color = spriteColor;
 	}
 
 	public void InitializeTile()
