@@ -464,24 +464,24 @@ public class Rooms : MonoBehaviour
             {
 
                 //Kliknutí na 
-                GameObject _doekTunnel = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doekTunnel.transform.position = tunnel01_01.transform.position;
-                _doekTunnel.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
-                Vector3 _doekTransform = _doekTunnel.transform.position;
-                _doekTransform.z = -1;
-                _doekTunnel.transform.position = _doekTransform;
+                GameObject _digButton = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _digButton.transform.position = tunnel01_01.transform.position;
+                _digButton.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
+                Vector3 _buttonPosition = _digButton.transform.position;
+                _buttonPosition.z = -1;
+                _digButton.transform.position = _buttonPosition;
 
             }
             else if (gControl.roomsCounter == 24 && _tunnels[1] == '0')
             {
 
                 //Kliknutí na 
-                GameObject _doekTunnel = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doekTunnel.transform.position = tunnel01_02.transform.position;
-                _doekTunnel.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
-                Vector3 _doekTransform = _doekTunnel.transform.position;
-                _doekTransform.z = -1;
-                _doekTunnel.transform.position = _doekTransform;
+                GameObject _digButton = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _digButton.transform.position = tunnel01_02.transform.position;
+                _digButton.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
+                Vector3 _buttonPosition = _digButton.transform.position;
+                _buttonPosition.z = -1;
+                _digButton.transform.position = _buttonPosition;
 
 
             }
@@ -490,12 +490,12 @@ public class Rooms : MonoBehaviour
             {
 
                 //Kliknutí na 
-                GameObject _doekTunnel = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doekTunnel.transform.position = tunnel01_03.transform.position;
-                _doekTunnel.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
-                Vector3 _doekTransform = _doekTunnel.transform.position;
-                _doekTransform.z = -1;
-                _doekTunnel.transform.position = _doekTransform;
+                GameObject _digButton = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _digButton.transform.position = tunnel01_03.transform.position;
+                _digButton.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
+                Vector3 _buttonPosition = _digButton.transform.position;
+                _buttonPosition.z = -1;
+                _digButton.transform.position = _buttonPosition;
 
 
             }
@@ -503,12 +503,12 @@ public class Rooms : MonoBehaviour
             {
 
                 //Kliknutí na 
-                GameObject _doekTunnel = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doekTunnel.transform.position = tunnel01_04.transform.position;
-                _doekTunnel.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
-                Vector3 _doekTransform = _doekTunnel.transform.position;
-                _doekTransform.z = -1;
-                _doekTunnel.transform.position = _doekTransform;
+                GameObject _digButton = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _digButton.transform.position = tunnel01_04.transform.position;
+                _digButton.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
+                Vector3 _buttonPosition = _digButton.transform.position;
+                _buttonPosition.z = -1;
+                _digButton.transform.position = _buttonPosition;
 
 
             }
@@ -516,12 +516,12 @@ public class Rooms : MonoBehaviour
             {
 
                 //Kliknutí na 
-                GameObject _doekTunnel = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doekTunnel.transform.position = tunnel01_05.transform.position;
-                _doekTunnel.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
-                Vector3 _doekTransform = _doekTunnel.transform.position;
-                _doekTransform.z = -1;
-                _doekTunnel.transform.position = _doekTransform;
+                GameObject _digButton = Instantiate(digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _digButton.transform.position = tunnel01_05.transform.position;
+                _digButton.GetComponentInChildren<Text>().text = "-" + PlayerPrefs.GetInt("gems");
+                Vector3 _buttonPosition = _digButton.transform.position;
+                _buttonPosition.z = -1;
+                _digButton.transform.position = _buttonPosition;
 
             }
 
@@ -540,11 +540,11 @@ public class Rooms : MonoBehaviour
                 print("muzes jit tunelem 1");
 
                 //Kliknutí na 
-                GameObject _doek = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doek.transform.position = tunnel01_01.transform.position;
-                Vector3 _doekTransform = _doek.transform.position;
-                _doekTransform.z = -1;
-                _doek.transform.position = _doekTransform;
+                GameObject _goThruButton = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _goThruButton.transform.position = tunnel01_01.transform.position;
+                Vector3 _buttonPosition = _goThruButton.transform.position;
+                _buttonPosition.z = -1;
+                _goThruButton.transform.position = _buttonPosition;
 
             }
             else if (gControl.roomsCounter == 14 && _tunnels[1] != '0')
@@ -552,22 +552,22 @@ public class Rooms : MonoBehaviour
                 print("muzes jit tunelem 2");
 
                 //Kliknutí na 
-                GameObject _doek2 = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doek2.transform.position = tunnel01_02.transform.position;
-                Vector3 _doek2Transform = _doek2.transform.position;
-                _doek2Transform.z = -1;
-                _doek2.transform.position = _doek2Transform;
+                GameObject _goThruButton = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _goThruButton.transform.position = tunnel01_02.transform.position;
+                Vector3 _buttonPosition = _goThruButton.transform.position;
+                _buttonPosition.z = -1;
+                _goThruButton.transform.position = _buttonPosition;
             }
             else if (gControl.roomsCounter == 24 && _tunnels[2] != '0')
             {
                 print("muzes jit tunelem 3");
 
                 //Kliknutí na 
-                GameObject _doek3 = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doek3.transform.position = tunnel01_03.transform.position;
-                Vector3 _doek3Transform = _doek3.transform.position;
-                _doek3Transform.z = -1;
-                _doek3.transform.position = _doek3Transform;
+                GameObject _goThruButton = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _goThruButton.transform.position = tunnel01_03.transform.position;
+                Vector3 _buttonPosition = _goThruButton.transform.position;
+                _buttonPosition.z = -1;
+                _goThruButton.transform.position = _buttonPosition;
 
             }
             else if (gControl.roomsCounter == 34 && _tunnels[3] != '0')
@@ -575,23 +575,23 @@ public class Rooms : MonoBehaviour
                 print("muzes jit tunelem 4");
 
                 //Kliknutí na 
-                GameObject _doek4 = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doek4.transform.position = tunnel01_04.transform.position;
-                Vector3 _doek4Transform = _doek4.transform.position;
-                _doek4Transform.z = -1;
-                _doek4.transform.position = _doek4Transform;
+                GameObject _goThruButton = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _goThruButton.transform.position = tunnel01_04.transform.position;
+                Vector3 _buttonPosition = _goThruButton.transform.position;
+                _buttonPosition.z = -1;
+                _goThruButton.transform.position = _buttonPosition;
             }
             else if (gControl.roomsCounter == 42 && _tunnels[4] != '0')
             {
                 print("muzes jit tunelem 5");
 
                 //Kliknutí na 
-                GameObject _doek5 = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
-                _doek5.transform.position = tunnel01_05.transform.position;
-                _doek5.transform.position = tunnel01_05.transform.position;
-                Vector3 _doek5Transform = _doek5.transform.position;
-                _doek5Transform.z = -1;
-                _doek5.transform.position = _doek5Transform;
+                GameObject _goThruButton = Instantiate(goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
+                _goThruButton.transform.position = tunnel01_05.transform.position;
+                _goThruButton.transform.position = tunnel01_05.transform.position;
+                Vector3 _buttonPosition = _goThruButton.transform.position;
+                _buttonPosition.z = -1;
+                _goThruButton.transform.position = _buttonPosition;
             }
         }
 
@@ -617,9 +617,9 @@ public class Rooms : MonoBehaviour
             _binaryPosition = 0;
             GameObject _digEffect = Instantiate(digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             _digEffect.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_01.transform.position;
-            Vector3 _digTransform = _digEffect.transform.position;
-            _digTransform.z = -1;
-            _digEffect.transform.position = _digTransform;
+            Vector3 _digPosition = _digEffect.transform.position;
+            _digPosition.z = -1;
+            _digEffect.transform.position = _digPosition;
 
         }
         else if (GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter == 24)
@@ -627,9 +627,9 @@ public class Rooms : MonoBehaviour
             _binaryPosition = 1;
             GameObject _digEffect = Instantiate(digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             _digEffect.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_02.transform.position;
-            Vector3 _digTransform = _digEffect.transform.position;
-            _digTransform.z = -1;
-            _digEffect.transform.position = _digTransform;
+            Vector3 _digPosition = _digEffect.transform.position;
+            _digPosition.z = -1;
+            _digEffect.transform.position = _digPosition;
         }
 
         else if (GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter == 34)
@@ -637,9 +637,9 @@ public class Rooms : MonoBehaviour
             _binaryPosition = 2;
             GameObject _digEffect = Instantiate(digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             _digEffect.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_03.transform.position;
-            Vector3 _digTransform = _digEffect.transform.position;
-            _digTransform.z = -1;
-            _digEffect.transform.position = _digTransform;
+            Vector3 _digPosition = _digEffect.transform.position;
+            _digPosition.z = -1;
+            _digEffect.transform.position = _digPosition;
 
         }
         else if (GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter == 42)
@@ -647,9 +647,9 @@ public class Rooms : MonoBehaviour
             _binaryPosition = 3;
             GameObject _digEffect = Instantiate(digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             _digEffect.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_04.transform.position;
-            Vector3 _digTransform = _digEffect.transform.position;
-            _digTransform.z = -1;
-            _digEffect.transform.position = _digTransform;
+            Vector3 _digPosition = _digEffect.transform.position;
+            _digPosition.z = -1;
+            _digEffect.transform.position = _digPosition;
         }
 
         else if (GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter == 48)
@@ -657,9 +657,9 @@ public class Rooms : MonoBehaviour
             _binaryPosition = 4;
             GameObject _digEffect = Instantiate(digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             _digEffect.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_05.transform.position;
-            Vector3 _digTransform = _digEffect.transform.position;
-            _digTransform.z = -1;
-            _digEffect.transform.position = _digTransform;
+            Vector3 _digPosition = _digEffect.transform.position;
+            _digPosition.z = -1;
+            _digEffect.transform.position = _digPosition;
         }
 
         string _s = PlayerPrefs.GetString("tunnels01");
@@ -753,11 +753,11 @@ public class Rooms : MonoBehaviour
 
         GameObject mark = Instantiate(roomBase, windows[activeRoom].transform);
         mark.transform.rotation = mapBackground.transform.localRotation;
-        Vector3 markTransform = mark.transform.localScale;
+        Vector3 markScale = mark.transform.localScale;
         mark.transform.localScale = mark.transform.localScale * 10;
         float timer = 0;
 
-        while (markTransform.x < mark.transform.localScale.x)
+        while (markScale.x < mark.transform.localScale.x)
         {
             timer += Time.deltaTime;
             mark.transform.localScale -= new Vector3(1f, 1f, 1f) * Time.deltaTime * 4f;
@@ -766,14 +766,14 @@ public class Rooms : MonoBehaviour
         }
         SoundsFX.Instance.Play("plesk01");
         Instantiate(stampStain, windows[activeRoom].transform);
-        while (markTransform.x * 1.5f > mark.transform.localScale.x)
+        while (markScale.x * 1.5f > mark.transform.localScale.x)
         {
             timer += Time.deltaTime;
             mark.transform.localScale += new Vector3(1f, 1f, 1f) * Time.deltaTime * 2.25f;
             yield return null;
 
         }
-        while (markTransform.x < mark.transform.localScale.x)
+        while (markScale.x < mark.transform.localScale.x)
         {
             timer += Time.deltaTime;
             mark.transform.localScale -= new Vector3(1f, 1f, 1f) * Time.deltaTime * 2.5f;
