@@ -72,36 +72,36 @@ public class Minion_Script : MonoBehaviour
             
         else if (gControl.roomsCounter == 49)
         {
-            int theBoss = Random.Range(1, 16);
-            if (theBoss == 1)
+            int finalMinion = Random.Range(1, 16);
+            if (finalMinion == 1)
                 Instantiate(finalminion01, transform);
-            else if (theBoss == 2)
+            else if (finalMinion == 2)
                 Instantiate(finalminion02, transform);
-            else if (theBoss == 3)
+            else if (finalMinion == 3)
                 Instantiate(finalminion03, transform);
-            else if (theBoss == 4)
+            else if (finalMinion == 4)
                 Instantiate(finalminion04, transform);
-            else if (theBoss == 5)
+            else if (finalMinion == 5)
                 Instantiate(finalminion05, transform);
-            else if (theBoss == 6)
+            else if (finalMinion == 6)
                 Instantiate(finalminion06, transform);
-            else if (theBoss == 7)
+            else if (finalMinion == 7)
                 Instantiate(finalminion07, transform);
-            else if (theBoss == 8)
+            else if (finalMinion == 8)
                 Instantiate(finalminion08, transform);
-            else if (theBoss == 9)
+            else if (finalMinion == 9)
                 Instantiate(finalminion09, transform);
-            else if (theBoss == 10)
+            else if (finalMinion == 10)
                 Instantiate(finalminion10, transform);
-            else if (theBoss == 11)
+            else if (finalMinion == 11)
                 Instantiate(finalminion11, transform);
-            else if (theBoss == 12)
+            else if (finalMinion == 12)
                 Instantiate(finalminion12, transform);
-            else if (theBoss == 13)
+            else if (finalMinion == 13)
                 Instantiate(finalminion13, transform);
-            else if (theBoss == 14)
+            else if (finalMinion == 14)
                 Instantiate(finalminion14, transform);
-            else if (theBoss == 15)
+            else if (finalMinion == 15)
                 Instantiate(finalminion15, transform);
         }
 
@@ -173,36 +173,36 @@ public class Minion_Script : MonoBehaviour
         else if (gControl.roomsCounter == 49)
         {
             gControl.minionAValueMax = 3; gControl.minionDValueMax = 3; gControl.minionLifeMax = 3;
-            int theBoss = Random.Range(1, 16);
-            if (theBoss == 1)
+            int finalMinion = Random.Range(1, 16);
+            if (finalMinion == 1)
                 _loadMinion = finalminion01;
-            else if (theBoss == 2)
+            else if (finalMinion == 2)
                 _loadMinion = finalminion02;
-            else if (theBoss == 3)
+            else if (finalMinion == 3)
                 _loadMinion = finalminion03;
-            else if (theBoss == 4)
+            else if (finalMinion == 4)
                 _loadMinion = finalminion04;
-            else if (theBoss == 5)
+            else if (finalMinion == 5)
                 _loadMinion = finalminion05;
-            else if (theBoss == 6)
+            else if (finalMinion == 6)
                 _loadMinion = finalminion06;
-            else if (theBoss == 7)
+            else if (finalMinion == 7)
                 _loadMinion = finalminion07;
-            else if (theBoss == 8)
+            else if (finalMinion == 8)
                 _loadMinion = finalminion08;
-            else if (theBoss == 9)
+            else if (finalMinion == 9)
                 _loadMinion = finalminion09;
-            else if (theBoss == 10)
+            else if (finalMinion == 10)
                 _loadMinion = finalminion10;
-            else if (theBoss == 11)
+            else if (finalMinion == 11)
                 _loadMinion = finalminion11;
-            else if (theBoss == 12)
+            else if (finalMinion == 12)
                 _loadMinion = finalminion12;
-            else if (theBoss == 13)
+            else if (finalMinion == 13)
                 _loadMinion = finalminion13;
-            else if (theBoss == 14)
+            else if (finalMinion == 14)
                 _loadMinion = finalminion14;
-            else if (theBoss == 15)
+            else if (finalMinion == 15)
                 _loadMinion = finalminion15;
         }
 
