@@ -126,7 +126,7 @@ public class Rooms : MonoBehaviour
     {
         SoundsFX.Instance.Play("unfold");
         mapBackground.SetActive(true);
-        GameObject _dustMap = Instantiate(dust, mapBackground.transform);
+        Instantiate(dust, mapBackground.transform);
         //Rozevře mapu a ukážou se všechny okýnka
         mapBackground.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Unfold", false).Complete += delegate
         {
@@ -742,7 +742,7 @@ public class Rooms : MonoBehaviour
         gControl.canUnpause = false;
         SoundsFX.Instance.Play("unfold");
         mapBases.SetActive(true);
-        GameObject _dustMap = Instantiate(dust, mapBases.transform);
+        Instantiate(dust, mapBases.transform);
         //Rozevře mapu a ukážou se všechny okýnka
         mapBases.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Unfold", false).Complete += delegate
         {
