@@ -251,15 +251,15 @@ public class TutorCardPreview2 : MonoBehaviour
     /// </summary>
     public void ArtworkAlpha(GameObject cardObject, float artworkAlpha)
     {
-        // Despite its name, this holds cardObject's own transform.
-        Transform parentOfParent = cardObject.transform;
-        for (int i = 0; i < parentOfParent.childCount; i++)
+        // This holds cardObject's own transform.
+        Transform cardTransform = cardObject.transform;
+        for (int i = 0; i < cardTransform.childCount; i++)
         {
-            if (parentOfParent.GetChild(i).gameObject.tag == "artwork")
+            if (cardTransform.GetChild(i).gameObject.tag == "artwork")
             {
-                Color artworkColor = parentOfParent.GetChild(i).GetComponent<Image>().color;
+                Color artworkColor = cardTransform.GetChild(i).GetComponent<Image>().color;
                 artworkColor.a = artworkAlpha;
-                parentOfParent.GetChild(i).GetComponent<Image>().color = artworkColor;
+                cardTransform.GetChild(i).GetComponent<Image>().color = artworkColor;
             }
         }
     }
