@@ -310,8 +310,8 @@ public class Tutorial_Manager : MonoBehaviour
         tutSteps = 27;
         print("Tutorial Step " + tutSteps);
         SoundsFX.Instance.Play("steps01");
-        GameObject light24 = Instantiate(tileLight, GameObject.Find("Tutorial").transform);
-        light24.transform.position = GameObject.Find("Tile01 (31)").transform.position;
+        GameObject light27 = Instantiate(tileLight, GameObject.Find("Tutorial").transform);
+        light27.transform.position = GameObject.Find("Tile01 (31)").transform.position;
         itemStep27.SetActive(true);
         GetComponent<CameraShake>().Shake(0.05f, 0.1f, 1f);
         StartCoroutine(sfxManager.FlashRoutine("hero"));
