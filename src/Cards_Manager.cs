@@ -274,10 +274,10 @@ public class Cards_Manager : MonoBehaviour {
 	}
 	public void HideCards(){
 		GameObject[] cards = GameObject.FindGameObjectsWithTag ("card");
-		float cardMove = 0.0f;
+		float delay = 0.0f;
 		foreach (GameObject card in cards) {
-			card.GetComponent<Card_Script> ().MoveCard (true, cardMove, cardsHideout.transform.position, 0);
-			cardMove += 0.05f;
+			card.GetComponent<Card_Script> ().MoveCard (true, delay, cardsHideout.transform.position, 0);
+			delay += 0.05f;
 		}
 	}
 
@@ -475,8 +475,8 @@ public class Cards_Manager : MonoBehaviour {
 		gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script> ().Block ();
 		int cLevel = card.GetComponent<Card_Script> ().cardLevel;
 		int points = cLevel + 1;//points je pocet atributov - A alebo D, ktore presuniem na knata
-		int pointsOld = points;
-		int pointsCalc = points;
+		int deffPoints = points;
+		int attackPoints = points;
 		int transaction = 0;
 		if (((gControl.bDValue > 0 || gControl.bAValue > 1) && !gControl.monsterHidden) || ((gControl.minionDValue > 0 || gControl.minionAValue > 1) && gControl.minion)) {
 		//Boss Attack
@@ -484,22 +484,22 @@ public class Cards_Manager : MonoBehaviour {
 			if((gControl.minionAValue > 1) && gControl.minion){
 				SoundsFX.Instance.Play ("collect01");
 				int rest = gControl.minionAValue - 1;
-				if(rest <= pointsCalc){
+				if(rest <= attackPoints){
 					transaction = rest;
 				}else{
-					transaction = pointsCalc;
+					transaction = attackPoints;
 				}
 				gControl.UpdateMinionAttack (-(transaction));
 				gControl.UpdatePlayerAttack (transaction);
-				pointsCalc -= transaction;
+				attackPoints -= transaction;
 			}
-			if((gControl.bAValue > 1) && !gControl.monsterHidden && pointsCalc > 0){
+			if((gControl.bAValue > 1) && !gControl.monsterHidden && attackPoints > 0){
 				SoundsFX.Instance.Play ("collect01");
 				int rest = gControl.bAValue - 1;
-				if (rest <= pointsCalc) {
+				if (rest <= attackPoints) {
 					transaction = rest;
 				}else{
-					transaction = pointsCalc;
+					transaction = attackPoints;
 				}
 				gControl.UpdateBossAttack(-(transaction));
 				gControl.UpdatePlayerAttack(transaction);
@@ -509,22 +509,22 @@ public class Cards_Manager : MonoBehaviour {
 			if(gControl.minionDValue > 0 && gControl.minion){
 				SoundsFX.Instance.Play ("shield01");
 				int rest = gControl.minionDValue;
-				if (rest <= pointsOld) {
+				if (rest <= deffPoints) {
 					transaction = rest;
 				}else{
-					transaction = pointsOld;
+					transaction = deffPoints;
 				}
 				gControl.UpdateMinionDeffense(-(transaction));
 				gControl.UpdatePlayerDeffense(transaction);
-				pointsOld -= transaction;
+				deffPoints -= transaction;
 			}
 			if(gControl.bDValue > 0 && !gControl.monsterHidden){
 				SoundsFX.Instance.Play ("shield01");
 				int rest = gControl.bDValue;
-				if (rest <= pointsOld) {
+				if (rest <= deffPoints) {
 					transaction = rest;
 				}else{
-					transaction = pointsOld;
+					transaction = deffPoints;
 				}
 				gControl.UpdateBossDeffense(-(transaction));
 				gControl.UpdatePlayerDeffense(transaction);
@@ -1921,8 +1921,8 @@ public class Cards_Manager : MonoBehaviour {
 		SetCardLevels ();
 	}
 	public int NumberOfCard(char pismeno){
-		int pac = pismeno;
-		return (pac - 48);
+		int code = pismeno;
+		return (code - 48);
 	}
 	public void SetCardLevels(){
 		GameObject[] cardLevels = GameObject.FindGameObjectsWithTag ("cardlevel");
