@@ -176,9 +176,9 @@ public class TutorCardPreview1 : MonoBehaviour
         ArtworkAlpha(GameObject.Find("Level3"), 0.5f);
         GameObject.Find("Level3").GetComponent<Image>().color = tempColor;
 
-        GameObject clevel = Instantiate(levelCover, GameObject.Find("Level1").transform);
-        GameObject clevel2 = Instantiate(levelCover, GameObject.Find("Level2").transform);
-        GameObject clevel3 = Instantiate(levelCover, GameObject.Find("Level3").transform);
+        Instantiate(levelCover, GameObject.Find("Level1").transform);
+        Instantiate(levelCover, GameObject.Find("Level2").transform);
+        Instantiate(levelCover, GameObject.Find("Level3").transform);
 
         //uroven + number text
         GameObject textlevel = Instantiate(levelText, GameObject.Find("Level1").transform);
