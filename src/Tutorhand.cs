@@ -112,7 +112,6 @@ public class Tutorhand : MonoBehaviour {
         Transform handSprite = gameObject.transform.Find("HandSprite");
 
         Vector3 destination = handSprite.transform.position;
-        Vector3 startHandPosition = destination;
 
         // where must be play, discard, info or levelup; any other text keeps the destination at
         // the hand sprite's current position.
