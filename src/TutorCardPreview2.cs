@@ -251,7 +251,6 @@ public class TutorCardPreview2 : MonoBehaviour
     /// </summary>
     public void ArtworkAlpha(GameObject cardObject, float artworkAlpha)
     {
-        // This holds cardObject's own transform.
         Transform cardTransform = cardObject.transform;
         for (int i = 0; i < cardTransform.childCount; i++)
         {
