@@ -19,7 +19,6 @@ public class BossAnimScript : MonoBehaviour {
 	/// value is not kept.
 	/// </summary>
 	public Game_Controller gControl;
-	private static Spine.AnimationState.TrackEntryDelegate fn;
 
 	[SpineEvent]
 	public string spineEventName = "Attack";

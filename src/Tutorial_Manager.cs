@@ -61,8 +61,6 @@ public class Tutorial_Manager : MonoBehaviour
     public int tutSteps = 1;
 
 
-    static Spine.AnimationState.TrackEntryDelegate lr;
-
     private void Start()
     {
         PlayerPrefs.SetInt("Tutorial", 0);
