@@ -147,8 +147,8 @@ public class Card_Script : MonoBehaviour {
 		SoundsFX.Instance.Play ("magic01");
 		Instantiate (fireworks01, transform);
 		string cardsState = PlayerPrefs.GetString ("cardsColl1");
-		int cardsBalanceArrayID = cardID - 1;
-		char levelChar = cardsState [cardsBalanceArrayID];
+		int cardIndex = cardID - 1;
+		char levelChar = cardsState [cardIndex];
 		int gemsLeft = PlayerPrefs.GetInt ("gems");
 		if (levelChar == '0' || levelChar == '1') {
 			levelChar = '1';
@@ -166,7 +166,7 @@ public class Card_Script : MonoBehaviour {
 		int tmp_lvl = levelChar;
 		tmp_lvl += 1;
 
-		cardManager.ChangeCardStatus ("collection1", cardsBalanceArrayID, tmp_lvl);
+		cardManager.ChangeCardStatus ("collection1", cardIndex, tmp_lvl);
 	}
 
 	// Add Buttons Listener
@@ -721,13 +721,13 @@ public class Card_Script : MonoBehaviour {
 	// When card is hidden in the hideout and turns back to its original rotation
 	public IEnumerator HideCard (float delays) {
 		yield return new WaitForSeconds(delays);
-		float startTime = 0;
+		float elapsed = 0;
 		do {
 			transform.position = GameObject.Find ("Cards Hideout").transform.position;
 			transform.rotation = Quaternion.Slerp (transform.rotation, originalRotation, 0.007f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 0.5f);
+		} while (elapsed < 0.5f);
 		SoundsFX.Instance.Play ("card01");
 		yield return null;
 	}
@@ -742,21 +742,21 @@ public class Card_Script : MonoBehaviour {
 		SoundsFX.Instance.Play ("card01");
 
 		// From hideout to cards positions
-		float startTime = 0;
+		float elapsed = 0;
 		do
 		{
 			transform.position = Vector3.MoveTowards(transform.position, where, 0.06f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 0.6f);
+		} while (elapsed < 0.6f);
 
-		startTime = 0;
+		elapsed = 0;
 		do
 		{
 			transform.rotation = Quaternion.Lerp (transform.rotation, originalRotation, 0.03f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 0.3f);
+		} while (elapsed < 0.3f);
 		transform.position = where;
 		transform.rotation = originalRotation;
 		GetComponent<Button>().interactable = isInteractable;
@@ -769,25 +769,25 @@ public class Card_Script : MonoBehaviour {
 		randomRotation.y = Random.Range(0,0.3f);
 		randomRotation.z = Random.Range(-0.1f,0.1f);
 		transform.rotation = randomRotation;
-		float startTime = 0;
+		float elapsed = 0;
 		do
 		{
 			transform.position = Vector3.Lerp (transform.position, GameObject.Find ("Cards Show Position").transform.position, 0.05f * 10f);
 			transform.rotation = Quaternion.Lerp (transform.rotation, randomRotation, 0.06f * 10f);
 			transform.localScale = Vector3.Lerp (originalSize, originalSize * 1.1f, 0.06f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 0.6f);
+		} while (elapsed < 0.6f);
 		SoundsFX.Instance.Play ("card01");
 		Instantiate (dust,transform);
-		startTime = 0;
+		elapsed = 0;
 		do
 		{
 			transform.localScale = Vector3.Lerp (transform.localScale, originalSize * 0.6f, 0.05f * 10f);
 			transform.rotation = Quaternion.Lerp (transform.rotation, originalRotation, 0.03f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 0.5f);
+		} while (elapsed < 0.5f);
 		yield return new WaitForSeconds (0.25f);
 		cardManager.NextDeckCard (cardPosition);
 		cardPosition = 0;
@@ -808,15 +808,15 @@ public class Card_Script : MonoBehaviour {
 		Color imgColor = GetComponent<Image> ().color;
 		Color clrBackup = imgColor;
 		float speed = 0.01f;
-		float startTime = 0;
+		float elapsed = 0;
 		do
 		{
 			transform.rotation = Quaternion.Lerp (transform.rotation, originalRotation, speed * 2 * 10f);
 			transform.localScale = Vector3.MoveTowards (originalSize, originalSize * 0.3f, speed * 5 * 10f);
 			transform.position = Vector3.Lerp (transform.position, GameObject.Find ("Cards Discard Position").transform.position, speed * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 1f);
+		} while (elapsed < 1f);
 		yield return new WaitForSeconds (0.25f);
 		// flames
 		if (effect == "freeze")
@@ -831,26 +831,26 @@ public class Card_Script : MonoBehaviour {
 		// pass if freeze
 		if (effect != "freeze") {
 			// dissappear
-			startTime = 0;
+			elapsed = 0;
 			do {
 				imgColor.r -= 0.03f;
 				imgColor.g -= 0.03f;
 				imgColor.b -= 0.03f;
 				GetComponent<Image> ().color = imgColor;
-				startTime += Time.deltaTime;
+				elapsed += Time.deltaTime;
 				yield return null;
-			} while (startTime < 0.5f);
+			} while (elapsed < 0.5f);
 			// not visible yet
 		}
 		
-		startTime = 0;
+		elapsed = 0;
 		do
 		{
 			imgColor.a -= 0.01f;
 			GetComponent<Image> ().color = imgColor;
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 1f);
+		} while (elapsed < 1f);
 		// put to the hideout
 		transform.position = GameObject.Find ("Cards Hideout").transform.position;
 		GetComponent<Image> ().color = clrBackup;
@@ -867,31 +867,31 @@ public class Card_Script : MonoBehaviour {
 		transform.Rotate(0, 0, Random.Range(-100f,100f));
 		SoundsFX.Instance.Play ("celebration01");
 		Instantiate (fireworks01, transform);
-		float startTime = 0;
+		float elapsed = 0;
 		do
 		{
 			transform.position = Vector3.Lerp (transform.position, Vector3.zero, 0.01f * 10f);
 			transform.rotation = Quaternion.Lerp (transform.rotation, originalRotation, 0.01f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 1f);
+		} while (elapsed < 1f);
 		yield return new WaitForSeconds (1f);
 		yield return new WaitForSeconds (1f);
-		startTime = 0;
+		elapsed = 0;
 		do {
 			transform.position = Vector3.Lerp (transform.position, GameObject.Find ("Cards Mid Hideout").transform.position, 0.0025f * 10f);
 			transform.rotation = Quaternion.Lerp (transform.rotation, originalRotation, 0.01f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 2f);
-		startTime = 0;
+		} while (elapsed < 2f);
+		elapsed = 0;
 		do
 		{
 			transform.position = Vector3.Lerp (transform.position, GameObject.Find ("Cards Hideout").transform.position, 0.01f * 10f);
 			transform.rotation = Quaternion.Lerp (transform.rotation, originalRotation, 0.01f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 1f);
+		} while (elapsed < 1f);
 		Destroy (this.gameObject);
 		yield return null;
 	}
@@ -902,13 +902,13 @@ public class Card_Script : MonoBehaviour {
 		for (int i = 0; i < 5; i++)
 		{
 			transform.Rotate(0, 0, Random.Range(-10f,10f));
-			float startTime = 0;
+			float elapsed = 0;
 			do
 			{
 				transform.rotation = Quaternion.Lerp (transform.rotation, originalRotation, 0.01f * 10f);
-				startTime += Time.deltaTime;
+				elapsed += Time.deltaTime;
 				yield return null;
-			} while (startTime < 0.1f);
+			} while (elapsed < 0.1f);
 		}
 		transform.rotation = initialRot;
 		gControl.blockingCanvas.GetComponent <Blocking_Canvas_Script>().Unblock();
@@ -938,7 +938,7 @@ public class Card_Script : MonoBehaviour {
 		
 		SoundsFX.Instance.Play ("shuffle01");
 		// Move cards to position and mix them
-		float startTime = 0;
+		float elapsed = 0;
 		do {
 			showPosition = GameObject.Find ("Cards Show Position").transform.position;
 			showPosition.x = Random.Range (-1f, 1f);
@@ -950,10 +950,10 @@ public class Card_Script : MonoBehaviour {
 					transform.position = Vector3.Lerp (transform.position, randomPosition, 0.01f * 10f);
 				}
 			}
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 2f);
-		startTime = 0;
+		} while (elapsed < 2f);
+		elapsed = 0;
 		do {
 			showPosition = GameObject.Find ("Cards Show Position").transform.position;
 			showPosition.x += Random.Range (-1f,1f);
@@ -965,9 +965,9 @@ public class Card_Script : MonoBehaviour {
 					transform.position = Vector3.Lerp (transform.position, GameObject.Find ("Cards Hideout").transform.position, 0.03f * 10f);
 				}
 			}
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 1f);
+		} while (elapsed < 1f);
 
 		SoundsFX.Instance.Play ("shuffle01");
 		GameObject.FindGameObjectWithTag("hero").GetComponent<SkeletonAnimation> ().state.SetAnimation (0, "Spell", false).Complete += delegate {
@@ -986,32 +986,32 @@ public class Card_Script : MonoBehaviour {
 		randomRotation.y = Random.Range(0,0.3f);
 		randomRotation.z = Random.Range(-0.1f,0.1f);
 		transform.rotation = randomRotation;
-		float startTime = 0;
+		float elapsed = 0;
 		do
 		{
 			transform.position = Vector3.Lerp (transform.position, new Vector3 (0,0,0), 0.05f * 10f);
 			transform.rotation = Quaternion.Lerp (transform.rotation, randomRotation, 0.06f * 10f);
 			transform.localScale = Vector3.Lerp (originalSize, originalSize * 1.1f, 0.06f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 0.6f);
+		} while (elapsed < 0.6f);
 		SoundsFX.Instance.Play ("card01");
 		Instantiate (dust,transform);
-		startTime = 0;
+		elapsed = 0;
 		do
 		{
 			transform.localScale = Vector3.Lerp (transform.localScale, originalSize * 1.5f, 0.03f * 10f);
 			transform.rotation = Quaternion.Lerp (transform.rotation, originalRotation, 0.03f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 1f);
+		} while (elapsed < 1f);
 		yield return new WaitForSeconds (1f);
-		startTime = 0;
+		elapsed = 0;
 		do {
 			transform.position = Vector3.Lerp (transform.position, GameObject.Find ("Cards Hideout").transform.position, 0.03f * 10f);
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			yield return null;
-		} while (startTime < 1f);
+		} while (elapsed < 1f);
 		SoundsFX.Instance.Play ("card01");
 		transform.position = GameObject.Find ("Cards Hideout").transform.position;
 		transform.rotation = originalRotation;
