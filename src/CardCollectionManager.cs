@@ -254,26 +254,26 @@ public class CardCollectionManager : MonoBehaviour
         int levelPosition = cardIdentity - 1;
         print("Pozice karty v stringu: " + levelPosition);
 
-        char lowerCasedCard = cardsCollection[levelPosition];
-        print(lowerCasedCard);
+        char levelChar = cardsCollection[levelPosition];
+        print(levelChar);
 
         int amountOfCoins = PlayerPrefs.GetInt("gems");
 
         //abaut to price
 
-        if (lowerCasedCard == '1')
+        if (levelChar == '1')
         {
             amountOfCoins -= level1Price;
         }
-        else if (lowerCasedCard == '2')
+        else if (levelChar == '2')
         {
             amountOfCoins -= level2Price;
         }
-        else if (lowerCasedCard == '3')
+        else if (levelChar == '3')
         {
             amountOfCoins -= level3Price;
         }
-        else if (lowerCasedCard == '4')
+        else if (levelChar == '4')
         {
 
         }
@@ -283,7 +283,7 @@ public class CardCollectionManager : MonoBehaviour
         coinsCounter.text = "" + PlayerPrefs.GetInt("gems");
         
         //switching
-        int switchTo = lowerCasedCard;
+        int switchTo = levelChar;
         switchTo += 1;
 
         //change value of card in collection
@@ -326,7 +326,7 @@ public class CardCollectionManager : MonoBehaviour
             playerDeck = PlayerPrefs.GetString("cardsDeck4");
         }
 
-        bool maxCardsInDeck = false;
+        bool freeSlotInDeck = false;
 
         if (!discard)
         {
@@ -334,15 +334,15 @@ public class CardCollectionManager : MonoBehaviour
             {
                 if (playerDeck[i] == '0')
                 {
-                    maxCardsInDeck = true;
+                    freeSlotInDeck = true;
                 }
             }
 
-            if (!maxCardsInDeck)
+            if (!freeSlotInDeck)
             {
                 SoundsFX.Instance.Play("incorrect01");
             }
-            else if (maxCardsInDeck)
+            else if (freeSlotInDeck)
             {
                 int firstZero = 19;
 
@@ -357,23 +357,23 @@ public class CardCollectionManager : MonoBehaviour
 
                 //tu nulu nahradim cislem pro kartu
                 ChangeCardStatus("deck", firstZero, idOfCard + 48);
-                string neworka = allCards[idOfCard - 1].name;
-                neworka += "(Clone)";
-                Color active = GameObject.Find(neworka).GetComponent<Image>().color;
+                string cloneName = allCards[idOfCard - 1].name;
+                cloneName += "(Clone)";
+                Color active = GameObject.Find(cloneName).GetComponent<Image>().color;
                 active.r = 255.0f / 255.0f;
                 active.g = 255.0f / 255.0f;
                 active.b = 255.0f / 255.0f;
-                GameObject.Find(neworka).GetComponent<Image>().color = active;
+                GameObject.Find(cloneName).GetComponent<Image>().color = active;
 
-                Transform boss = GameObject.Find(neworka).transform;
+                Transform cardClone = GameObject.Find(cloneName).transform;
 
-                for (int i = 0; i < boss.childCount; i++)
+                for (int i = 0; i < cardClone.childCount; i++)
                 {
-                    if (boss.GetChild(i).gameObject.tag == "artwork")
+                    if (cardClone.GetChild(i).gameObject.tag == "artwork")
                     {
-                        Color artwork = boss.GetChild(i).GetComponent<Image>().color;
+                        Color artwork = cardClone.GetChild(i).GetComponent<Image>().color;
                         artwork.a = 1;
-                        boss.GetChild(i).GetComponent<Image>().color = artwork;
+                        cardClone.GetChild(i).GetComponent<Image>().color = artwork;
                     }
                 }
             }
@@ -390,14 +390,14 @@ public class CardCollectionManager : MonoBehaviour
             }
 
             ChangeCardStatus("deck", idInDeck, 48);
-            string neworka = allCards[idOfCard - 1].name;
-            neworka += "(Clone)";
-            Color active = GameObject.Find(neworka).GetComponent<Image>().color;
+            string cloneName = allCards[idOfCard - 1].name;
+            cloneName += "(Clone)";
+            Color active = GameObject.Find(cloneName).GetComponent<Image>().color;
             active.r = 0.35f;
             active.g = 0.35f;
             active.b = 0.35f;
 
-            GameObject.Find(neworka).GetComponent<Image>().color = active;
+            GameObject.Find(cloneName).GetComponent<Image>().color = active;
         }
         //load
         ShowDeckCount();
