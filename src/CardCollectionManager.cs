@@ -257,28 +257,28 @@ public class CardCollectionManager : MonoBehaviour
         char levelChar = cardsCollection[levelPosition];
         print(levelChar);
 
-        int amountOfCoins = PlayerPrefs.GetInt("gems");
+        int amountOfGems = PlayerPrefs.GetInt("gems");
 
         //abaut to price
 
         if (levelChar == '1')
         {
-            amountOfCoins -= level1Price;
+            amountOfGems -= level1Price;
         }
         else if (levelChar == '2')
         {
-            amountOfCoins -= level2Price;
+            amountOfGems -= level2Price;
         }
         else if (levelChar == '3')
         {
-            amountOfCoins -= level3Price;
+            amountOfGems -= level3Price;
         }
         else if (levelChar == '4')
         {
 
         }
 
-        PlayerPrefs.SetInt("gems", amountOfCoins);
+        PlayerPrefs.SetInt("gems", amountOfGems);
 
         coinsCounter.text = "" + PlayerPrefs.GetInt("gems");
         
