@@ -119,7 +119,7 @@ public class Items_Manager : MonoBehaviour
                 GameObject.Find("Boss").transform.position = GameObject.Find("Zero Position").transform.position;
             }
 
-            GameObject boss = Instantiate(bossIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject boss = Instantiate(bossIcon, room.roomArrayV[buttNr].transform);
             boss.GetComponentInChildren<Button>().onClick.AddListener(() => Key(boss.gameObject, buttNr));
         }
 
@@ -140,7 +140,7 @@ public class Items_Manager : MonoBehaviour
 
         if (whichItem == 3)
         {
-            GameObject chest = Instantiate(chestIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject chest = Instantiate(chestIcon, room.roomArrayV[buttNr].transform);
             chest.GetComponentInChildren<Button>().onClick.AddListener(() => Chest(chest.gameObject, buttNr));
         }
 
@@ -149,25 +149,25 @@ public class Items_Manager : MonoBehaviour
             gControl.ChangePlayerLife(-1, "trap");
             SoundsFX.Instance.Play("trap01");
             GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
-            GameObject trap = Instantiate(trap01Icon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject trap = Instantiate(trap01Icon, room.roomArrayV[buttNr].transform);
             trap.GetComponentInChildren<Button>().onClick.AddListener(() => Trap(trap.gameObject, buttNr));
         }
 
         if (whichItem == 5)
         {
-            GameObject shield = Instantiate(shield01Icon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject shield = Instantiate(shield01Icon, room.roomArrayV[buttNr].transform);
             shield.GetComponentInChildren<Button>().onClick.AddListener(() => Shield(shield.gameObject, buttNr));
         }
 
         if (whichItem == 6)
         {
-            GameObject sword = Instantiate(sword01Icon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject sword = Instantiate(sword01Icon, room.roomArrayV[buttNr].transform);
             sword.GetComponentInChildren<Button>().onClick.AddListener(() => Sword(sword.gameObject, buttNr));
         }
 
         if (whichItem == 7)
         {
-            GameObject hPotion = Instantiate(potionH01Button, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject hPotion = Instantiate(potionH01Button, room.roomArrayV[buttNr].transform);
             hPotion.GetComponentInChildren<Button>().onClick.AddListener(() => HealthPotion(hPotion.gameObject, buttNr));
         }
 
@@ -177,7 +177,7 @@ public class Items_Manager : MonoBehaviour
             gControl.poisonCounter.SetActive(true);
             gControl.pPoisoned = gControl.pPoisoned + UnityEngine.Random.Range(2, 6);
             print("Otrava na " + gControl.pPoisoned + " kola.");
-            GameObject poison = Instantiate(poison01Icon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject poison = Instantiate(poison01Icon, room.roomArrayV[buttNr].transform);
             Instantiate(gControl.poisoning, room.roomArrayV[buttNr].transform);
             poison.GetComponentInChildren<Button>().onClick.AddListener(() => Poison(poison.gameObject, buttNr));
         }
@@ -217,13 +217,13 @@ public class Items_Manager : MonoBehaviour
                 StartCoroutine(MagnetVisual(bossLoseDefense, bossLoseAttack, "boss"));
             }
 
-            GameObject magnet = Instantiate(magnet01Icon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject magnet = Instantiate(magnet01Icon, room.roomArrayV[buttNr].transform);
             magnet.GetComponentInChildren<Button>().onClick.AddListener(() => Magnet(magnet.gameObject, buttNr));
         }
 
         if (whichItem == 10)
         {
-            GameObject boomb = Instantiate(bomb01Icon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject boomb = Instantiate(bomb01Icon, room.roomArrayV[buttNr].transform);
             boomb.GetComponentInChildren<Button>().onClick.AddListener(() => Bomb(boomb.gameObject, buttNr));
             boomb.name = "bomb";
             boomb.GetComponent<BombItem>().countdown = UnityEngine.Random.Range(3, 6);
@@ -232,7 +232,7 @@ public class Items_Manager : MonoBehaviour
 
         if (whichItem == 11)
         {
-            GameObject cocon = Instantiate(coconIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject cocon = Instantiate(coconIcon, room.roomArrayV[buttNr].transform);
             cocon.GetComponentInChildren<Button>().onClick.AddListener(() => Cocon(cocon.gameObject, buttNr));
         }
 
@@ -242,16 +242,16 @@ public class Items_Manager : MonoBehaviour
             gControl.paralyzedCounter.SetActive(true);
             gControl.pParalyzed = gControl.pParalyzed + UnityEngine.Random.Range(2, 5);
             gControl.paralyzedCounterText.text = "" + gControl.pParalyzed;
-            GameObject web = Instantiate(webIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject web = Instantiate(webIcon, room.roomArrayV[buttNr].transform);
             web.GetComponentInChildren<Button>().onClick.AddListener(() => Web(web.gameObject, buttNr));
             web.transform.Rotate(0f, 0f, UnityEngine.Random.Range(-180f, 180f));
-            GameObject net = Instantiate(netEffect, GameObject.Find("Player Guy").transform) as GameObject;
+            GameObject net = Instantiate(netEffect, GameObject.Find("Player Guy").transform);
             Destroy(net, 3f);
         }
 
         if (whichItem == 13)
         {
-            GameObject purse = Instantiate(purseIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject purse = Instantiate(purseIcon, room.roomArrayV[buttNr].transform);
             purse.GetComponentInChildren<Button>().onClick.AddListener(() => Purse(purse.gameObject, buttNr));
         }
 
@@ -299,18 +299,18 @@ public class Items_Manager : MonoBehaviour
         {
             gControl.MinionControl("hire");
             gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Unblock();
-            GameObject nest = Instantiate(minion01Icon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject nest = Instantiate(minion01Icon, room.roomArrayV[buttNr].transform);
             nest.GetComponentInChildren<Button>().onClick.AddListener(() => Minion(nest.gameObject, buttNr));
         }
 
         if (whichItem == 16)
         {
-            GameObject itemIcon = Instantiate(steroidsIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(steroidsIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Steroids(itemIcon.gameObject, buttNr));
         }
         if (whichItem == 17)
         {
-            GameObject itemIcon = Instantiate(holeIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(holeIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => RHole(itemIcon.gameObject, buttNr));
             SoundsFX.Instance.Play("minus01");
             GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
@@ -368,8 +368,8 @@ public class Items_Manager : MonoBehaviour
                 if (gemsR < 1 && PlayerPrefs.GetInt("gems") > 0) gemsR = 1;
                 if (gemsR > 0)
                 {
-                    int gemsDif = PlayerPrefs.GetInt("gems") - gemsR;
-                    PlayerPrefs.SetInt("gems", gemsDif);
+                    int gemsLeft = PlayerPrefs.GetInt("gems") - gemsR;
+                    PlayerPrefs.SetInt("gems", gemsLeft);
                     gControl.UpdateGems();
                     BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + gemsR, GameObject.Find("GemsIco").transform.position);
                     StartCoroutine(sfxManager.CGdownEffects("G", gemsR, room.roomArrayV[buttNr].transform.position));
@@ -379,7 +379,7 @@ public class Items_Manager : MonoBehaviour
 
         if (whichItem == 18)
         {
-            GameObject itemIcon = Instantiate(thiefIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(thiefIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Bonus(itemIcon.gameObject, buttNr));
 
             GameObject[] items = GameObject.FindGameObjectsWithTag("item");
@@ -415,12 +415,12 @@ public class Items_Manager : MonoBehaviour
 
         if (whichItem == 19)
         {
-            GameObject itemIcon = Instantiate(moonstoneIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(moonstoneIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Moonstone(itemIcon.gameObject, buttNr));
         }
         if (whichItem == 20)
         {
-            GameObject itemIcon = Instantiate(woodooIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(woodooIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Woodoo(itemIcon.gameObject, buttNr));
         }
         if (whichItem == 21)
@@ -437,7 +437,7 @@ public class Items_Manager : MonoBehaviour
                 Destroy(exit);
             }
 
-            GameObject itemIcon = Instantiate(rootIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(rootIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Bonus(itemIcon.gameObject, buttNr));
 
             SoundsFX.Instance.Play("magic01");
@@ -480,19 +480,19 @@ public class Items_Manager : MonoBehaviour
         }
         if (whichItem == 22)
         {
-            GameObject itemIcon = Instantiate(loteryIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(loteryIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Lotery(itemIcon.gameObject, buttNr));
         }
         if (whichItem == 23)
         {
-            GameObject itemIcon = Instantiate(wireIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(wireIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Bonus(itemIcon.gameObject, buttNr));
             cardManager.NextCardDiscard(0f, "freeze");
             SoundsFX.Instance.Play("incantation01");
         }
         if (whichItem == 24)
         {
-            GameObject itemIcon = Instantiate(hornIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(hornIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Bonus(itemIcon.gameObject, buttNr));
 
             SoundsFX.Instance.Play("horn01");
@@ -526,7 +526,7 @@ public class Items_Manager : MonoBehaviour
                         };
 
                         int buttNrInA = i;
-                        GameObject boss = Instantiate(bossIcon, room.roomArrayV[i].transform) as GameObject;
+                        GameObject boss = Instantiate(bossIcon, room.roomArrayV[i].transform);
                         room.roomArrayV[i].GetComponent<Tile_script>().itemsID = 0;
                         Instantiate(magicCloud, room.roomArrayV[i].transform);
                         boss.GetComponentInChildren<Button>().onClick.AddListener(() => Key(boss.gameObject, buttNrInA));
@@ -535,7 +535,7 @@ public class Items_Manager : MonoBehaviour
                     else if (itemIDH == 1 && gControl.monsterDead && !gControl.key)
                     {
                         int buttNrInA = i;
-                        GameObject boss = Instantiate(bossIcon, room.roomArrayV[i].transform) as GameObject;
+                        GameObject boss = Instantiate(bossIcon, room.roomArrayV[i].transform);
                         room.roomArrayV[i].GetComponent<Tile_script>().itemsID = 0;
                         Instantiate(magicCloud, room.roomArrayV[i].transform);
                         boss.GetComponentInChildren<Button>().onClick.AddListener(() => Key(boss.gameObject, buttNrInA));
@@ -544,7 +544,7 @@ public class Items_Manager : MonoBehaviour
                     {
                         gControl.MinionControl("hire");
 
-                        GameObject nest = Instantiate(minion01Icon, room.roomArrayV[i].transform) as GameObject;
+                        GameObject nest = Instantiate(minion01Icon, room.roomArrayV[i].transform);
                         room.roomArrayV[i].GetComponent<Tile_script>().itemsID = 0;
                         Instantiate(magicCloud, room.roomArrayV[i].transform);
                         nest.GetComponentInChildren<Button>().onClick.AddListener(() => DeleteWithEffect(nest.gameObject));
@@ -554,7 +554,7 @@ public class Items_Manager : MonoBehaviour
         }
         if (whichItem == 25)
         {
-            GameObject itemIcon = Instantiate(idolIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(idolIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => EvilIdol(itemIcon.gameObject, buttNr));
 
             if (gControl.minion || (!gControl.monsterDead && !gControl.monsterHidden))
@@ -586,7 +586,7 @@ public class Items_Manager : MonoBehaviour
         }
         if (whichItem == 26)
         {
-            GameObject itemIcon = Instantiate(mirrorIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(mirrorIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Bonus(itemIcon.gameObject, buttNr));
             int attackc = gControl.pDValue;
             int defensec = gControl.pAValue;
@@ -603,14 +603,14 @@ public class Items_Manager : MonoBehaviour
 
         if (whichItem == 27)
         {
-            GameObject itemIcon = Instantiate(fireIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(fireIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Bonus(itemIcon.gameObject, buttNr));
             this.cardManager.DiscardHand();
         }
 
         if (whichItem == 28)
         {
-            GameObject itemIcon = Instantiate(switchIcon, room.roomArrayV[buttNr].transform) as GameObject;
+            GameObject itemIcon = Instantiate(switchIcon, room.roomArrayV[buttNr].transform);
             itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => Bonus(itemIcon.gameObject, buttNr));
             SoundsFX.Instance.Play("clocktic01");
             if (gControl.minion && !gControl.reflectEffMinion.activeSelf)
@@ -662,7 +662,7 @@ public class Items_Manager : MonoBehaviour
                 currentBossCard = gControl.cardManager.cardGodMode;
             }
 
-            GameObject myCard = Instantiate(currentBossCard, gControl.cardManager.transform) as GameObject;
+            GameObject myCard = Instantiate(currentBossCard, gControl.cardManager.transform);
             myCard.GetComponent<Card_Script>().item = true;
             gControl.cardManager.AddCardToDeck(myCard);
             StartCoroutine(CardPreview(buttNr, xCardIcon));
@@ -750,8 +750,8 @@ public class Items_Manager : MonoBehaviour
         item.GetComponent<Button>().interactable = false;
         item.GetComponent<Image>().raycastTarget = false;
         Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-        int posz = UnityEngine.Random.Range(1, 9);
-        if (posz == 1 || posz == 2)
+        int outcome = UnityEngine.Random.Range(1, 9);
+        if (outcome == 1 || outcome == 2)
         {
             SoundsFX.Instance.Play("minus01");
             GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
@@ -789,7 +789,7 @@ public class Items_Manager : MonoBehaviour
 
             DeleteItem(item);
         }
-        else if (posz == 3)
+        else if (outcome == 3)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("coin01");
@@ -802,7 +802,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("C", coinsPrice, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 4)
+        else if (outcome == 4)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -810,7 +810,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("E", 1, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 5 || posz == 6)
+        else if (outcome == 5 || outcome == 6)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -849,8 +849,8 @@ public class Items_Manager : MonoBehaviour
         item.GetComponent<Button>().interactable = false;
         item.GetComponent<Image>().raycastTarget = false;
         Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-        int posz = UnityEngine.Random.Range(1, 9);
-        if (posz == 1)
+        int outcome = UnityEngine.Random.Range(1, 9);
+        if (outcome == 1)
         {
             DeleteItem(item);
             gControl.MinionControl("hire");
@@ -859,7 +859,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.HADeffects("H", GameObject.Find("Minion"), 1, room.roomArrayV[buttNr].transform.position));
             StartCoroutine(sfxManager.HADeffects("D", GameObject.Find("Minion"), 1, room.roomArrayV[buttNr].transform.position));
         }
-        else if (posz == 2 || posz == 3)
+        else if (outcome == 2 || outcome == 3)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("coin01");
@@ -872,7 +872,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("C", coinsPrice, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 4)
+        else if (outcome == 4)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -880,7 +880,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("E", 1, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 5 || posz == 6)
+        else if (outcome == 5 || outcome == 6)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -919,8 +919,8 @@ public class Items_Manager : MonoBehaviour
         item.GetComponent<Button>().interactable = false;
         item.GetComponent<Image>().raycastTarget = false;
         Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-        int posz = UnityEngine.Random.Range(1, 9);
-        if (posz == 1)
+        int outcome = UnityEngine.Random.Range(1, 9);
+        if (outcome == 1)
         {
             bool bossLoseAttack = false;
             bool bossLoseDefense = false;
@@ -951,7 +951,7 @@ public class Items_Manager : MonoBehaviour
             }
             DeleteItem(item);
         }
-        else if (posz == 2 || posz == 3)
+        else if (outcome == 2 || outcome == 3)
         {
 
             gControl.gameLoot++;
@@ -965,7 +965,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("C", coinsPrice, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 4)
+        else if (outcome == 4)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -973,7 +973,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("E", 1, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 5 || posz == 6)
+        else if (outcome == 5 || outcome == 6)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1012,8 +1012,8 @@ public class Items_Manager : MonoBehaviour
         item.GetComponent<Button>().interactable = false;
         item.GetComponent<Image>().raycastTarget = false;
         Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-        int posz = UnityEngine.Random.Range(1, 9);
-        if (posz == 1)
+        int outcome = UnityEngine.Random.Range(1, 9);
+        if (outcome == 1)
         {
             item.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "trapped", false).Complete += delegate (TrackEntry trappedEnd)
             {
@@ -1024,7 +1024,7 @@ public class Items_Manager : MonoBehaviour
             SoundsFX.Instance.Play("trap01");
             GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
         }
-        else if (posz == 2 || posz == 3)
+        else if (outcome == 2 || outcome == 3)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("coin01");
@@ -1037,7 +1037,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("C", coinsPrice, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 4)
+        else if (outcome == 4)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1045,7 +1045,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("E", 1, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 5 || posz == 6)
+        else if (outcome == 5 || outcome == 6)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1262,7 +1262,7 @@ public class Items_Manager : MonoBehaviour
         chest.GetComponent<Image>().raycastTarget = false;
 
         SoundsFX.Instance.Play("dooropen02");
-        chest.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Open", false).Complete += delegate (TrackEntry mbity)
+        chest.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Open", false).Complete += delegate (TrackEntry openEnd)
         {
             DeleteItem(chest);
         };
@@ -1324,8 +1324,8 @@ public class Items_Manager : MonoBehaviour
     {
         DeleteItem(item);
         Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-        int posz = UnityEngine.Random.Range(1, 9);
-        if (posz == 1)
+        int outcome = UnityEngine.Random.Range(1, 9);
+        if (outcome == 1)
         {
             SoundsFX.Instance.Play("poison01");
             gControl.poisonCounter.SetActive(true);
@@ -1333,7 +1333,7 @@ public class Items_Manager : MonoBehaviour
             gControl.poisonCounterText.text = "" + gControl.pPoisoned;
             Instantiate(gControl.poisoning, room.roomArrayV[buttNr].transform);
         }
-        else if (posz == 2 || posz == 3)
+        else if (outcome == 2 || outcome == 3)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("coin01");
@@ -1346,7 +1346,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("C", coinsPrice, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 4)
+        else if (outcome == 4)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1354,7 +1354,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("E", 1, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 5 || posz == 6)
+        else if (outcome == 5 || outcome == 6)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1391,18 +1391,18 @@ public class Items_Manager : MonoBehaviour
     public void Web(GameObject item, int buttNr)
     {
         Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-        int posz = UnityEngine.Random.Range(1, 9);
-        if (posz == 1)
+        int outcome = UnityEngine.Random.Range(1, 9);
+        if (outcome == 1)
         {
             DeleteItem(item);
-            GameObject net = Instantiate(netEffect, GameObject.Find("Player Guy").transform) as GameObject;
+            GameObject net = Instantiate(netEffect, GameObject.Find("Player Guy").transform);
             Destroy(net, 3f);
             SoundsFX.Instance.Play("spider01");
             gControl.paralyzedCounter.SetActive(true);
             gControl.pParalyzed = gControl.pParalyzed + UnityEngine.Random.Range(2, 5);
             gControl.paralyzedCounterText.text = "" + gControl.pParalyzed;
         }
-        else if (posz == 2 || posz == 3)
+        else if (outcome == 2 || outcome == 3)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("coin01");
@@ -1415,7 +1415,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("C", coinsPrice, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 4)
+        else if (outcome == 4)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1423,7 +1423,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("E", 1, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 5 || posz == 6)
+        else if (outcome == 5 || outcome == 6)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1474,8 +1474,8 @@ public class Items_Manager : MonoBehaviour
     public void Bonus(GameObject item, int buttNr)
     {
         Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-        int posz = UnityEngine.Random.Range(1, 9);
-        if (posz == 1)
+        int outcome = UnityEngine.Random.Range(1, 9);
+        if (outcome == 1)
         {
             gControl.ChangePlayerLife(-1, "trap");
             SoundsFX.Instance.Play("trap01");
@@ -1484,7 +1484,7 @@ public class Items_Manager : MonoBehaviour
         }
 
 
-        if (posz == 2 || posz == 3)
+        if (outcome == 2 || outcome == 3)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("coin01");
@@ -1497,7 +1497,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("C", coinsPrice, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 4)
+        else if (outcome == 4)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1505,7 +1505,7 @@ public class Items_Manager : MonoBehaviour
             StartCoroutine(sfxManager.CGupEffects("E", 1, room.roomArrayV[buttNr].transform.position));
             DeleteItem(item);
         }
-        else if (posz == 5 || posz == 6)
+        else if (outcome == 5 || outcome == 6)
         {
             gControl.gameLoot++;
             SoundsFX.Instance.Play("magic01");
@@ -1636,24 +1636,24 @@ public class Items_Manager : MonoBehaviour
     {
         if ((!gControl.monsterHidden && !gControl.monsterDead) || gControl.minion)
         {
-            bool playerFound = false;
+            bool targetFound = false;
             if (gControl.bossLifeAmount > 0 && !gControl.monsterHidden)
             {
                 DeleteItem(item);
                 Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
                 gControl.ChangeBossLife(-gControl.bAValue, "");
-                playerFound = true;
+                targetFound = true;
             }
 
             if (gControl.minionLifeAmount > 0 && gControl.minion)
             {
-                if(!playerFound) DeleteItem(item);
+                if(!targetFound) DeleteItem(item);
                 gControl.ChangeMinionLife(-gControl.minionAValue, "");
                 Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-                playerFound = true;
+                targetFound = true;
             }
 
-            if (playerFound)
+            if (targetFound)
             {
                 gControl.gameLoot++;
                 SoundsFX.Instance.Play("roar01");
@@ -1682,42 +1682,42 @@ public class Items_Manager : MonoBehaviour
 
             Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
 
-            item.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Rotation1", false).Complete += delegate (TrackEntry mbity)
+            item.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Rotation1", false).Complete += delegate (TrackEntry rotationEnd)
             {
                 item.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Idle1", true);
             };
 
-            int wwl = UnityEngine.Random.Range(1, 11);
+            int draw = UnityEngine.Random.Range(1, 11);
 
-            if (wwl == 1)
+            if (draw == 1)
             {
                 gControl.gameLoot++;
                 SoundsFX.Instance.Play("slotmachine01");
                 gControl.ChangeTPower("TP Red", 1);
                 StartCoroutine(room.roomArrayV[buttNr].GetComponent<Tile_script>().AddTPower(Instantiate(room.roomArrayV[buttNr].GetComponent<Tile_script>().tpowerRed, room.roomArrayV[buttNr].transform), "TP Red"));
             }
-            else if (wwl == 2)
+            else if (draw == 2)
             {
                 gControl.gameLoot++;
                 SoundsFX.Instance.Play("slotmachine01");
                 gControl.ChangeTPower("TP Green", 1);
                 StartCoroutine(room.roomArrayV[buttNr].GetComponent<Tile_script>().AddTPower(Instantiate(room.roomArrayV[buttNr].GetComponent<Tile_script>().tpowerGreen, room.roomArrayV[buttNr].transform), "TP Green"));
             }
-            else if (wwl == 3)
+            else if (draw == 3)
             {
                 gControl.gameLoot++;
                 SoundsFX.Instance.Play("slotmachine01");
                 gControl.ChangeTPower("TP Blue", 1);
                 StartCoroutine(room.roomArrayV[buttNr].GetComponent<Tile_script>().AddTPower(Instantiate(room.roomArrayV[buttNr].GetComponent<Tile_script>().tpowerBlue, room.roomArrayV[buttNr].transform), "TP Blue"));
             }
-            else if (wwl == 4)
+            else if (draw == 4)
             {
                 gControl.gameLoot++;
                 SoundsFX.Instance.Play("slotmachine01");
                 gControl.ChangeTPower("TP Yellow", 1);
                 StartCoroutine(room.roomArrayV[buttNr].GetComponent<Tile_script>().AddTPower(Instantiate(room.roomArrayV[buttNr].GetComponent<Tile_script>().tpowerYellow, room.roomArrayV[buttNr].transform), "TP Yellow"));
             }
-            else if (wwl == 5)
+            else if (draw == 5)
             {
                 gControl.gameLoot++;
                 SoundsFX.Instance.Play("slotmachine01");
@@ -1725,7 +1725,7 @@ public class Items_Manager : MonoBehaviour
                 gControl.UpdatePlayerDeffense(1);
                 StartCoroutine(PowupPreview(buttNr, shield01Icon));
             }
-            else if (wwl == 6)
+            else if (draw == 6)
             {
                 gControl.gameLoot++;
                 SoundsFX.Instance.Play("slotmachine01");
@@ -1733,7 +1733,7 @@ public class Items_Manager : MonoBehaviour
                 gControl.UpdatePlayerAttack(1);
                 StartCoroutine(PowupPreview(buttNr, sword01Icon));
             }
-            else if (wwl == 7)
+            else if (draw == 7)
             {
                 gControl.gameLoot++;
                 if (gControl.playerLifeAmount < gControl.playerLifeAmountMax || gControl.pPoisoned > 0)
@@ -1760,14 +1760,14 @@ public class Items_Manager : MonoBehaviour
                     SoundsFX.Instance.Play("fart01");
                 }
             }
-            else if (wwl == 8)
+            else if (draw == 8)
             {
                 gControl.gameLoot++;
                 SoundsFX.Instance.Play("slotmachine01");
                 Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
                 StartCoroutine(CoinsUp(UnityEngine.Random.Range(30, 51), buttNr));
             }
-            else if (wwl >= 9)
+            else if (draw >= 9)
             {
                 SoundsFX.Instance.Play("fart01");
             }
@@ -1957,18 +1957,18 @@ public class Items_Manager : MonoBehaviour
     public void DeleteTileGlow(int buttNr)
     {
         Transform buttonee = room.roomArrayV[buttNr].transform;
-        GameObject tpForDel = null;
+        GameObject glowForDel = null;
 
         for (int i = 0; i < buttonee.childCount; i++)
         {
             if (buttonee.GetChild(i).gameObject.tag == "tileglow")
             {
-                tpForDel = buttonee.GetChild(i).gameObject;
+                glowForDel = buttonee.GetChild(i).gameObject;
             }
         }
 
         room.roomArrayV[buttNr].GetComponent<Tile_script>().drained = true;
-        Destroy(tpForDel);
+        Destroy(glowForDel);
     }
 
     public void DeleteWithEffect(GameObject itemX)
@@ -2003,20 +2003,20 @@ public class Items_Manager : MonoBehaviour
         yield return null;
     }
 
-    public IEnumerator GemsUp(int coins, int nr)
+    public IEnumerator GemsUp(int gems, int nr)
     {
-        int allCoins = PlayerPrefs.GetInt("gems", 0);
-        allCoins = allCoins + coins;
-        gControl.gameTeeth = gControl.gameTeeth + coins;
-        PlayerPrefs.SetInt("gems", allCoins);
+        int allGems = PlayerPrefs.GetInt("gems", 0);
+        allGems = allGems + gems;
+        gControl.gameTeeth = gControl.gameTeeth + gems;
+        PlayerPrefs.SetInt("gems", allGems);
         gControl.UpdateGems();
 
         SoundsFX.Instance.Play("magic01");
-        BattlefieldInfoManager.Instance.CreateSmallText("+" + coins, GameObject.Find(room.roomArrayV[nr].name).transform.position);
+        BattlefieldInfoManager.Instance.CreateSmallText("+" + gems, GameObject.Find(room.roomArrayV[nr].name).transform.position);
 
-        if (coins > 3) coins = 3;
+        if (gems > 3) gems = 3;
 
-        for (int i = 1; i <= coins; i++)
+        for (int i = 1; i <= gems; i++)
         {
             Instantiate(gem, GameObject.Find(room.roomArrayV[nr].name).transform);
             Instantiate(magicCloud, GameObject.Find("GemsIco").transform);
@@ -2148,7 +2148,7 @@ public class Items_Manager : MonoBehaviour
         }
 
         SoundsFX.Instance.Play("collect01");
-        GameObject signal = Instantiate(whichSprite, button.transform) as GameObject;
+        GameObject signal = Instantiate(whichSprite, button.transform);
         signal.GetComponent<Image>().raycastTarget = false;
         signal.tag = "Untagged";
         signal.transform.SetAsLastSibling();
@@ -2186,7 +2186,7 @@ public class Items_Manager : MonoBehaviour
 
     public IEnumerator PowupPreview(int buttonNr, GameObject icon)
     {
-        GameObject signal = Instantiate(icon, GameObject.Find(room.roomArrayV[buttonNr].name).transform) as GameObject;
+        GameObject signal = Instantiate(icon, GameObject.Find(room.roomArrayV[buttonNr].name).transform);
         signal.tag = "preview";
         Quaternion signalOQ = transform.rotation;
         Quaternion signalRQ = signalOQ;
@@ -2248,7 +2248,7 @@ public class Items_Manager : MonoBehaviour
 
     public IEnumerator CardPreview(int buttonNr, GameObject icon)
     {
-        GameObject signal = Instantiate(icon, GameObject.Find(room.roomArrayV[buttonNr].name).transform) as GameObject;
+        GameObject signal = Instantiate(icon, GameObject.Find(room.roomArrayV[buttonNr].name).transform);
         signal.transform.parent = GameObject.Find("Game UI").transform;
         yield return new WaitForSeconds(1.5f);
 
@@ -2284,7 +2284,7 @@ public class Items_Manager : MonoBehaviour
                 GameObject where = GameObject.Find("Attack");
                 GameObject whereTo = GameObject.Find("Attack Boss");
 
-                GameObject signal = Instantiate(sword01Icon, GameObject.Find("Game UI").transform) as GameObject;
+                GameObject signal = Instantiate(sword01Icon, GameObject.Find("Game UI").transform);
                 signal.tag = "preview";
                 signal.transform.position = where.transform.position;
 
@@ -2306,7 +2306,7 @@ public class Items_Manager : MonoBehaviour
                 GameObject where = GameObject.Find("Deffense");
                 GameObject whereTo = GameObject.Find("Deffense Boss");
 
-                GameObject signal = Instantiate(shield01Icon, GameObject.Find("Game UI").transform) as GameObject;
+                GameObject signal = Instantiate(shield01Icon, GameObject.Find("Game UI").transform);
                 signal.tag = "preview";
                 signal.transform.position = where.transform.position;
 
