@@ -45,7 +45,7 @@ public class Door_Opened : MonoBehaviour {
                 Destroy(DestrotedObjects[i]);
             }
             gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().BlockAndWait();
-            GameObject clone = Instantiate(dwarf, GameObject.Find("Game UI").transform);
+            Instantiate(dwarf, GameObject.Find("Game UI").transform);
             SoundsFX.Instance.Play("funnyspeech01");
         }
         else
