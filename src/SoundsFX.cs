@@ -8,342 +8,277 @@ public class SoundsFX : MonoBehaviour
 	{
 		get
 		{
-			bool flag = SoundsFX.instance == null;
-			if (flag)
+			if (instance == null)
 			{
-				SoundsFX.instance = UnityEngine.Object.FindObjectOfType<SoundsFX>();
+				instance = FindObjectOfType<SoundsFX>();
 			}
-			return SoundsFX.instance;
+			return instance;
 		}
 	}
 
 	private void Start()
 	{
-		this.sounds = base.GetComponents<AudioSource>();
+		sounds = GetComponents<AudioSource>();
 	}
 
 	public void Play(string soundName)
 	{
-		this.sounds = base.GetComponents<AudioSource>();
-		bool flag = soundName == "lose01";
-		if (flag)
+		sounds = GetComponents<AudioSource>();
+		if (soundName == "lose01")
 		{
-			this.sounds[0].Play();
+			sounds[0].Play();
 		}
-		bool flag2 = soundName == "monsterhit01";
-		if (flag2)
+		if (soundName == "monsterhit01")
 		{
-			this.sounds[1].Play();
+			sounds[1].Play();
 		}
-		bool flag3 = soundName == "monsterlaugh01";
-		if (flag3)
+		if (soundName == "monsterlaugh01")
 		{
-			this.sounds[2].Play();
+			sounds[2].Play();
 		}
-		bool flag4 = soundName == "tile01";
-		if (flag4)
+		if (soundName == "tile01")
 		{
-			this.sounds[3].Play();
+			sounds[3].Play();
 		}
-		bool flag5 = soundName == "roomcleared";
-		if (flag5)
+		if (soundName == "roomcleared")
 		{
-			this.sounds[4].Play();
+			sounds[4].Play();
 		}
-		bool flag6 = soundName == "coin01";
-		if (flag6)
+		if (soundName == "coin01")
 		{
-			this.sounds[5].Play();
+			sounds[5].Play();
 		}
-		bool flag7 = soundName == "doorthump01";
-		if (flag7)
+		if (soundName == "doorthump01")
 		{
-			this.sounds[6].Play();
+			sounds[6].Play();
 		}
-		bool flag8 = soundName == "chestopen01";
-		if (flag8)
+		if (soundName == "chestopen01")
 		{
-			this.sounds[7].Play();
+			sounds[7].Play();
 		}
-		bool flag9 = soundName == "dooropen01";
-		if (flag9)
+		if (soundName == "dooropen01")
 		{
-			this.sounds[8].Play();
+			sounds[8].Play();
 		}
-		bool flag10 = soundName == "dooropen02";
-		if (flag10)
+		if (soundName == "dooropen02")
 		{
-			this.sounds[9].Play();
+			sounds[9].Play();
 		}
-		bool flag11 = soundName == "celebration01";
-		if (flag11)
+		if (soundName == "celebration01")
 		{
-			this.sounds[10].Play();
+			sounds[10].Play();
 		}
-		bool flag12 = soundName == "fart01";
-		if (flag12)
+		if (soundName == "fart01")
 		{
-			this.sounds[11].Play();
+			sounds[11].Play();
 		}
-		bool flag13 = soundName == "construction01";
-		if (flag13)
+		if (soundName == "construction01")
 		{
-			this.sounds[12].Play();
+			sounds[12].Play();
 		}
-		bool flag14 = soundName == "shield01";
-		if (flag14)
+		if (soundName == "shield01")
 		{
-			this.sounds[13].Play();
+			sounds[13].Play();
 		}
-		bool flag15 = soundName == "collect01";
-		if (flag15)
+		if (soundName == "collect01")
 		{
-			this.sounds[14].Play();
+			sounds[14].Play();
 		}
-		bool flag16 = soundName == "ouch01";
-		if (flag16)
+		if (soundName == "ouch01")
 		{
-			this.sounds[15].Play();
+			sounds[15].Play();
 		}
-		bool flag17 = soundName == "sword01";
-		if (flag17)
+		if (soundName == "sword01")
 		{
-			this.sounds[16].Play();
+			sounds[16].Play();
 		}
-		bool flag18 = soundName == "trap01";
-		if (flag18)
+		if (soundName == "trap01")
 		{
-			this.sounds[17].Play();
+			sounds[17].Play();
 		}
-		bool flag19 = soundName == "heal01";
-		if (flag19)
+		if (soundName == "heal01")
 		{
-			this.sounds[18].Play();
+			sounds[18].Play();
 		}
-		bool flag20 = soundName == "card01";
-		if (flag20)
+		if (soundName == "card01")
 		{
-			this.sounds[19].Play();
+			sounds[19].Play();
 		}
-		bool flag21 = soundName == "fireball01";
-		if (flag21)
+		if (soundName == "fireball01")
 		{
-			this.sounds[20].Play();
+			sounds[20].Play();
 		}
-		bool flag22 = soundName == "sleep01";
-		if (flag22)
+		if (soundName == "sleep01")
 		{
-			this.sounds[21].Play();
+			sounds[21].Play();
 		}
-		bool flag23 = soundName == "yessir01";
-		if (flag23)
+		if (soundName == "yessir01")
 		{
-			this.sounds[22].Play();
+			sounds[22].Play();
 		}
-		bool flag24 = soundName == "newminion01";
-		if (flag24)
+		if (soundName == "newminion01")
 		{
-			this.sounds[23].Play();
+			sounds[23].Play();
 		}
-		bool flag25 = soundName == "explosion01";
-		if (flag25)
+		if (soundName == "explosion01")
 		{
-			this.sounds[24].Play();
+			sounds[24].Play();
 		}
-		bool flag26 = soundName == "clocktic01";
-		if (flag26)
+		if (soundName == "clocktic01")
 		{
-			this.sounds[25].Play();
+			sounds[25].Play();
 		}
-		bool flag27 = soundName == "poison01";
-		if (flag27)
+		if (soundName == "poison01")
 		{
-			this.sounds[26].Play();
+			sounds[26].Play();
 		}
-		bool flag28 = soundName == "incorrect01";
-		if (flag28)
+		if (soundName == "incorrect01")
 		{
-			this.sounds[27].Play();
+			sounds[27].Play();
 		}
-		bool flag29 = soundName == "goat01";
-		if (flag29)
+		if (soundName == "goat01")
 		{
-			this.sounds[28].Play();
+			sounds[28].Play();
 		}
-		bool flag30 = soundName == "plop01";
-		if (flag30)
+		if (soundName == "plop01")
 		{
-			this.sounds[29].Play();
+			sounds[29].Play();
 		}
-		bool flag31 = soundName == "magic01";
-		if (flag31)
+		if (soundName == "magic01")
 		{
-			this.sounds[30].Play();
+			sounds[30].Play();
 		}
-		bool flag32 = soundName == "break01";
-		if (flag32)
+		if (soundName == "break01")
 		{
-			this.sounds[31].Play();
+			sounds[31].Play();
 		}
-		bool flag33 = soundName == "magic02";
-		if (flag33)
+		if (soundName == "magic02")
 		{
-			this.sounds[32].Play();
+			sounds[32].Play();
 		}
-		bool flag34 = soundName == "shuffle01";
-		if (flag34)
+		if (soundName == "shuffle01")
 		{
-			this.sounds[33].Play();
+			sounds[33].Play();
 		}
-		bool flag35 = soundName == "spider01";
-		if (flag35)
+		if (soundName == "spider01")
 		{
-			this.sounds[34].Play();
+			sounds[34].Play();
 		}
-		bool flag36 = soundName == "minus01";
-		if (flag36)
+		if (soundName == "minus01")
 		{
-			this.sounds[35].Play();
+			sounds[35].Play();
 		}
-		bool flag37 = soundName == "horn01";
-		if (flag37)
+		if (soundName == "horn01")
 		{
-			this.sounds[36].Play();
+			sounds[36].Play();
 		}
-		bool flag38 = soundName == "funnylaugh01";
-		if (flag38)
+		if (soundName == "funnylaugh01")
 		{
-			this.sounds[37].Play();
+			sounds[37].Play();
 		}
-		bool flag39 = soundName == "wreckshuffle01";
-		if (flag39)
+		if (soundName == "wreckshuffle01")
 		{
-			this.sounds[38].Play();
+			sounds[38].Play();
 		}
-		bool flag40 = soundName == "roar01";
-		if (flag40)
+		if (soundName == "roar01")
 		{
-			this.sounds[39].Play();
+			sounds[39].Play();
 		}
-		bool flag41 = soundName == "slotmachine01";
-		if (flag41)
+		if (soundName == "slotmachine01")
 		{
-			this.sounds[40].Play();
+			sounds[40].Play();
 		}
-		bool flag42 = soundName == "burning01";
-		if (flag42)
+		if (soundName == "burning01")
 		{
-			this.sounds[41].Play();
+			sounds[41].Play();
 		}
-		bool flag43 = soundName == "tearapart01";
-		if (flag43)
+		if (soundName == "tearapart01")
 		{
-			this.sounds[42].Play();
+			sounds[42].Play();
 		}
-		bool flag44 = soundName == "plesk01";
-		if (flag44)
+		if (soundName == "plesk01")
 		{
-			this.sounds[43].Play();
+			sounds[43].Play();
 		}
-		bool flag45 = soundName == "steps01";
-		if (flag45)
+		if (soundName == "steps01")
 		{
-			this.sounds[44].Play();
+			sounds[44].Play();
 		}
-		bool flag46 = soundName == "hey01";
-		if (flag46)
+		if (soundName == "hey01")
 		{
-			this.sounds[45].Play();
+			sounds[45].Play();
 		}
-		bool flag47 = soundName == "hey02";
-		if (flag47)
+		if (soundName == "hey02")
 		{
-			this.sounds[46].Play();
+			sounds[46].Play();
 		}
-		bool flag48 = soundName == "whistle01";
-		if (flag48)
+		if (soundName == "whistle01")
 		{
-			this.sounds[47].Play();
+			sounds[47].Play();
 		}
-		bool flag49 = soundName == "whistle02";
-		if (flag49)
+		if (soundName == "whistle02")
 		{
-			this.sounds[48].Play();
+			sounds[48].Play();
 		}
-		bool flag50 = soundName == "scream01";
-		if (flag50)
+		if (soundName == "scream01")
 		{
-			this.sounds[49].Play();
+			sounds[49].Play();
 		}
-		bool flag51 = soundName == "scream02";
-		if (flag51)
+		if (soundName == "scream02")
 		{
-			this.sounds[50].Play();
+			sounds[50].Play();
 		}
-		bool flag52 = soundName == "bite01";
-		if (flag52)
+		if (soundName == "bite01")
 		{
-			this.sounds[51].Play();
+			sounds[51].Play();
 		}
-		bool flag53 = soundName == "hm01";
-		if (flag53)
+		if (soundName == "hm01")
 		{
-			this.sounds[52].Play();
+			sounds[52].Play();
 		}
-		bool flag54 = soundName == "unfold";
-		if (flag54)
+		if (soundName == "unfold")
 		{
-			this.sounds[53].Play();
+			sounds[53].Play();
 		}
-		bool flag55 = soundName == "bats";
-		if (flag55)
+		if (soundName == "bats")
 		{
-			this.sounds[54].Play();
+			sounds[54].Play();
 		}
-		bool flag56 = soundName == "digging01";
-		if (flag56)
+		if (soundName == "digging01")
 		{
-			this.sounds[55].Play();
+			sounds[55].Play();
 		}
-		bool flag57 = soundName == "funnylaugh02";
-		if (flag57)
+		if (soundName == "funnylaugh02")
 		{
-			this.sounds[56].Play();
+			sounds[56].Play();
 		}
-		bool flag58 = soundName == "brake01";
-		if (flag58)
+		if (soundName == "brake01")
 		{
-			this.sounds[57].Play();
+			sounds[57].Play();
 		}
-		bool flag59 = soundName == "funnyspeech01";
-		if (flag59)
+		if (soundName == "funnyspeech01")
 		{
-			this.sounds[58].Play();
+			sounds[58].Play();
 		}
-		bool flag60 = soundName == "funnyspeech02";
-		if (flag60)
+		if (soundName == "funnyspeech02")
 		{
-			this.sounds[59].Play();
+			sounds[59].Play();
 		}
-		bool flag61 = soundName == "incantation01";
-		if (flag61)
+		if (soundName == "incantation01")
 		{
-			this.sounds[60].Play();
+			sounds[60].Play();
 		}
-		bool flag62 = soundName == "confirm01";
-		if (flag62)
+		if (soundName == "confirm01")
 		{
-			this.sounds[61].Play();
+			sounds[61].Play();
 		}
-		bool flag63 = soundName == "dropbones";
-		if (flag63)
+		if (soundName == "dropbones")
 		{
-			this.sounds[62].Play();
+			sounds[62].Play();
 		}
-		bool flag64 = soundName == "darkwhoosh01";
-		if (flag64)
+		if (soundName == "darkwhoosh01")
 		{
-			this.sounds[63].Play();
+			sounds[63].Play();
 		}
 	}
 
