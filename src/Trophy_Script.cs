@@ -35,10 +35,10 @@ public class Trophy_Script : MonoBehaviour
             GameObject.Find("Gems Counter").GetComponent<Text>().text = string.Empty + PlayerPrefs.GetInt("gems");
 
 
-            string keepThis = PlayerPrefs.GetString("bosses");
-            print(keepThis);
+            string bosses = PlayerPrefs.GetString("bosses");
+            print(bosses);
 
-            StringBuilder sb = new StringBuilder(keepThis);
+            StringBuilder sb = new StringBuilder(bosses);
 
             print(sb[bossID - 1]);
 
@@ -82,9 +82,9 @@ public class Trophy_Script : MonoBehaviour
 
 void TakeYourBonus()
     {
-        string keepThis = PlayerPrefs.GetString("bosses");
+        string bosses = PlayerPrefs.GetString("bosses");
 
-        StringBuilder sb = new StringBuilder(keepThis);
+        StringBuilder sb = new StringBuilder(bosses);
 
         if (sb[bossID - 1] < '2')
         {
@@ -93,28 +93,28 @@ void TakeYourBonus()
 
             //stamp - zmena na 2
             sb[bossID - 1] = '2';
-            keepThis = sb.ToString();
-            PlayerPrefs.SetString("bosses", keepThis);
+            bosses = sb.ToString();
+            PlayerPrefs.SetString("bosses", bosses);
         }
     }
 
     public void AddBonusTeeth (int howmuch)
     {
 
-        int plugins = PlayerPrefs.GetInt("gems");
-        plugins += howmuch;
-        PlayerPrefs.SetInt("gems", plugins);
+        int gemsTotal = PlayerPrefs.GetInt("gems");
+        gemsTotal += howmuch;
+        PlayerPrefs.SetInt("gems", gemsTotal);
 
-        string keepThis = PlayerPrefs.GetString("bosses");
+        string bosses = PlayerPrefs.GetString("bosses");
 
-        StringBuilder sb = new StringBuilder(keepThis);
+        StringBuilder sb = new StringBuilder(bosses);
         print("BONUS VYBRAN! Boss c." + sb[bossID  - 1 ]);
         SoundsFX.Instance.Play("celebration01");
 
         //stamp - zmena na 3
         sb[bossID - 1] = '3';
-        keepThis = sb.ToString();
-        PlayerPrefs.SetString("bosses", keepThis);
+        bosses = sb.ToString();
+        PlayerPrefs.SetString("bosses", bosses);
 
         StartCoroutine(GemsUpEffects(howmuch));
     }
