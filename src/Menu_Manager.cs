@@ -186,16 +186,16 @@ public class Menu_Manager : MonoBehaviour
         }
     }
 
-    public int NoZerosInString(string abc)
+    public int NoZerosInString(string text)
     {
-        int zeros = 0;
-        for (int x = 0; x < abc.Length; x++)
+        int nonZeros = 0;
+        for (int x = 0; x < text.Length; x++)
         {
-            if (abc[x] != '0')
-                zeros += 1;
+            if (text[x] != '0')
+                nonZeros += 1;
         }
           
-        return zeros;
+        return nonZeros;
     }
 
     public void ShowTrophiesInMenu()
