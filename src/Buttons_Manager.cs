@@ -132,13 +132,13 @@ public class Buttons_Manager : MonoBehaviour {
         SoundsFX.Instance.Play("unfold");
         button.GetComponent<Button>().interactable = false;
 		// Removes spawned digging and tunnel buttons if they exist.
-		GameObject hide = GameObject.Find("Digging Button(Clone)");
-		if ( hide != null) {
-			Destroy(hide);
+		GameObject diggingButton = GameObject.Find("Digging Button(Clone)");
+		if ( diggingButton != null) {
+			Destroy(diggingButton);
 		}
-		GameObject hide2 = GameObject.Find("GoToTunnel Button(Clone)");
-		if ( hide2 != null) {
-			Destroy(hide2);
+		GameObject tunnelButton = GameObject.Find("GoToTunnel Button(Clone)");
+		if ( tunnelButton != null) {
+			Destroy(tunnelButton);
 		}
 
 		GameObject.Find("Rooms").GetComponent<Rooms>().mapBackground.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Fold", false).Complete += delegate {
