@@ -110,30 +110,30 @@ public class Menu_Manager : MonoBehaviour
             {
                 selectHeroMenu.SetActive(true);
 
-                if (NoZerosInString(PlayerPrefs.GetString("cardsDeck1")) < 15)
+                if (NonZerosInString(PlayerPrefs.GetString("cardsDeck1")) < 15)
                     cardsBarbar.color = Color.red;
                 else
                     cardsBarbar.color = Color.green;
 
-                if (NoZerosInString(PlayerPrefs.GetString("cardsDeck2")) < 15)
+                if (NonZerosInString(PlayerPrefs.GetString("cardsDeck2")) < 15)
                     cardsThief.color = Color.red;
                 else
                     cardsThief.color = Color.green;
 
-                if (NoZerosInString(PlayerPrefs.GetString("cardsDeck3")) < 15)
+                if (NonZerosInString(PlayerPrefs.GetString("cardsDeck3")) < 15)
                     cardsSorcerer.color = Color.red;
                 else
                     cardsSorcerer.color = Color.green;
 
-                if (NoZerosInString(PlayerPrefs.GetString("cardsDeck4")) < 15)
+                if (NonZerosInString(PlayerPrefs.GetString("cardsDeck4")) < 15)
                     cardsPaladin.color = Color.red;
                 else
                     cardsPaladin.color = Color.green;
 
-                cardsBarbar.text = "" + NoZerosInString(PlayerPrefs.GetString("cardsDeck1")) + "/15";
-                cardsThief.text = "" + NoZerosInString(PlayerPrefs.GetString("cardsDeck2")) + "/15";
-                cardsSorcerer.text = "" + NoZerosInString(PlayerPrefs.GetString("cardsDeck3")) + "/15";
-                cardsPaladin.text = "" + NoZerosInString(PlayerPrefs.GetString("cardsDeck4")) + "/15";
+                cardsBarbar.text = "" + NonZerosInString(PlayerPrefs.GetString("cardsDeck1")) + "/15";
+                cardsThief.text = "" + NonZerosInString(PlayerPrefs.GetString("cardsDeck2")) + "/15";
+                cardsSorcerer.text = "" + NonZerosInString(PlayerPrefs.GetString("cardsDeck3")) + "/15";
+                cardsPaladin.text = "" + NonZerosInString(PlayerPrefs.GetString("cardsDeck4")) + "/15";
             }
             else
                 selectHeroMenu.SetActive(false);
@@ -145,13 +145,13 @@ public class Menu_Manager : MonoBehaviour
         PlayerPrefs.SetString("hero", hero);
         int cardDeck = 0;
         if (hero == "barbar")
-            cardDeck = NoZerosInString(PlayerPrefs.GetString("cardsDeck1"));
+            cardDeck = NonZerosInString(PlayerPrefs.GetString("cardsDeck1"));
         if (hero == "thief")
-            cardDeck = NoZerosInString(PlayerPrefs.GetString("cardsDeck2"));
+            cardDeck = NonZerosInString(PlayerPrefs.GetString("cardsDeck2"));
         if (hero == "sorcerer")
-            cardDeck = NoZerosInString(PlayerPrefs.GetString("cardsDeck3"));
+            cardDeck = NonZerosInString(PlayerPrefs.GetString("cardsDeck3"));
         if (hero == "paladin")
-            cardDeck = NoZerosInString(PlayerPrefs.GetString("cardsDeck4"));
+            cardDeck = NonZerosInString(PlayerPrefs.GetString("cardsDeck4"));
 
         if (cardDeck > 14)
         {
@@ -166,27 +166,27 @@ public class Menu_Manager : MonoBehaviour
             if (hero == "barbar")
             {
                 StartCoroutine(ItemShake(barbarDeckBtn));
-                BattlefieldInfoManager.Instance.CreateRedText("-" + (15 - NoZerosInString(PlayerPrefs.GetString("cardsDeck1"))), barbarDeckBtn.transform.position);
+                BattlefieldInfoManager.Instance.CreateRedText("-" + (15 - NonZerosInString(PlayerPrefs.GetString("cardsDeck1"))), barbarDeckBtn.transform.position);
             }
             else if (hero == "thief")
             {
                 StartCoroutine(ItemShake(thiefDeckBtn));
-                BattlefieldInfoManager.Instance.CreateRedText("-" + (15 - NoZerosInString(PlayerPrefs.GetString("cardsDeck2"))), thiefDeckBtn.transform.position);
+                BattlefieldInfoManager.Instance.CreateRedText("-" + (15 - NonZerosInString(PlayerPrefs.GetString("cardsDeck2"))), thiefDeckBtn.transform.position);
             }
             else if (hero == "sorcerer")
             {
                 StartCoroutine(ItemShake(sorcererDeckBtn));
-                BattlefieldInfoManager.Instance.CreateRedText("-" + (15 - NoZerosInString(PlayerPrefs.GetString("cardsDeck3"))), sorcererDeckBtn.transform.position);
+                BattlefieldInfoManager.Instance.CreateRedText("-" + (15 - NonZerosInString(PlayerPrefs.GetString("cardsDeck3"))), sorcererDeckBtn.transform.position);
             }
             else if (hero == "paladin")
             {
                 StartCoroutine(ItemShake(paladinDeckBtn));
-                BattlefieldInfoManager.Instance.CreateRedText("-" + (15 - NoZerosInString(PlayerPrefs.GetString("cardsDeck4"))), paladinDeckBtn.transform.position);
+                BattlefieldInfoManager.Instance.CreateRedText("-" + (15 - NonZerosInString(PlayerPrefs.GetString("cardsDeck4"))), paladinDeckBtn.transform.position);
             }
         }
     }
 
-    public int NoZerosInString(string text)
+    public int NonZerosInString(string text)
     {
         int nonZeros = 0;
         for (int x = 0; x < text.Length; x++)
