@@ -1,6 +1,6 @@
 /*
  * Drives card dragging during the tutorial. Each frame, Update reads the mouse. On press it asks
- * GetDraggableTransformUnderMouse for the object under the pointer, and that filter answers only
+ * GetDraggableObjectUnderMouse for the object under the pointer, and that filter answers only
  * for the card and zone allowed at the current Tutorial_Manager.tutSteps value. While the button
  * is held the card follows the cursor. On release the same filter finds the zone under the
  * pointer, and either the matching TutStep method is called or the card is put back. State from
@@ -66,7 +66,7 @@ public class TutorElementDragger : MonoBehaviour
 
     public GameObject infoBox;
     /// <summary>
-    /// Hidden every time GetDraggableTransformUnderMouse accepts an object, on press and on
+    /// Hidden every time GetDraggableObjectUnderMouse accepts an object, on press and on
     /// release.
     /// </summary>
     public GameObject itemsInfoBox;
@@ -86,7 +86,7 @@ public class TutorElementDragger : MonoBehaviour
         // Press: the step filter decides whether anything may be picked up now.
         if (Input.GetMouseButtonDown(0))
         {
-            objectToDrag = GetDraggableTransformUnderMouse();
+            objectToDrag = GetDraggableObjectUnderMouse();
             if (objectToDrag != null && objectToDrag.GetComponent<Card_Script>() == null)
                 objectToDrag = null;
             if (objectToDrag != null)
@@ -147,7 +147,7 @@ public class TutorElementDragger : MonoBehaviour
                 // The release reuses the step filter, so a zone counts only if it is the one
                 // allowed at this step. At step 3, for example, releasing over Drop Card returns
                 // null and the card falls through to the put-back branch.
-                var dropObject = GetDraggableTransformUnderMouse();
+                var dropObject = GetDraggableObjectUnderMouse();
 
                 print("Nesena karta " + draggedObject.name);
                 if (dropObject != null)
@@ -267,7 +267,7 @@ public class TutorElementDragger : MonoBehaviour
     /// Returns the object under the mouse if it is one of the objects
     /// allowed in the current tutorial step.
     /// </summary>
-    private GameObject GetDraggableTransformUnderMouse()
+    private GameObject GetDraggableObjectUnderMouse()
     {
         var clickedObject = GetObjectUnderMouse();
 

@@ -55,7 +55,7 @@ public class UIElementDragger : MonoBehaviour
 
             // Null unless the topmost UI element under the pointer is a card or one of the named
             // zones.
-            objectToDrag = GetDraggableTransformUnderMouse();
+            objectToDrag = GetDraggableObjectUnderMouse();
             if (objectToDrag != null)
             {
                 dragging = true;
@@ -176,12 +176,12 @@ public class UIElementDragger : MonoBehaviour
 
                 // The card's raycast target is still off, so this finds the zone under the pointer
                 // rather than the card.
-                GameObject draggableTransformUnderMouse = GetDraggableTransformUnderMouse();
+                GameObject draggableObjectUnderMouse = GetDraggableObjectUnderMouse();
                 dropZone.SetActive(false);
 
                 // Discarding clears canDropCard, so a further discard is refused until other code
                 // sets it again.
-                if (draggableTransformUnderMouse != null && (draggableTransformUnderMouse).name == "Drop Card" && gControl.canDropCard)
+                if (draggableObjectUnderMouse != null && (draggableObjectUnderMouse).name == "Drop Card" && gControl.canDropCard)
                 {
                     print("DROP THIS CARD!");
                     gControl.canDropCard = false;
@@ -240,7 +240,7 @@ public class UIElementDragger : MonoBehaviour
 
                     gControl.RefreshCards();
                 }
-                else if (draggableTransformUnderMouse != null && draggableTransformUnderMouse.name == "Info Card")
+                else if (draggableObjectUnderMouse != null && draggableObjectUnderMouse.name == "Info Card")
                 {
                     SoundsFX.Instance.Play("hm01");
                     infoBox.SetActive(true);
@@ -249,7 +249,7 @@ public class UIElementDragger : MonoBehaviour
                     objectToDrag.transform.position = originalPosition;
                     objectToDragImage.raycastTarget = true;
                 }
-                else if ((draggableTransformUnderMouse != null) && (draggableTransformUnderMouse.name == "Play Card" || draggableTransformUnderMouse.name == "Play Card Ico"))
+                else if ((draggableObjectUnderMouse != null) && (draggableObjectUnderMouse.name == "Play Card" || draggableObjectUnderMouse.name == "Play Card Ico"))
                 {
                     // The card's Button interactable flag chooses between PlayThisCard and
                     // IncorrectPlay; only scale and raycast target are restored here, not
@@ -266,7 +266,7 @@ public class UIElementDragger : MonoBehaviour
                     objectToDrag.transform.localScale = originalSize;
                     // stop dragging
                 }
-                else if (draggableTransformUnderMouse != null && draggableTransformUnderMouse.name == "LevelUp Card") // Level Up Card !!!!!
+                else if (draggableObjectUnderMouse != null && draggableObjectUnderMouse.name == "LevelUp Card") // Level Up Card !!!!!
                 {
                     // Whether the card can level is checked again at release; the card returns to
                     // its start either way.
@@ -337,7 +337,7 @@ public class UIElementDragger : MonoBehaviour
     /// Accepts only cards carrying DRAGGABLE_TAG or the five named zones; any accepted hit also
     /// hides itemsInfoBox.
     /// </summary>
-    private GameObject GetDraggableTransformUnderMouse()
+    private GameObject GetDraggableObjectUnderMouse()
     {
         var clickedObject = GetObjectUnderMouse();
         if (clickedObject != null && (clickedObject.tag == DRAGGABLE_TAG || clickedObject.name == "Drop Card" || clickedObject.name == "Play Card" || clickedObject.name == "Info Card" || clickedObject.name == "Play Card Ico" || clickedObject.name == "LevelUp Card"))
