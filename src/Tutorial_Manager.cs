@@ -1112,8 +1112,6 @@ public class Tutorial_Manager : MonoBehaviour
     public IEnumerator Step28Tutor()
     {
         GameObject card = GameObject.Find("Card MAGNET");
-        Vector3 originalSize = card.transform.localScale;
-        Quaternion originalRotation = card.transform.rotation;
         SoundsFX.Instance.Play("card01");
         float t = 0;
         do
@@ -1123,8 +1121,6 @@ public class Tutorial_Manager : MonoBehaviour
             yield return null;
         } while (t < 0.3f);
         card = GameObject.Find("Card BOSSDEFF");
-        originalSize = card.transform.localScale;
-        originalRotation = card.transform.rotation;
         SoundsFX.Instance.Play("card01");
         t = 0;
         do
@@ -1134,8 +1130,6 @@ public class Tutorial_Manager : MonoBehaviour
             yield return null;
         } while (t < 0.3f);
         card = GameObject.Find("Card GREENDOWN");
-        originalSize = card.transform.localScale;
-        originalRotation = card.transform.rotation;
         SoundsFX.Instance.Play("card01");
         t = 0;
         do
@@ -1145,8 +1139,6 @@ public class Tutorial_Manager : MonoBehaviour
             yield return null;
         } while (t < 0.3f);
         card = GameObject.Find("Card VAMPIRISE");
-        originalSize = card.transform.localScale;
-        originalRotation = card.transform.rotation;
         SoundsFX.Instance.Play("card01");
         t = 0;
         do
@@ -1159,8 +1151,6 @@ public class Tutorial_Manager : MonoBehaviour
         yield return new WaitForSeconds(1f);
         GameObject.Find("Card BOSSDEFF").GetComponent<Button>().interactable = false;
         card = GameObject.Find("Card MAGIC SHIELD");
-        originalSize = card.transform.localScale;
-        originalRotation = card.transform.rotation;
         SoundsFX.Instance.Play("card01");
         t = 0;
         do
@@ -1170,8 +1160,6 @@ public class Tutorial_Manager : MonoBehaviour
             yield return null;
         } while (t < 0.3f);
         card = GameObject.Find("Card MERCENARY");
-        originalSize = card.transform.localScale;
-        originalRotation = card.transform.rotation;
         SoundsFX.Instance.Play("card01");
         t = 0;
         do
@@ -1181,8 +1169,6 @@ public class Tutorial_Manager : MonoBehaviour
             yield return null;
         } while (t < 0.3f);
         card = GameObject.Find("Card SLEEP");
-        originalSize = card.transform.localScale;
-        originalRotation = card.transform.rotation;
         SoundsFX.Instance.Play("card01");
         t = 0;
         do
@@ -1192,8 +1178,6 @@ public class Tutorial_Manager : MonoBehaviour
             yield return null;
         } while (t < 0.3f);
         card = GameObject.Find("Card BOSSDEFF");
-        originalSize = card.transform.localScale;
-        originalRotation = card.transform.rotation;
         SoundsFX.Instance.Play("card01");
         t = 0;
         do
