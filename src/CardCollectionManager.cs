@@ -184,7 +184,7 @@ public class CardCollectionManager : MonoBehaviour
             else
             {
                 //noting - disable card
-                GameObject showThis = Instantiate(emptyCard, cardsList.transform);
+                Instantiate(emptyCard, cardsList.transform);
             }
         }
 
@@ -223,7 +223,6 @@ public class CardCollectionManager : MonoBehaviour
             if (NumberOfCard(playerDeck[i]) == cardIdentity)
             {
                 inDeck = true;
-                int positionInDeck = i;
             }
         }
         //if is = switch, else find position and fill to that position

@@ -48,7 +48,7 @@ public class SFX_Manager : MonoBehaviour
     public void FreezeCardEffect(GameObject gObject)
     {
         // Parented to the card so the overlay moves with it and is destroyed along with it.
-        GameObject freezeEx = Instantiate(freezeCardEffect, gObject.transform);
+        Instantiate(freezeCardEffect, gObject.transform);
     }
 
     /// <summary>
