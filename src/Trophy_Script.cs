@@ -132,9 +132,6 @@ void TakeYourBonus()
 
         print("Pridavam " + howmuch + " zubu.");
         GameObject where = GameObject.Find("GemsIco");
-        int gemsNow = PlayerPrefs.GetInt("gems");
-        int keepGems = PlayerPrefs.GetInt("gems");
-        gemsNow += howmuch;
 
         yield return new WaitForSeconds(.5f);
         for (int i = 0; i < howmuch; i++)
@@ -149,7 +146,6 @@ void TakeYourBonus()
             signal.GetComponent<Effect_Plus>().where = wherePos;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlusTrophies());
 
-            keepGems += 1;
             yield return new WaitForSeconds(Random.Range(.1f, .2f));
         }
 
