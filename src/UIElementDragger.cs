@@ -119,7 +119,7 @@ public class UIElementDragger : MonoBehaviour
             {
                 // The bar shows one life less: with 5 of 10 life it fills to (5 - 1) / 10 = 0.4
                 // and the text reads "5-1/10".
-                gControl.playerLife.GetComponent<Image>().fillAmount = ((float)gControl.playerLifeAmount - 1) / (float)gControl.playerLifeAmountMax;
+                gControl.playerLife.GetComponent<Image>().fillAmount = ((float)gControl.playerLifeAmount - 1) / gControl.playerLifeAmountMax;
                 gControl.playerLife.GetComponentInChildren<Text>().text = gControl.playerLifeAmount + "-"+ "1/" + gControl.playerLifeAmountMax;
                 // Each reward is shown as current plus price only when the price is positive, e.g.
                 // 120 coins and a price of 30 show "120+30".
@@ -150,7 +150,7 @@ public class UIElementDragger : MonoBehaviour
 
             } else
             {
-                gControl.playerLife.GetComponent<Image>().fillAmount = (float)gControl.playerLifeAmount / (float)gControl.playerLifeAmountMax;
+                gControl.playerLife.GetComponent<Image>().fillAmount = (float)gControl.playerLifeAmount / gControl.playerLifeAmountMax;
                 gControl.playerLife.GetComponentInChildren<Text>().text = gControl.playerLifeAmount + "/" + gControl.playerLifeAmountMax;
                 gControl.gemsText.text = string.Empty + PlayerPrefs.GetInt("gems");
                 gControl.coinsText.text = string.Empty + PlayerPrefs.GetInt("coins");
