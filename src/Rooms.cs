@@ -392,7 +392,7 @@ public class Rooms : MonoBehaviour
 
         }
 
-        string _roomsString = PlayerPrefs.GetString(PlayerPrefs.GetString("Dungeon")); ;
+        string _roomsString = PlayerPrefs.GetString(PlayerPrefs.GetString("Dungeon"));
         for (int i = 0; i < _roomsString.Length; i++)
         {
             int _room = Convert.ToInt32(_roomsString[i]) - '0';

@@ -139,7 +139,7 @@ void TakeYourBonus()
             GameObject signal = Instantiate(gemIco, GameObject.Find("Trophies").transform);
             signal.transform.position = transform.position;
 
-            signal.GetComponent<SpriteRenderer>().sortingLayerName = "Top UI"; ;
+            signal.GetComponent<SpriteRenderer>().sortingLayerName = "Top UI";
             signal.GetComponent<SpriteRenderer>().sortingOrder = 15;
 
             Vector3 wherePos = where.transform.position;
