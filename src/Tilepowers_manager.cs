@@ -26,10 +26,10 @@ public class Tilepowers_manager : MonoBehaviour
     {
         string tilePower = string.Empty;
 
-        int pickUyPower = 21 + (gControl.playerLifeAmount + gControl.pAValue + gControl.pDValue + gControl.roomsCounter);
-        pickUyPower = pickUyPower + gControl.tPowerBlue + gControl.tPowerGreen + gControl.tPowerRed + gControl.tPowerYellow;
+        int pickUpPower = 21 + (gControl.playerLifeAmount + gControl.pAValue + gControl.pDValue + gControl.roomsCounter);
+        pickUpPower = pickUpPower + gControl.tPowerBlue + gControl.tPowerGreen + gControl.tPowerRed + gControl.tPowerYellow;
 
-        int randTPick = Random.Range(1, pickUyPower);
+        int randTPick = Random.Range(1, pickUpPower);
         if (randTPick == 1 || randTPick == 2 || randTPick == 3) tilePower = "TP Red";
         else if (randTPick == 5 || randTPick == 6 || randTPick == 7) tilePower = "TP Green";
         else if (randTPick == 9 || randTPick == 10 || randTPick == 11) tilePower = "TP Blue";
@@ -218,32 +218,32 @@ public class Tilepowers_manager : MonoBehaviour
                 howManytpowerInArray++;
             }
         }
-        GameObject[] tilseWithTP = new GameObject[howManytpowerInArray];
+        GameObject[] tilesWithTP = new GameObject[howManytpowerInArray];
         int t = 0;
         for (int i = 0; i < selRoomArr.Length; i++)
         {
             if (selRoomArr[i].GetComponent<Tile_script>().tilePower != null)
             {
-                tilseWithTP[t] = selRoomArr[i];
-                print(tilseWithTP[t].GetComponent<Tile_script>().tilePower);
+                tilesWithTP[t] = selRoomArr[i];
+                print(tilesWithTP[t].GetComponent<Tile_script>().tilePower);
                 t++;
             }
         }
-        if (tilseWithTP.Length > 0)
+        if (tilesWithTP.Length > 0)
         {
-            for (int u = tilseWithTP.Length - 1; u > 0; u--)
+            for (int u = tilesWithTP.Length - 1; u > 0; u--)
             {
                 int r = Random.Range(0, u + 1);
-                GameObject tmpT = tilseWithTP[u];
-                tilseWithTP[u] = tilseWithTP[r];
-                tilseWithTP[r] = tmpT;
+                GameObject tmpT = tilesWithTP[u];
+                tilesWithTP[u] = tilesWithTP[r];
+                tilesWithTP[r] = tmpT;
             }
 
-            Transform tilseTransform = tilseWithTP[0].transform;
+            Transform tilesTransform = tilesWithTP[0].transform;
 
-            for (int i = 0; i < tilseTransform.childCount; i++)
+            for (int i = 0; i < tilesTransform.childCount; i++)
             {
-                GameObject go = tilseTransform.GetChild(i).gameObject;
+                GameObject go = tilesTransform.GetChild(i).gameObject;
                 if (go.tag == "tilepower")
                 {
                     StartCoroutine(TPLeaving(go));
@@ -251,8 +251,8 @@ public class Tilepowers_manager : MonoBehaviour
             }
             Instantiate(gControl.bleeding, GameObject.Find("Boss Skill").transform);
 
-            tilseWithTP[0].GetComponent<Tile_script>().tpActive = false;
-            tilseWithTP[0].GetComponent<Tile_script>().tilePower = null;
+            tilesWithTP[0].GetComponent<Tile_script>().tpActive = false;
+            tilesWithTP[0].GetComponent<Tile_script>().tilePower = null;
 
         }
     }
