@@ -39,10 +39,10 @@ public class Door_Opened : MonoBehaviour {
         }
         if (canDigTunnel && PlayerPrefs.GetInt("gems") > 0)
         {
-            GameObject[] DestrotedObjects = GameObject.FindGameObjectsWithTag("dwarf");
-            for (int i = 0; i < DestrotedObjects.Length; i++)
+            GameObject[] oldDwarfs = GameObject.FindGameObjectsWithTag("dwarf");
+            for (int i = 0; i < oldDwarfs.Length; i++)
             {
-                Destroy(DestrotedObjects[i]);
+                Destroy(oldDwarfs[i]);
             }
             gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().BlockAndWait();
             Instantiate(dwarf, GameObject.Find("Game UI").transform);
